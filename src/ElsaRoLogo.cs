@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ElsaRoLogo : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Color colorTo = new Color32(255, 255, 255, 0);
+		// Starts fully transparent and tweens back to the sprite's own colour.
+		iTween.ColorFrom(gameObject, colorTo, 1.5f);
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class Options_discardApply : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler {
+	private Image image;
+	public Image other;
+
+	public bool newGame;
+
+	/// <summary>
+	/// Static, so one value is shared by every instance: entering any button enables input checks
+	/// in all of them, and leaving any button clears it.
+	/// </summary>
+	public static bool isOver;
+
+	// Use this for initialization
+	void Start () {
+		image = GetComponent<Image>();
+	}
+
+	public void OnPointerEnter(PointerEventData eventData){
+		isOver = true;
+		image.enabled = true;
+		other.enabled = false;
+	}
+	
+	public void OnPointerExit(PointerEventData eventData){
+		isOver = false;
+		image.enabled = false;
+		other.enabled = true;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		//if isOver, then we check for click.
+		if(isOver){
+			// The joystick button is the only input that reaches the else branch when newGame is
+			// set; mouse, E and Return take this branch either way.
+			if(Input.GetMouseButtonDown(0) || Input.GetKeyDown (KeyCode.E) || Input.GetKeyDown(KeyCode.Return) || (Input.GetKeyDown(KeyCode.JoystickButton0) && !newGame)){
+				//for the sake of clarity we'll just access this directly.
+				GetComponentInParent<LoadCheckpoint_areyousure>().Clicked();
+			}
+			else if(Input.GetMouseButtonDown(0) || Input.GetKeyDown (KeyCode.E) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.JoystickButton0)){
+				//only difference is it calls newgame, not load game..
+				if(newGame){
+					GetComponentInParent<DumbFreakingFade>().Clicked();
+				}
+			}
+		}
+	}
+}
