@@ -78,6 +78,10 @@ public class CoroutineManager : MonoBehaviour {
 				coroutine.waitForTime = -1;
 				updateCoroutine(coroutine);
 				
+			} else if (coroutine.waitForRealTime > 0 && Time.realtimeSinceStartup >= coroutine.waitForRealTime) {
+				coroutine.waitForRealTime = -1;
+				updateCoroutine(coroutine);
+				
 			} else if (coroutine.waitForCoroutine != null && coroutine.waitForCoroutine.finished) {
 				coroutine.waitForCoroutine = null;
 				updateCoroutine(coroutine);
@@ -87,7 +91,7 @@ public class CoroutineManager : MonoBehaviour {
 				updateCoroutine(coroutine);
 				
 			} else if (coroutine.waitForFrame == -1 && coroutine.waitForTime == -1 &&
-				coroutine.waitForCoroutine == null) {
+				coroutine.waitForRealTime == -1 && coroutine.waitForCoroutine == null) {
 				updateCoroutine(coroutine);
 				
 			}
@@ -120,6 +124,14 @@ public class CoroutineManager : MonoBehaviour {
 				// Yielding 0.33f at Time.time 10 resumes once time reaches 10.33.
 				coroutine.waitForTime = (float)current;
 				coroutine.waitForTime += currentTime;
+				
+			} else if (current.GetType() == typeof(WaitForSeconds)) {
+				// Seconds of scaled game time, like a float.
+				coroutine.waitForTime = ((WaitForSeconds)current).seconds + currentTime;
+				
+			} else if (current.GetType() == typeof(WaitForSecondsRealtime)) {
+				// Seconds of unscaled time, so the wait still ends while Time.timeScale is 0.
+				coroutine.waitForRealTime = ((WaitForSecondsRealtime)current).waitTime + Time.realtimeSinceStartup;
 				
 			} else if (current.GetType() == typeof(CoroutineNode)) {
 				coroutine.waitForCoroutine = (CoroutineNode)current;
@@ -209,10 +221,11 @@ public class CoroutineNode {
 	public bool finished;
 	
 	/// <summary>
-	/// -1 means not waiting on a frame or a time.
+	/// -1 means not waiting on a frame, a game time or a real time.
 	/// </summary>
 	public int waitForFrame = -1;
 	public float waitForTime = -1;
+	public float waitForRealTime = -1;
 	public CoroutineNode waitForCoroutine;
 	public bool waitForBool;
 	

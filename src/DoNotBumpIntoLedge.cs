@@ -12,4 +12,21 @@ public class DoNotBumpIntoLedge : MonoBehaviour {
         // Needs a Rigidbody2D on the parent object.
         plyRB = transform.parent.GetComponent<Rigidbody2D>();
     }
+
+    // Set while this child touches a ledge, so a glide pushed against it keeps its gravity.
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.name.Contains("Climbable"))
+        {
+            bumpingLedge = true;
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if (col.name.Contains("Climbable"))
+        {
+            bumpingLedge = false;
+        }
+    }
 }

@@ -22,7 +22,7 @@ public class FloatUpDown : MonoBehaviour
         startHeight = this.transform.position.y;
     }
         
-    private void FixedUpdate () 
+    protected virtual void FixedUpdate () 
     {
         angle += speed * Time.deltaTime;
 

@@ -33,7 +33,7 @@ public class IntroBehaviour : MonoBehaviour
             PlayerPrefs.SetFloat("levelToLoad", SceneManager.GetActiveScene().buildIndex);
         }
 
-        HopeLightBehaviour.appear = false;
+        HopeLightAppear.hopeLightShowUp = false;
 
         timer = 0;
     }
@@ -42,10 +42,10 @@ public class IntroBehaviour : MonoBehaviour
     {
         timer += Time.deltaTime;
 
-        // appear is forced true on every frame in the 33 to 37 window.
+        // The hope light is called into view on every frame in the 33 to 37 window.
         if(timer >= 33 && timer <= 37)
         {
-            HopeLightBehaviour.appear = true;
+            HopeLightAppear.hopeLightShowUp = true;
         }
     }
 
@@ -129,6 +129,7 @@ public class IntroBehaviour : MonoBehaviour
     {
         yield return 35f;
         startGame = true;
+        PlayerBehaviourInterphaseI.getUp = true;
     }
 
     /// <summary>

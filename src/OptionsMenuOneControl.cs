@@ -107,8 +107,8 @@ public class OptionsMenuOneControl : MonoBehaviour
 			PressedAccept ();		
 		if (pauseMenu)
 		{
-			// Yielding a number only waits one frame, not that many seconds.
-			yield return 0.25f;
+			// Real time, since game time stands still while the game is paused.
+			yield return new WaitForSecondsRealtime(0.25f);
 			omc.gameObject.SetActive (false);
 		}
 		else

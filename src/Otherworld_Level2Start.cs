@@ -36,7 +36,7 @@ public class Otherworld_Level2Start : MonoBehaviour
 
     IEnumerator StartTalking() 
     {
-        // A float yield waits one frame, not 1.5 seconds.
+        // Under CoroutineManager a float yield waits that many seconds.
         yield return 1.5f;
         startedTalking = true;
     }

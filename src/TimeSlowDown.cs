@@ -48,7 +48,7 @@ public class TimeSlowDown : MonoBehaviour
 
     IEnumerator FixedDelayEnd() 
     {
-        // A float yield waits one frame, so fixedDuration does not set the real wait.
+        // Under CoroutineManager a float yield waits that many seconds.
         yield return fixedDuration;
         SetPlyFall.stop = false;
         ply.GetComponent<Animator>().SetBool("timeSlowed", false);

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using GAF.Core;
+using GAFInternal.Data;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +27,14 @@ public abstract class Host
 		GameObject go = new GameObject(name);
 		go.transform.position = position;
 		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>A child object at a position relative to its parent.</summary>
+	public static GameObject Child(GameObject parent, string name, Vector3 localPosition, params Type[] components)
+	{
+		GameObject go = Make(name, parent.transform.position + localPosition, components);
+		go.transform.parent = parent.transform;
 		return go;
 	}
 
@@ -54,6 +65,72 @@ public abstract class Host
 		go.tag = "Player";
 		go.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1f);
 		return go;
+	}
+
+	/// <summary>The game's player: the body, PlayerBehaviour (moveSpeed 300) and a LedgeChecker
+	/// trigger at its hands.</summary>
+	public static GameObject Player(Vector3 position)
+	{
+		GameObject go = PlayerBody(position);
+		GameObject hands = Child(go, "LedgeChecker", new Vector3(0.3f, 0.45f, 0));
+		BoxCollider2D box = hands.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(0.2f, 0.2f);
+		box.isTrigger = true;
+		hands.AddComponent<LedgeChecker>();
+		go.AddComponent<PlayerBehaviour>().moveSpeed = 300;
+		return go;
+	}
+
+	/// <summary>Camera.main: a camera tagged MainCamera.</summary>
+	public static Camera MainCamera(Vector3 position)
+	{
+		GameObject go = Make("Main Camera", position);
+		go.tag = "MainCamera";
+		return go.AddComponent<Camera>();
+	}
+
+	/// <summary>A UI graphic (Image or Text) on its own object.</summary>
+	public static T UI<T>(string name, Vector3 position) where T : Graphic
+	{
+		return Make(name, position, typeof(T)).GetComponent<T>();
+	}
+
+	/// <summary>The subtitle box: CutsceneDialog and DialogChangeLanguage on a Text, with its
+	/// background and prompt Images.</summary>
+	public static CutsceneDialog Subtitles()
+	{
+		Text text = UI<Text>("Subtitles", Vector3.zero);
+		CutsceneDialog box = text.gameObject.AddComponent<CutsceneDialog>();
+		box.subsTextObj = text;
+		box.backgroundObj = UI<Image>("SubtitlesBackground", Vector3.zero);
+		box.spaceObj = UI<Image>("SubtitlesPrompt", Vector3.zero);
+		text.gameObject.AddComponent<DialogChangeLanguage>();
+		return box;
+	}
+
+	/// <summary>Presses E at each subtitle prompt until the talk is done (or the time is up).</summary>
+	public static void StepLines(float maxSeconds = 60f)
+	{
+		for (float t = 0; t < maxSeconds && !CutsceneDialog.doneTalking; t += 0.5f)
+		{
+			Run(0.5f);
+			Tap(KeyCode.E);
+		}
+	}
+
+	/// <summary>A GAF clip with its sequences, each given as name, first frame, last frame.</summary>
+	public static T Clip<T>(GameObject go, params object[] sequences) where T : GAFInternal.Core.GAFBaseClip
+	{
+		T clip = go.AddComponent<T>();
+		for (int i = 0; i + 2 < sequences.Length; i += 3)
+			clip.sequences.Add(new GAFSequenceData((string)sequences[i], Convert.ToUInt32(sequences[i + 1]), Convert.ToUInt32(sequences[i + 2])));
+		return clip;
+	}
+
+	/// <summary>A sound of the given length.</summary>
+	public static AudioClip Sound(string name, float seconds)
+	{
+		return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
 	}
 
 	/// <summary>Presses a key for one frame.</summary>

@@ -174,7 +174,7 @@ namespace UnityEngine
 			{
 				if (!c.Live || (layerMask & (1 << c.go.layer)) == 0 || (c.isTrigger && !queriesHitTriggers)) continue;
 				Bounds b = c.bounds;
-				bool inside = origin.x >= b.min.x && origin.x <= b.max.x && origin.y >= b.min.y && origin.y <= b.max.y;
+				bool inside = origin.x > b.min.x && origin.x < b.max.x && origin.y > b.min.y && origin.y < b.max.y;
 				if (inside && !queriesStartInColliders) continue;
 				float t = inside ? 0f : Enter(origin, d, b);
 				if (t <= distance && t < bestT)

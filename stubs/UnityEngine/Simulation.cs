@@ -67,7 +67,11 @@ namespace UnityEngine
 		/// <summary>Clears the whole engine: objects, time, input, prefs and the loaded scene.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in Objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in Objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			Objects.Clear(); Behaviours.Clear(); Colliders.Clear(); Bodies.Clear();
 			pendingStart.Clear(); destroyQueue.Clear(); Errors.Clear();
 			QuitRequested = false;
