@@ -72,7 +72,7 @@ public class FinalCollider : MonoBehaviour
                 // The trapdoor and subtitles spawn only once, at a fixed world position.
                 if(!instantiateDoorOnce)
                 {
-                    Instantiate(trapDoor, new Vector3(2.3f, -0.26f, 0f), Quaternion.identity);
+                    trapDoor = Instantiate(trapDoor, new Vector3(2.3f, -0.26f, 0f), Quaternion.identity) as GameObject;
                     CoroutineManager.Core.startCoroutine(ShowSubtitles());
                     instantiateDoorOnce = true;
                 }

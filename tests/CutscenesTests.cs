@@ -1,0 +1,213 @@
+using System;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// G. Cutscenes, endings and special levels.
+public class CutscenesTests : Host
+{
+	static void InBuild(int index)
+	{
+		SceneManager.LoadScene(index);
+		Simulation.Step();
+	}
+
+	static float Alpha(Graphic g) { return g.color.a; }
+
+	[Fact]
+	public void G01_InterphaseIntroFadesQuotesSwapsBoyAndCallsTheLight()
+	{
+		InBuild(3);
+		IntroBehaviour.startGame = PlayerBehaviourInterphaseI.getUp = false;
+		Camera cam = MainCamera(Vector3.zero);
+		GameObject ply = Make("Ply", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall));
+		ply.GetComponent<FadeWall>().mainCam = cam;
+		GameObject boy = Make("Boy", Vector3.zero, typeof(SpriteRenderer));
+		boy.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		ThunderBehaviour thunder = Make("Thunder", Vector3.zero, typeof(SpriteRenderer), typeof(AudioSource), typeof(ThunderBehaviour)).GetComponent<ThunderBehaviour>();
+		thunder.ply = ply;
+		thunder.boy = boy;
+		IntroBehaviour intro = Make("Intro", Vector3.zero, typeof(IntroBehaviour)).GetComponent<IntroBehaviour>();
+		intro.bg = UI<Image>("Bg", Vector3.zero);
+		intro.quote1 = UI<Image>("Quote1", Vector3.zero);
+		intro.quote2 = UI<Image>("Quote2", Vector3.zero);
+		SpriteRenderer flash = thunder.GetComponent<SpriteRenderer>();
+
+		Run(1f);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("poceo"));
+		Assert.Equal(3f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.Equal(1f, Alpha(intro.bg), 2);
+		Run(2.6f);                                   // 3.6 s: the first fade-out brought thunder
+		Assert.True(flash.color.a > 0.5f && thunder.GetComponent<AudioSource>().isPlaying);
+		Assert.True(Alpha(intro.bg) < 0.5f);
+		Run(4f);                                     // 7.6 s: first quote fading in
+		Assert.True(Alpha(intro.quote1) > 0.3f);
+		Run(8f);                                     // 15.6 s: faded out again
+		Assert.True(Alpha(intro.quote1) < 0.1f);
+		Run(4f);                                     // 19.6 s: second quote
+		Assert.True(Alpha(intro.quote2) > 0.3f);
+		Run(12.1f);                                  // 31.7 s: lightning swaps boy and player
+		Assert.Equal(1f, boy.GetComponent<SpriteRenderer>().color.a);
+		Assert.Equal(0f, ply.GetComponent<SpriteRenderer>().color.a);
+		Assert.False(HopeLightAppear.hopeLightShowUp);
+		Run(1.7f);                                   // 33.4 s
+		Assert.True(ply.GetComponent<SpriteRenderer>().color.a > 0.9f);
+		Assert.True(HopeLightAppear.hopeLightShowUp);
+		Assert.False(IntroBehaviour.startGame);
+		Run(2f);                                     // 35.4 s
+		Assert.True(IntroBehaviour.startGame);
+		Assert.True(PlayerBehaviourInterphaseI.getUp);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G02_CrowLeadsTheCameraThenZoomsOutAndIntoTheHouse()
+	{
+		FadeWall.silentRain = false;
+		CameraFollowPlayer.followPlayerStatic = false;
+		iTweenPath.Register("FireFlyPath", new[] { new Vector3(20, 5, 0), new Vector3(30, 2, 0), new Vector3(40, 2, 0) });
+		Camera cam = MainCamera(Vector3.zero);
+		cam.orthographicSize = 2.06f;
+		BoxCollider2D view = cam.gameObject.AddComponent<BoxCollider2D>();
+		view.isTrigger = true;
+		view.size = new Vector2(4, 1);
+		view.offset = new Vector2(0, -3);
+		cam.gameObject.AddComponent<EdgeCollider2D>();
+		cam.gameObject.AddComponent<CameraFollowPlayer>().Player = PlayerBody(new Vector3(0, -50, 0));
+		FadeToHouse house = cam.gameObject.AddComponent<FadeToHouse>();
+		house.Lerp = true;
+		house.sizeToFadeTo = 2.06f;
+		house.sizeLerpSpeed = 50;
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { Make("Canvas", Vector3.zero) };
+		GameObject crow = Make("Crow", new Vector3(0, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		crow.GetComponent<Rigidbody2D>().isKinematic = true;
+		crow.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+		CrowMovement moves = crow.AddComponent<CrowMovement>();
+		moves.whereCamera1 = Make("Where1", new Vector3(28, 8, -10)).transform;
+		moves.whereCamera2 = Make("Where2", new Vector3(32, 7, -10)).transform;
+		cam.gameObject.AddComponent<CameraFollowCrow>().Crow = crow;
+		FadeWall wall = Make("Wall", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall)).GetComponent<FadeWall>();
+		wall.mainCam = cam;
+		wall.fadeSpeed = 5;
+		AudioSource rain = Make("Rain", Vector3.zero, typeof(AudioSource), typeof(SilentRain)).GetComponent<AudioSource>();
+
+		Run(10f);
+		Assert.InRange(cam.transform.position.x - crow.transform.position.x, -1f, 0f);
+		Assert.Equal(2.06f, cam.orthographicSize, 2);
+		Assert.True(CameraFollowCrow.followCrow);
+		float widest = 0;
+		for (int i = 0; i < 25 * 60; i++)
+		{
+			Simulation.Step();
+			widest = Math.Max(widest, cam.orthographicSize);
+		}
+		Assert.Equal(6.06f, widest, 2);
+		Assert.Equal(2.06f, cam.orthographicSize, 2);
+		Assert.Equal(new Vector3(32, 7, -10), cam.transform.position);
+		Assert.False(CameraFollowCrow.followCrow);
+		Assert.True(wall.GetComponent<SpriteRenderer>().color.a < 0.05f);
+		Assert.InRange(rain.volume, 0.03f, 0.05f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G03_TrapdoorTalkHoldsThePlayerThenSpeedsUpTheDoorOnScreen()
+	{
+		FinalCollider.hopeProceed = false;
+		PlayerBehaviourInterphaseI.canPlyMove = true;
+		CutsceneDialog box = Subtitles();
+		Make("HopeLight", Vector3.zero, typeof(AudioSource));
+		GameObject door = Simulation.MakePrefab(Make("TrapDoor", Vector3.zero, typeof(Animator)));
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		GameObject zone = Trigger("Final", new Vector3(0, 0, 0), new Vector2(1, 2), typeof(FinalCollider));
+		zone.GetComponent<FinalCollider>().trapDoor = door;
+		Run(1f);
+		Assert.True(PlayerBehaviourInterphaseI.canPlyMove);
+		ply.transform.position = new Vector3(0, 0, 0);
+		Run(1f);
+		GameObject shown = GameObject.Find("TrapDoor(Clone)");
+		Assert.Equal(new Vector3(2.3f, -0.26f, 0), shown.transform.position);
+		Assert.True(ply.GetComponent<Animator>().GetBool("lookDown"));
+		Assert.False(PlayerBehaviourInterphaseI.canPlyMove);
+		Assert.StartsWith("Here we go, follow me now", box.subsTextObj.text);
+		StepLines();
+		Run(0.5f);
+		Assert.True(PlayerBehaviourInterphaseI.canPlyMove);
+		Assert.Equal(2f, shown.GetComponent<Animator>().speed);
+		Assert.True(zone == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static DestroyColliders HouseDoor(out Animator door)
+	{
+		door = Make("Door", new Vector3(0, 0, 0), typeof(Animator)).GetComponent<Animator>();
+		GameObject zone = Trigger("Doorway", new Vector3(0, 0, 0), new Vector2(1, 2));
+		zone.transform.parent = door.transform;
+		DestroyColliders dc = zone.AddComponent<DestroyColliders>();
+		dc.leftDoor = Child(door.gameObject, "Left", new Vector3(-1, 3, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+		dc.rightDoor = Child(door.gameObject, "Right", new Vector3(1, 3, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		return dc;
+	}
+
+	[Fact]
+	public void G04_InterphaseHouseDoorSwallowsThePlayerAndLoadsActOne()
+	{
+		InBuild(3);
+		PlayerPrefs.SetFloat("NePustajIskakanjeVise", 1);
+		Animator door;
+		HouseDoor(out door);
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		ply.AddComponent<CircleCollider2D>();
+		GameObject boy = Make("Boy", Vector3.zero, typeof(SpriteRenderer));
+		GameObject look = Make("Ply", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall));
+		look.GetComponent<FadeWall>().mainCam = MainCamera(Vector3.zero);
+		ThunderBehaviour thunder = Make("Thunder", Vector3.zero, typeof(SpriteRenderer), typeof(AudioSource), typeof(ThunderBehaviour)).GetComponent<ThunderBehaviour>();
+		thunder.ply = look;
+		thunder.boy = boy;
+		Run(0.5f);
+		ply.transform.position = Vector3.zero;
+		Run(0.5f);
+		Assert.False(ply.GetComponent<BoxCollider2D>().enabled);
+		Assert.False(ply.GetComponent<CircleCollider2D>().enabled);
+		Assert.Equal(0.1f, ply.GetComponent<Rigidbody2D>().gravityScale);
+		Run(1.5f);
+		Assert.True(door.GetBool("closeDoor"));
+		Run(1.1f);                                   // the last thunder swaps boy and player
+		Assert.Equal(1f, boy.GetComponent<SpriteRenderer>().color.a);
+		Assert.True(thunder.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("NePustajIskakanjeVise"));
+		Run(2.4f);
+		Assert.False(PlayerPrefs.HasKey("NePustajIskakanjeVise"));
+		Assert.Equal(4, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G04_DoorElsewhereShutsBehindThePlayerAndGoes()
+	{
+		InBuild(6);
+		Animator door;
+		DestroyColliders dc = HouseDoor(out door);
+		GameObject ply = PlayerBody(new Vector3(0, 0, 0));
+		Run(0.5f);
+		Assert.True(dc.leftDoor.enabled);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(0.1f);
+		Assert.False(dc.leftDoor.enabled || dc.rightDoor.enabled);
+		Assert.True(ply.GetComponent<BoxCollider2D>().enabled);
+		Run(1.5f);
+		Assert.True(door.GetBool("closeDoor"));
+		Run(3.8f);
+		Assert.False(door == null);
+		Run(0.3f);
+		Assert.True(door == null);
+		Assert.Equal("ACT II - Level I", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+}
