@@ -1,0 +1,219 @@
+using System.IO;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// B. Saving, checkpoints and progress.
+public class SavingTests : Host
+{
+	static bool Achieved(string id)
+	{
+		bool got;
+		SteamUserStats.GetAchievement(id, out got);
+		return got;
+	}
+
+	static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 0.05f, "expected " + expected + ", was " + actual);
+	}
+
+	// Runs until the scene's player has been built again and started (at most 5 s).
+	static void Reloaded(ref GameObject ply)
+	{
+		GameObject old = ply;
+		for (int i = 0; i < 300 && ply == old; i++) Simulation.Step();
+		Assert.True(ply != old);
+		Simulation.Step();
+	}
+
+	static GameObject Inactive(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
+	}
+
+	[Fact]
+	public void SaveFileRewritesAKeyInPlaceAndTheDebugKeyWritesItsKeys()
+	{
+		string dir = Application.persistentDataPath + "/";
+		SaveGame.SetInt("melon", 555);
+		SaveGame.SetInt("a", 4);
+		SaveGame.SetInt("melon", 999);
+		Assert.Equal(new[] { "melon 999", "a 4" }, File.ReadAllLines(dir + "savefile.txt"));
+		Assert.False(File.Exists(dir + "temp.txt"));
+		Assert.Equal(999, SaveGame.GetInt("melon"));
+		Assert.Equal(0, SaveGame.GetInt("x"));
+
+		SaveGame.Achievement_SetProgress("Paper1", 1);
+		SaveGame.Achievement_SetProgress("Paper1", 1);
+		Assert.Equal(new[] { "Paper1 1" }, File.ReadAllLines(dir + "achievementProgress.txt"));
+		Assert.False(File.Exists(dir + "achTemp.txt"));
+
+		WeaselTest weasel = Make("Weasel", Vector3.zero, typeof(AudioSource), typeof(WeaselTest)).GetComponent<WeaselTest>();
+		weasel.agreeSwitch = Inactive(Make("Agree", Vector3.zero, typeof(SwitchActivator))).GetComponent<SwitchActivator>();
+		weasel.disagreeSwitch = Inactive(Make("Disagree", Vector3.zero, typeof(SwitchActivator))).GetComponent<SwitchActivator>();
+		weasel.agreeText = Make("AgreeText", Vector3.zero);
+		weasel.disagreeText = Make("DisagreeText", Vector3.zero);
+		weasel.roomLeavingDialogue = Make("RoomLeaving", Vector3.zero);
+		Tap(KeyCode.M);
+		Assert.Equal(new[] { "melon 999", "a 4", "lololololol 222", "mamamamamamamam 666" }, File.ReadAllLines(dir + "savefile.txt"));
+	}
+
+	// A note on a trigger, with its icon, the shared note GUI and the level fade.
+	static PaperInteract Paper(int note, GameObject ply, Image gui, Text guiText, Image fade)
+	{
+		GameObject paper = Trigger("Paper" + note, new Vector3(note * 10, 0, 0), new Vector2(2, 2), typeof(PaperInteract), typeof(LocalisationForNotes));
+		PaperInteract interact = paper.GetComponent<PaperInteract>();
+		interact.interactIcon = Make("Icon" + note, Vector3.zero);
+		interact.paperGUI = gui.gameObject;
+		interact.paperGUIText = guiText.gameObject;
+		interact.LevelFade = fade;
+		interact.ply = ply;
+		LocalisationForNotes loc = paper.GetComponent<LocalisationForNotes>();
+		typeof(LocalisationForNotes).GetField("note" + note).SetValue(loc, true);
+		loc.textCanvas = guiText;
+		return interact;
+	}
+
+	[Fact]
+	public void ANoteOpensInTheSavedLanguageFreezesThePlayerAndFiveNotesUnlockALifeStory()
+	{
+		PlayerPrefs.SetString("Language", "German");
+		GameObject ply = PlayerBody(Vector3.zero);
+		ply.GetComponent<Rigidbody2D>().gravityScale = 0;
+		Image gui = Inactive(UI<Image>("PaperGUI", Vector3.zero).gameObject).GetComponent<Image>();
+		Text text = Inactive(UI<Text>("PaperGUIText", Vector3.zero).gameObject).GetComponent<Text>();
+		Image fade = UI<Image>("LevelFade", Vector3.zero);
+		PaperInteract[] papers = new PaperInteract[5];
+		for (int i = 0; i < 5; i++) papers[i] = Paper(i + 1, ply, gui, text, fade);
+		Simulation.Step();
+		Tap(KeyCode.E);
+		Assert.False(gui.gameObject.activeSelf);
+		Assert.Equal(0, SaveGame.Achievement_GetProgress("Paper1"));
+
+		for (int i = 0; i < 5; i++)
+		{
+			Assert.False(Achieved("A_LIFE_STORY"));
+			ply.transform.position = papers[i].transform.position;
+			Run(1.1f);
+			Assert.Equal(1f, papers[i].interactIcon.transform.localScale.x, 3);
+			Tap(KeyCode.E);
+			Assert.True(gui.gameObject.activeSelf);
+			Assert.False(PlayerBehaviour.canPlyMove);
+			Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
+			Run(1f);
+			if (i == 0) Assert.StartsWith("Mama hat heute", text.text);
+			Assert.Equal(1, SaveGame.Achievement_GetProgress("Paper" + (i + 1)));
+			Tap(KeyCode.E);
+			Assert.True(PlayerBehaviour.canPlyMove);
+			Run(1.2f);
+			Assert.False(gui.gameObject.activeSelf);
+			ply.transform.position = new Vector3(-10, 0, 0);
+			Run(0.2f);
+		}
+		Assert.True(Achieved("A_LIFE_STORY"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A player that can die: PlayerBehaviour with its death particles and flare.
+	static GameObject MortalPlayer(Vector3 position)
+	{
+		GameObject ply = Player(position);
+		ply.GetComponent<PlayerBehaviour>().deathParticles = ply.AddComponent<ParticleSystem>();
+		Child(ply, "DeathFlare", Vector3.zero, typeof(LensFlare));
+		return ply;
+	}
+
+	[Fact]
+	public void ACheckpointSavesItsPositionAndTheReloadedLevelStartsThereWithTheSavedGravity()
+	{
+		PlayerPrefs.SetFloat("NePustajIskakanjeVise", 1);
+		Checkpoint.SetGravityInPrefs(-1);
+		GameObject ply = null;
+		Camera cam = null;
+		SceneManager.sceneLoaded += (s, m) =>
+		{
+			ply = MortalPlayer(new Vector3(-3, 0, 0));
+			ply.GetComponent<PlayerBehaviour>().listenCheckpoints = true;
+			ply.GetComponent<PlayerBehaviour>().canInvertGravity = true;
+			cam = MainCamera(new Vector3(-3, 0, -10));
+			cam.gameObject.AddComponent<EdgeCollider2D>().offset = new Vector2(-9, 0);
+			cam.gameObject.AddComponent<CameraFollowPlayer>().Player = ply;
+			OnTriggerKinematic cp = Trigger("CheckpointTrigger", new Vector3(5, 0, 0), new Vector2(1, 2), typeof(OnTriggerKinematic)).GetComponent<OnTriggerKinematic>();
+			cp.checkpointToActivate = Inactive(Make("Checkpoint", new Vector3(5, 2, 0)));
+			Trigger("Spikes", new Vector3(10, 0, 0), new Vector2(1, 2), typeof(DeathTouch)).GetComponent<DeathTouch>().blankDeath = true;
+		};
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		Simulation.Step();
+		Near(Vector3.zero, ply.transform.position);
+		Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
+		Assert.Equal(-1f, ply.GetComponent<Rigidbody2D>().gravityScale);
+		ply.GetComponent<Rigidbody2D>().gravityScale = 1;
+
+		ply.transform.position = new Vector3(5, 0, 0);
+		Run(0.1f);
+		Assert.Equal(new Vector3(5, 2, 0), new Vector3(PlayerPrefs.GetFloat("checkpointX"), PlayerPrefs.GetFloat("checkpointY"), PlayerPrefs.GetFloat("checkpointZ")));
+		ply.transform.position = new Vector3(10, 0, 0);
+		Run(0.1f);
+		Assert.True(PlayerBehaviour.dead);
+		Reloaded(ref ply);
+		Near(new Vector3(5, 2, 0), ply.transform.position);
+		Assert.Equal(new Vector3(5, 2, -10), cam.transform.position);
+		Assert.Equal(-1f, ply.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void AnOtherworldCheckpointSavesFacingAndGravityOnlyForAGravityPlayerAndF1SkipsToTheNext()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		GameObject ply = null;
+		AudioSource song = null;
+		bool canInvert = false;
+		SceneManager.sceneLoaded += (s, m) =>
+		{
+			ply = MortalPlayer(new Vector3(-3, 0, 0));
+			ply.GetComponent<PlayerBehaviour>().listenCheckpoints = true;
+			ply.GetComponent<PlayerBehaviour>().canInvertGravity = canInvert;
+			song = Make("Song", Vector3.zero, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>();
+			CheckpointOtherworld cp = Trigger("Checkpoint", new Vector3(5, 2, 0), new Vector2(1, 2), typeof(CheckpointOtherworld)).GetComponent<CheckpointOtherworld>();
+			cp.songToPlay = song;
+			cp.startGravity = -1;
+			cp.sideFacing = -1;
+			cp.nextCheckpoint = Make("Next", new Vector3(20, 3, 0));
+			Trigger("Spikes", new Vector3(10, 0, 0), new Vector2(1, 2), typeof(DeathTouch)).GetComponent<DeathTouch>().blankDeath = true;
+		};
+		SceneManager.LoadScene(5);
+		Simulation.Step();
+		Run(0.1f);
+		ply.transform.position = new Vector3(5, 2, 0);
+		Run(0.1f);
+		Assert.Equal(new Vector3(5, 2, 0), CheckpointsGeneralOtherworld.GetPositionFromPrefsOtherworld());
+		Assert.Equal(-1f, CheckpointsGeneralOtherworld.GetFacingSideFromPrefsOtherworld());
+		Assert.False(PlayerPrefs.HasKey("checkpointGravityOtherworld"));
+		Assert.True(song.isPlaying);
+
+		ply.transform.position = new Vector3(0, 5, 0);
+		Run(0.1f);
+		ply.GetComponent<PlayerBehaviour>().canInvertGravity = canInvert = true;
+		ply.transform.position = new Vector3(5, 2, 0);
+		Run(0.1f);
+		Assert.Equal(-1f, CheckpointsGeneralOtherworld.GetGravityFromPrefsOtherworld());
+		ply.transform.position = new Vector3(10, 0, 0);
+		Reloaded(ref ply);
+		Near(new Vector3(5, 2, 0), ply.transform.position);
+		Assert.Equal(-1f, ply.GetComponent<PlayerBehaviour>().sideFacing);
+		Assert.Equal(-1f, ply.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.True(PlayerBehaviour.invertedGravity);
+
+		Run(1.1f);
+		Tap(KeyCode.F1);
+		Reloaded(ref ply);
+		Near(new Vector3(20, 3, 0), ply.transform.position);
+		Assert.Empty(Simulation.Errors);
+	}
+}
