@@ -1,0 +1,282 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// E. Puzzles, switches and machines, run through the game's own scripts.
+public class PuzzlesTests : Host
+{
+	/// <summary>A lever: a trigger with SwitchActivator, its handle and its two sounds.</summary>
+	static SwitchActivator Lever(Vector3 at)
+	{
+		GameObject go = Trigger("Lever", at, new Vector2(2, 2), typeof(SwitchActivator));
+		SwitchActivator swa = go.GetComponent<SwitchActivator>();
+		swa.handle = Child(go, "Handle", Vector3.zero).transform;
+		swa.leverOn = Child(go, "LeverOn", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		swa.leverOff = Child(go, "LeverOff", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		return swa;
+	}
+
+	/// <summary>A player body that stays where the host puts it.</summary>
+	static GameObject Standing(Vector3 at)
+	{
+		GameObject player = PlayerBody(at);
+		player.GetComponent<Rigidbody2D>().isKinematic = true;
+		return player;
+	}
+
+	/// <summary>Moves the player onto a lever and pulls it with E.</summary>
+	static void Pull(GameObject player, Component lever)
+	{
+		player.transform.position = lever.transform.position;
+		Run(0.1f);
+		Tap(KeyCode.E);
+	}
+
+	[Fact]
+	public void LeverTogglesWithEWithOneSoundAndEventEachAndAOneTimeLeverLocks()
+	{
+		SwitchActivator swa = Lever(Vector3.zero);
+		Transform icon = Child(swa.gameObject, "E", Vector3.up, typeof(SpriteRenderer), typeof(PickableE)).transform;
+		int on = 0, off = 0;
+		swa.SwitchActivated += () => on++;
+		swa.SwitchDisabled += () => off++;
+		GameObject player = Standing(new Vector3(5, 0, 0));
+		Run(0.5f);
+		Assert.Equal(0f, icon.localScale.x, 2);
+
+		Pull(player, swa);
+		Run(3f);
+		Assert.True(swa.activated);
+		Assert.True(swa.leverOn.isPlaying);
+		Assert.Equal(0.7f, swa.handle.localPosition.x, 1);
+		Assert.Equal(1f, icon.localScale.x, 2);
+		Tap(KeyCode.E);
+		Run(3f);
+		Assert.False(swa.activated);
+		Assert.True(swa.leverOff.isPlaying);
+		Assert.Equal(-0.7f, swa.handle.localPosition.x, 1);
+		Assert.Equal(new[] { 1, 1 }, new[] { on, off });
+
+		// A one-time lever locks after its first pull and hides its icon; E does nothing more.
+		SwitchActivator once = Lever(new Vector3(10, 0, 0));
+		once.oneTimeLever = true;
+		icon = Child(once.gameObject, "E", Vector3.up, typeof(SpriteRenderer), typeof(PickableE)).transform;
+		Pull(player, once);
+		Run(1f);
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.True(once.activated);
+		Assert.False(once.canUseSwitch);
+		Assert.Equal(0f, icon.localScale.x, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void TogglerSpringsBackAfterASecondAndATimedLeverTurnsOffAtItsTime()
+	{
+		GameObject go = Trigger("Toggler", Vector3.zero, new Vector2(2, 2), typeof(SwitchToggler));
+		SwitchToggler toggler = go.GetComponent<SwitchToggler>();
+		toggler.handle = Child(go, "Handle", Vector3.zero).transform;
+		toggler.leverOn = go.AddComponent<AudioSource>();
+		toggler.leverOff = Child(go, "LeverOff", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		GameObject player = Standing(Vector3.zero);
+		Pull(player, toggler);
+		Run(0.9f);
+		Assert.True(toggler.activated);
+		Run(0.4f);
+		Assert.False(toggler.activated);
+		Assert.True(toggler.leverOff.isPlaying);
+
+		SwitchActivator timed = Lever(new Vector3(10, 0, 0));
+		SwitchOnTimer timer = timed.gameObject.AddComponent<SwitchOnTimer>();
+		timer.finishTime = 2;
+		timer.timerAudio = timed.gameObject.AddComponent<AudioSource>();
+		Pull(player, timed);
+		Run(1.8f);
+		Assert.True(timed.activated);
+		Assert.True(timer.timerAudio.isPlaying);
+		Run(0.4f);
+		Assert.False(timed.activated);
+		Assert.False(timer.timerAudio.isPlaying);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>A floor button: a trigger with PushGroundButton, its sprite and its two clicks.</summary>
+	static PushGroundButton Button(Vector3 at)
+	{
+		GameObject go = Trigger("Button", at, new Vector2(1, 0.5f), typeof(SpriteRenderer), typeof(AudioSource), typeof(PushGroundButton));
+		PushGroundButton pgb = go.GetComponent<PushGroundButton>();
+		pgb.activated = Sound("Click", 0.2f);
+		pgb.deactivated = Sound("Unclick", 0.2f);
+		return pgb;
+	}
+
+	/// <summary>A body that stays where the host puts it, with a tag.</summary>
+	static GameObject Held(string tag, Vector3 at, bool trigger = false)
+	{
+		GameObject go = Make(tag, at, typeof(Rigidbody2D));
+		go.tag = tag;
+		go.GetComponent<Rigidbody2D>().isKinematic = true;
+		go.AddComponent<BoxCollider2D>().isTrigger = trigger;
+		return go;
+	}
+
+	[Fact]
+	public void FloorButtonsOpenDoorsWhileABodyRestsOnThemAndTheDestroyerCarriesThePlayer()
+	{
+		PushGroundButton pgb = Button(Vector3.zero);
+		ButtonDoor door = Make("Door", new Vector3(3, 0, 0), typeof(ButtonDoor)).GetComponent<ButtonDoor>();
+		door.groundSwitch = pgb.gameObject;
+		door.offset = new Vector3(0, 3, 0);
+		door.upSpeed = door.downSpeed = 10;
+		GameObject wall = Make("Wall", new Vector3(6, 0, 0), typeof(EdgeCollider2D), typeof(ACTIISecretRoomDoorway));
+		wall.GetComponent<ACTIISecretRoomDoorway>().pressurePad = pgb;
+		AudioSource click = pgb.GetComponent<AudioSource>();
+
+		// Neither a trigger nor a Fluffball presses it.
+		GameObject fluffball = Held("Fluffball", new Vector3(0, 5, 0));
+		GameObject sensor = Held("Box", new Vector3(0, 5, 0), true);
+		Run(0.2f);
+		fluffball.transform.position = sensor.transform.position = Vector3.zero;
+		Run(1f);
+		Assert.False(pgb.pushed);
+		Assert.False(click.isPlaying);
+
+		GameObject box = Held("Box", new Vector3(0, 5, 0));
+		Run(0.2f);
+		box.transform.position = Vector3.zero;
+		Run(2f);
+		Assert.True(pgb.pushed);
+		Assert.Equal(pgb.activated, click.clip);
+		Assert.Equal(new Color(0, 1, 107 / 255f), pgb.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(3f, door.transform.position.y, 1);
+		Assert.False(wall.GetComponent<EdgeCollider2D>().enabled);
+
+		box.transform.position = new Vector3(0, 5, 0);
+		Run(2f);
+		Assert.False(pgb.pushed);
+		Assert.Equal(pgb.deactivated, click.clip);
+		Assert.Equal(Color.white, pgb.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(0f, door.transform.position.y, 1);
+		Assert.True(wall.GetComponent<EdgeCollider2D>().enabled);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void LeverDoorFollowsItsLeverAndTheDestroyerCarriesThePlayerWithItsGrindOnlyWhileMoving()
+	{
+		// The level's CoroutineManager is there before the door, so ButtonDoorOnSwitch's Update
+		// runs after the door's own end/start timer and has the last word on toEnd.
+		Assert.NotNull(CoroutineManager.Core);
+		SwitchActivator swa = Lever(Vector3.zero);
+		GameObject go = Make("Destroyer", new Vector3(5, 0, 0), typeof(ButtonDoor), typeof(ButtonDoorOnSwitch));
+		go.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
+		ButtonDoor door = go.GetComponent<ButtonDoor>();
+		door.noNeedForButton = true;
+		door.offset = new Vector3(4, 0, 0);
+		door.upSpeed = door.downSpeed = 50;
+		go.GetComponent<ButtonDoorOnSwitch>().swa = swa;
+		DestroyerPlatformingSound grind = Make("Grind", Vector3.zero, typeof(AudioSource), typeof(DestroyerPlatformingSound)).GetComponent<DestroyerPlatformingSound>();
+		grind.buttonDoor = go;
+		AudioSource sound = grind.GetComponent<AudioSource>();
+		GameObject rider = PlayerBody(new Vector3(5, 1.5f, 0));
+		GameObject player = Standing(new Vector3(0, 5, 0));
+		Run(1f);
+		Assert.False(sound.isPlaying);
+
+		Pull(player, swa);
+		Run(0.5f);
+		Assert.True(sound.isPlaying);
+		Assert.Equal(go.transform, rider.transform.parent);
+		Run(4f);
+		Assert.Equal(9f, go.transform.position.x, 1);
+		Assert.Equal(9f, rider.transform.position.x, 1);
+		Assert.False(sound.isPlaying);
+
+		Tap(KeyCode.E);
+		Run(4f);
+		Assert.Equal(5f, go.transform.position.x, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>A platform that PlatformTweener moves by offset and back, one second a leg.</summary>
+	static PlatformTweener Tweened(Vector3 at, Vector3 offset)
+	{
+		PlatformTweener pt = Make("Platform", at, typeof(PlatformTweener)).GetComponent<PlatformTweener>();
+		pt.offset = offset;
+		pt.timeOne = pt.timeTwo = 1;
+		pt.koristiEasing = true;
+		pt.easeType = iTween.EaseType.linear;
+		return pt;
+	}
+
+	[Fact]
+	public void LeverShuttlesAPlatformAndTurnsACogThatStopWhenOffAndGoOnWhenOnAgain()
+	{
+		SwitchActivator swa = Lever(Vector3.zero);
+		PlatformTweener pt = Tweened(new Vector3(5, 0, 0), new Vector3(0, 2, 0));
+		int gone = 0;
+		pt.GoneDown += () => gone++;
+		pt.GoneUp += () => gone += 10;
+		ConstantlyRotate cog = Make("Cog", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
+		ConstantlyRotate gear = Make("Gear", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
+		cog.speed = gear.speed = 90;
+		gear.enabled = false;
+		ActivateOnSwitch aos = Make("Activator", Vector3.zero, typeof(ActivateOnSwitch)).GetComponent<ActivateOnSwitch>();
+		aos.platformTween = pt;
+		aos.rotate = cog;
+		aos.rotateArray = new[] { gear };
+		aos.swa = swa;
+		GameObject player = Standing(new Vector3(0, 5, 0));
+		Run(1f);
+		Assert.Equal(0f, pt.transform.position.y);
+		Assert.Equal(0f, cog.transform.eulerAngles.z);
+
+		// Up in its time (the tween's oncomplete starts the way down), then halfway down.
+		Pull(player, swa);
+		float top = 0;
+		for (int i = 0; i < 90; i++) { Simulation.Step(); top = Math.Max(top, pt.transform.position.y); }
+		Assert.Equal(2f, top, 2);
+		Assert.Equal(1f, pt.transform.position.y, 1);
+		Assert.Equal(1, gone);
+		Assert.NotEqual(0f, cog.transform.eulerAngles.z);
+
+		Tap(KeyCode.E);
+		float y = pt.transform.position.y, cogAngle = cog.transform.eulerAngles.z, gearAngle = gear.transform.eulerAngles.z;
+		Run(1f);
+		Assert.Equal(y, pt.transform.position.y);
+		Assert.Equal(cogAngle, cog.transform.eulerAngles.z);
+		Assert.NotEqual(gearAngle, gear.transform.eulerAngles.z);
+
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.Equal(11, gone);
+		Assert.Equal(1f, pt.transform.position.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void EnteringAZoneStartsItsPlatformsRotatorsAndSound()
+	{
+		PlatformTweener pt = Tweened(new Vector3(5, 0, 0), new Vector3(2, 0, 0));
+		ConstantlyRotate cog = Make("Cog", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
+		cog.speed = 90;
+		cog.enabled = false;
+		ActivateOnTrigger zone = Trigger("Zone", Vector3.zero, new Vector2(2, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(ActivateOnTrigger)).GetComponent<ActivateOnTrigger>();
+		zone.pt = pt;
+		zone.cr = new[] { cog };
+		zone.audio = zone.GetComponent<AudioSource>();
+		GameObject player = Standing(new Vector3(0, 5, 0));
+		Run(1f);
+		Assert.Equal(5f, pt.transform.position.x);
+		Assert.False(zone.audio.isPlaying);
+
+		player.transform.position = Vector3.zero;
+		Run(0.6f);
+		Assert.True(cog.enabled);
+		Assert.InRange(pt.transform.position.x, 5.8f, 6.5f);
+		Assert.True(zone.audio.isPlaying);
+		Assert.Empty(Simulation.Errors);
+	}
+}
