@@ -279,4 +279,92 @@ public class PuzzlesTests : Host
 		Assert.True(zone.audio.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void SwitchDoorRisesWithItsSoundAndTheDroppedObjectGoes()
+	{
+		SwitchActivator swa = Lever(Vector3.zero);
+		GameObject door = Make("Door", new Vector3(5, 0, 0));
+		DoorAndLanterns dal = Make("DoorAndLanterns", Vector3.zero, typeof(AudioSource), typeof(DoorAndLanterns)).GetComponent<DoorAndLanterns>();
+		dal.door = door;
+		dal.switchMechanic = swa.gameObject;
+		dal.GetComponent<AudioSource>().clip = Sound("Door", 4f);
+		GameObject dropped = Make("Dropped", Vector3.zero, typeof(DropOnSwitch));
+		dropped.GetComponent<DropOnSwitch>().lever = swa;
+		GameObject player = Standing(new Vector3(0, 5, 0));
+		Run(0.5f);
+		Pull(player, swa);
+		Run(1f);
+		Assert.False(dropped.activeSelf);
+		Assert.True(dal.GetComponent<AudioSource>().isPlaying);
+		Assert.InRange(door.transform.position.y, 0.5f, 1.2f);
+		Run(2.5f);
+		Assert.Equal(1.2f, door.transform.position.y, 3);
+		Assert.True(dal != null);
+		Run(1f);
+		Assert.True(dal == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static JapaneseGate Gate(Vector3 at, SwitchActivator swa, bool invert)
+	{
+		JapaneseGate gate = Make("Gate", at, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(JapaneseGate)).GetComponent<JapaneseGate>();
+		gate.swa = swa;
+		gate.speed = 5;
+		gate.invertUsage = invert;
+		return gate;
+	}
+
+	static MoveOnSwitch Wall(SwitchActivator trueLever, SwitchActivator fakeLever)
+	{
+		MoveOnSwitch wall = Make("Wall", new Vector3(15, 0, 0), typeof(MoveOnSwitch)).GetComponent<MoveOnSwitch>();
+		wall.trueSwitch = trueLever.gameObject;
+		wall.fakeSwitch = fakeLever.gameObject;
+		wall.trueOffset = new Vector3(0, 3, 0);
+		wall.fakeOffset = new Vector3(0, -3, 0);
+		wall.moveTime = 1;
+		return wall;
+	}
+
+	[Fact]
+	public void GatesClearOrCloseAndTheWallGoesToTheTrueOrFakeOffsetAndStartsAtTheTrueOneWhenSaved()
+	{
+		SwitchActivator gateLever = Lever(Vector3.zero), trueLever = Lever(new Vector3(10, 0, 0)), fakeLever = Lever(new Vector3(20, 0, 0));
+		JapaneseGate gate = Gate(new Vector3(3, 0, 0), gateLever, false), inverted = Gate(new Vector3(4, 0, 0), gateLever, true);
+		MoveOnSwitch wall = Wall(trueLever, fakeLever);
+		GameObject player = Standing(new Vector3(0, 5, 0));
+		Run(1f);
+		Assert.True(gate.GetComponent<BoxCollider2D>().enabled);
+		Assert.False(inverted.GetComponent<BoxCollider2D>().enabled);
+		Pull(player, gateLever);
+		Run(2f);
+		Assert.False(gate.GetComponent<BoxCollider2D>().enabled);
+		Assert.Equal(0f, gate.GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.True(inverted.GetComponent<BoxCollider2D>().enabled);
+		Assert.Equal(1f, inverted.GetComponent<SpriteRenderer>().color.a, 2);
+
+		Pull(player, fakeLever);
+		Run(1.5f);
+		Assert.Equal(-3f, wall.transform.position.y, 2);
+		Pull(player, trueLever);
+		Run(1.5f);
+		Assert.Equal(3f, wall.transform.position.y, 2);
+
+		// The special checkpoint snaps an idle platform to its end and locks the lever.
+		PlatformTweener pt = Tweened(new Vector3(30, 0, 0), new Vector3(0, 4, 0));
+		Otherworld3_specialCheckpoint1 cp = Trigger("Checkpoint", new Vector3(40, 0, 0), new Vector2(2, 2), typeof(Otherworld3_specialCheckpoint1)).GetComponent<Otherworld3_specialCheckpoint1>();
+		cp.pt = pt;
+		cp.swa = trueLever;
+		Run(0.5f);
+		player.transform.position = cp.transform.position;
+		Run(0.5f);
+		Assert.Equal(4f, pt.transform.position.y);
+		Assert.False(trueLever.canUseSwitch);
+
+		PlayerPrefs.SetFloat("PomeriMovingWall", 1);
+		wall = Wall(Lever(new Vector3(50, 0, 0)), Lever(new Vector3(60, 0, 0)));
+		Run(0.5f);
+		Assert.Equal(3f, wall.transform.position.y);
+		Assert.Empty(Simulation.Errors);
+	}
 }

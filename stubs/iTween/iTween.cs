@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 
 	Kind kind;
 	Hashtable args;
-	string tweenName;
+	string tweenName, method;
 	float duration, delay, elapsed;
 	EaseType ease;
 	LoopType loop;
@@ -81,16 +81,20 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, Hashtable args, Kind kind, string method)
 	{
-		// A new tween of a kind replaces the one running on the object; values run side by side.
+		// A new tween of a kind replaces the one running on the object, unless it is the same
+		// tween asked again (a call made every frame), which iTween drops; values run side by side.
 		if (kind != Kind.Value)
 		{
 			foreach (iTween old in target.GetComponents<iTween>())
 			{
-				if (old.kind == kind && !old.paused) { old.enabled = false; Destroy(old); }
+				if (old.kind != kind || old.paused || !old.enabled) continue;
+				if (old.method == method && Same(old.args, args)) return;
+				old.enabled = false; Destroy(old);
 			}
 		}
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
+		t.method = method;
 		t.args = args;
 		t.tweenName = args["name"] as string;
 		t.delay = Number(args["delay"], 0f);
@@ -99,6 +103,13 @@ public class iTween : MonoBehaviour
 		t.loop = args["looptype"] is LoopType ? (LoopType)args["looptype"] : LoopType.none;
 		t.Prepare(method);
 		if (t.delay <= 0f) t.Begin();
+	}
+
+	static bool Same(Hashtable a, Hashtable b)
+	{
+		if (a.Count != b.Count) return false;
+		foreach (DictionaryEntry e in a) { if (!b.Contains(e.Key) || !Equals(e.Value, b[e.Key])) return false; }
+		return true;
 	}
 
 	static EaseType ParseEase(string name)
