@@ -12,8 +12,11 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
-		public bool isKinematic;
 		public float mass = 1f;
+		bool kinematic;
+
+		/// <summary>Taken out of physics control: as in the engine of that time, turning it on stops the body.</summary>
+		public bool isKinematic { get { return kinematic; } set { if (value && !kinematic) velocity = Vector2.zero; kinematic = value; } }
 		public float drag;
 		internal Vector2? moveTarget;
 		internal Vector2 force;
