@@ -98,13 +98,17 @@ namespace UnityEngine
 			Console.Error.WriteLine(text);
 		}
 
+		// Only scripts enabled when the pass begins get the message: one enabled during it waits
+		// for the next pass.
 		static void CallAll(string message)
 		{
-			foreach (MonoBehaviour mb in Behaviours.ToArray())
+			foreach (MonoBehaviour mb in Behaviours.FindAll(Live).ToArray())
 			{
-				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled && mb.go.inScene) Messages.Invoke(mb, message, null);
+				if (Live(mb)) Messages.Invoke(mb, message, null);
 			}
 		}
+
+		static bool Live(MonoBehaviour mb) { return mb.started && !mb.destroyed && mb.isActiveAndEnabled && mb.go.inScene; }
 
 		static void RunStarts()
 		{
@@ -263,15 +267,28 @@ namespace UnityEngine
 			c.go.components.Remove(c);
 		}
 
+		// Every script of the tree gets OnDisable and OnDestroy while its siblings still exist.
 		static void DestroyTree(GameObject go)
 		{
-			foreach (Transform t in go.transform.children.ToArray()) DestroyTree(t.gameObject);
-			foreach (Component c in go.components.ToArray()) DestroyComponent(c);
-			go.destroyed = true;
-			Objects.Remove(go);
+			List<GameObject> all = new List<GameObject>();
+			Collect(go, all);
+			foreach (GameObject g in all) foreach (Component c in g.components.ToArray()) Notify(c);
+			foreach (GameObject g in all)
+			{
+				foreach (Component c in g.components.ToArray()) { c.destroyed = true; Unlist(c); }
+				g.destroyed = true;
+				Objects.Remove(g);
+			}
 		}
 
 		static void DestroyComponent(Component c)
+		{
+			Notify(c);
+			c.destroyed = true;
+			Unlist(c);
+		}
+
+		static void Notify(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && mb.go.inScene)
@@ -280,8 +297,6 @@ namespace UnityEngine
 				if (mb.enabledFlag && mb.awoken && mb.go.activeInHierarchy) Messages.Invoke(mb, "OnDisable", null);
 				if (mb.awoken) Messages.Invoke(mb, "OnDestroy", null);
 			}
-			c.destroyed = true;
-			Unlist(c);
 		}
 
 		// Destroys every object that was not kept with DontDestroyOnLoad (a scene change).

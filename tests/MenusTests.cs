@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// A. Menus, options and loading.
+public class MenusTests : Host
+{
+	static List<string> loads;
+
+	// The game's statics start fresh, as in a new run of the game.
+	public MenusTests()
+	{
+		PauseGame.paused = PauseGame.unpause = false;
+		MainMenuControls.selectable = false;
+		OptionsMenuActivate.optionsActive = false;
+		Options_discardApply.isOver = false;
+		GamepadChecker.GamepadConnected = false;
+		typeof(OptionsMenuOneControl).GetField("PressedAccept", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+	}
+
+	static void InBuild(int index)
+	{
+		loads = new List<string>();
+		SceneManager.sceneLoaded += (s, m) => loads.Add(s.name);
+		SceneManager.LoadScene(index);
+		Simulation.Step();
+	}
+
+	[Fact]
+	public void LogoFadesInThenSplashLoadsOnceAfterFourSecondsOrAKey()
+	{
+		InBuild(0);
+		SpriteRenderer logo = Make("Logo", Vector3.zero, typeof(SpriteRenderer), typeof(ElsaRoLogo), typeof(ScriptInsteadOfLogo)).GetComponent<SpriteRenderer>();
+		Run(0.05f);
+		Assert.InRange(logo.color.a, 0.01f, 0.9f);
+		Run(1.5f);
+		Assert.Equal(1f, logo.color.a, 2);
+		Run(2.5f);
+		Assert.Equal("Logo", SceneManager.GetActiveScene().name);
+		AutoFade.LoadLevel(5, 1, 1, Color.black);	// a second load during the fade is ignored
+		Run(1.2f);
+		Assert.Equal(new[] { "Logo", "Splash" }, loads);
+		Assert.True(AutoFade.cube != null);
+
+		Make("Splash", Vector3.zero, typeof(ScriptInsteadOfLogo));
+		Run(1f);
+		Assert.True(AutoFade.cube == null);
+		Tap(KeyCode.Space);
+		Run(1f);
+		Assert.Equal(new[] { "Logo", "Splash", "MainMenu" }, loads);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void MainMenuKeysMoveTheHighlightAndOpenOptionsUntilTheMouseTakesFocus()
+	{
+		InBuild(2);
+		TitleScreen t = Scenes.Title();
+		Run(0.1f);
+		Assert.False(Cursor.visible);
+		Assert.False(t.buttons[0].gameObject.activeSelf);	// no save: Continue hidden
+		Scenes.Key(KeyCode.DownArrow);
+		Assert.True(t.buttons[1].selected);
+		Scenes.Key(KeyCode.S);
+		Run(1f);
+		Assert.Equal(new[] { false, false, true, false }, Array.ConvertAll(t.buttons, b => b.selected));
+		Assert.True(t.buttons[2].GetComponent<Image>().color.a > 0.9f);
+		Assert.True(t.buttons[1].GetComponent<Image>().color.a < 0.1f);
+
+		Scenes.Key(KeyCode.RightArrow);
+		Run(0.5f);
+		Assert.True(t.options.isOver);
+		Assert.Equal(1.2f, t.options.transform.localScale.x, 2);
+		Assert.All(t.buttons, b => Assert.False(b.selected));
+		Tap(KeyCode.Return);
+		Assert.True(t.optionsMenu.activeSelf);
+		Assert.False(t.menu.activeSelf);
+		Tap(KeyCode.Escape);
+		Assert.False(t.optionsMenu.activeSelf);
+		Assert.True(t.menu.activeSelf && t.list.activeSelf);
+
+		Input.SetMousePosition(t.buttons[3].transform.position);	// the mouse takes focus
+		Run(1f);
+		Assert.False(t.options.isOver);
+		Assert.True(t.buttons[3].GetComponent<Image>().color.a > 0.9f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// The options screen on an inactive object: rows "Row i" (Image, OptionsMenuOneControl i),
+	// the last two Accept and Cancel.
+	static OptionsMainController Options(GameObject screen, bool pause, GameObject menuElements, int rows)
+	{
+		OptionsMainController omc = screen.AddComponent<OptionsMainController>();
+		omc.pauseMenu = pause;
+		omc.menuElements = menuElements;
+		omc.elements = new GameObject[rows];
+		for (int i = 0; i < rows; i++)
+		{
+			omc.elements[i] = Scenes.Obj("Row " + i, screen, 960, 800 - 100 * i, typeof(Image));
+			OptionsMenuOneControl row = omc.elements[i].AddComponent<OptionsMenuOneControl>();
+			row.index = i;
+			row.pauseMenu = pause;
+			row.accept = i == rows - 2;
+			row.cancel = i == rows - 1;
+		}
+		return omc;
+	}
+
+	// A level's pause menu: MainMenuControls and PauseGame on one object; entries Resume, Options,
+	// Reload, MainMenu under the hidden elements; an options screen of four rows.
+	static ButtonControls[] PauseMenu(out PauseGame pause)
+	{
+		GameObject go = Scenes.Obj("PauseMenu", null, 960, 540);
+		GameObject elements = Scenes.Obj("Elements", go, 960, 540);
+		elements.SetActive(false);
+		GameObject screen = Scenes.Obj("PauseOptions", null, 960, 540);
+		screen.SetActive(false);
+		Options(screen, true, elements, 4);
+		ButtonControls[] b = new ButtonControls[4];
+		GameObject[] entries = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			entries[i] = Scenes.Obj("Entry " + i, elements, 960, 600 - 100 * i, typeof(Image));
+			b[i] = entries[i].AddComponent<ButtonControls>();
+			b[i].pauseMenuControls = true;
+		}
+		b[0].continueGamePause = true;
+		b[1].options = true;
+		b[1].optionsMenu = screen;
+		b[2].reloadCheckpoint = true;
+		b[3].mainMenu = true;
+		MainMenuControls mmc = go.AddComponent<MainMenuControls>();
+		mmc.pauseMenu = true;
+		mmc.elements = entries;
+		mmc.optionsMenu = screen;
+		pause = go.AddComponent<PauseGame>();
+		pause.elements = elements;
+		pause.optionsMenu = screen;
+		return b;
+	}
+
+	[Fact]
+	public void MenuButtonsStartContinueReloadAndLeaveThroughTheLoadingScene()
+	{
+		Scenes.Hook();
+		PlayerPrefs.SetString("Language", "French");
+		PlayerPrefs.SetInt("AudioVolume", 3);
+		InBuild(2);
+		Run(0.1f);
+		Scenes.Key(KeyCode.DownArrow);
+		Tap(KeyCode.Return);	// New game without a save
+		Assert.False(PlayerPrefs.HasKey("AudioVolume"));
+		Assert.Equal("French", PlayerPrefs.GetString("Language"));
+		Assert.Equal(3, LevelLoader.indexToLoad);
+		Run(2.5f);
+		Assert.Equal(new[] { "MainMenu", "LoadingScene", "ACT I - Interphase" }, loads);
+
+		PlayerPrefs.SetFloat("levelToLoad", 6);
+		SceneManager.LoadScene(2);
+		Run(0.2f);
+		Scenes.Key(KeyCode.DownArrow);
+		Tap(KeyCode.Return);	// Continue
+		Run(2.5f);
+		Assert.Equal("ACT II - Level I", loads[loads.Count - 1]);
+
+		PauseGame pause;
+		PauseMenu(out pause);
+		Run(0.1f);
+		Tap(KeyCode.Escape);
+		Scenes.Key(KeyCode.S);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Reload
+		Assert.False(PauseGame.paused);
+		Run(2.5f);
+		Assert.Equal(new[] { "ACT II - Level I", "ACT II - Level I" }, loads.GetRange(loads.Count - 2, 2));
+
+		PauseMenu(out pause);
+		Run(0.1f);
+		Tap(KeyCode.Escape);
+		for (int i = 0; i < 3; i++) Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Main menu
+		Assert.Equal(1f, Time.timeScale);
+		Run(2.5f);
+		Scenes.Key(KeyCode.DownArrow);
+		Scenes.Key(KeyCode.S);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Load checkpoint
+		Run(1.2f);
+		Assert.Equal(new[] { "LoadingScene", "MainMenu", "LoadCheckpoint" }, loads.GetRange(loads.Count - 3, 3));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void NewGameConfirmTurnsTheMenuOffNoRestoresItAClickedYesKeepsOnlyTheLanguage()
+	{
+		PlayerPrefs.SetFloat("poceo", 1);
+		PlayerPrefs.SetFloat("levelToLoad", 6);
+		PlayerPrefs.SetString("Language", "German");
+		InBuild(2);
+		TitleScreen t = Scenes.Title();
+		Scenes.Hook();
+		Run(0.1f);
+		Scenes.Key(KeyCode.DownArrow);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);
+		Assert.True(t.areYouSure.activeSelf);
+		Assert.False(t.controls.enabled);
+		Scenes.Key(KeyCode.RightArrow);
+		Tap(KeyCode.Return);	// No
+		Assert.False(t.areYouSure.activeSelf);
+		Assert.True(t.controls.enabled);
+		Assert.Equal(6f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.Empty(Simulation.Errors);
+
+		Scenes.Key(KeyCode.DownArrow);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);
+		Input.SetMousePosition(t.yes.transform.position);
+		Run(0.1f);
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.False(PlayerPrefs.HasKey("levelToLoad"));
+		Assert.Equal("German", PlayerPrefs.GetString("Language"));
+		Run(2.5f);
+		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+	}
+}
