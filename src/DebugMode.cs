@@ -17,7 +17,7 @@ public class DebugMode : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (actI_nePustajIntro && PlayerPrefs.GetFloat("NePustajIskakanjeVise") != 1)
+        if (actI_nePustajIskakanje && PlayerPrefs.GetFloat("NePustajIskakanjeVise") != 1)
         {
             PlayerPrefs.SetFloat("NePustajIskakanjeVise", 1);
         }

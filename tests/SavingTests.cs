@@ -216,4 +216,76 @@ public class SavingTests : Host
 		Near(new Vector3(20, 3, 0), ply.transform.position);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void ALevelSavesItselfAsTheResumePointAndItsWhiteFadeClearsAndGoesAt8Seconds()
+	{
+		SceneManager.LoadScene(8);
+		Simulation.Step();
+		Make("Level3Start", Vector3.zero, typeof(Level3Start));
+		Simulation.Step();
+		Assert.Equal(8f, PlayerPrefs.GetFloat("levelToLoad"));
+
+		SceneManager.LoadScene(6);
+		Simulation.Step();
+		GameObject firstVisit = Make("Intro", Vector3.zero, typeof(ACT2Intro));
+		Image fade = UI<Image>("Fade", Vector3.zero);
+		fade.color = Color.clear;
+		fade.gameObject.AddComponent<LevelFade>().blackFade = fade;
+		Simulation.Step();
+		Assert.Equal(6f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.True(firstVisit.activeSelf);
+		Assert.True(fade.color.a > 0.95f && fade.color.r == 1f);
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuLevel2", 1);
+		GameObject seen = Make("Intro", Vector3.zero, typeof(ACT2Intro));
+		Run(4f);
+		Assert.False(seen.activeSelf);
+		Assert.True(fade.color.a < 0.05f);
+		Run(3.8f);
+		Assert.True(fade != null);
+		Run(0.3f);
+		Assert.True(fade == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void SeenFlagsSkipTheIntrosOnReloadAndDebugModeSetsFlagsLoadsScenesAndWipesPrefs()
+	{
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		DisableIntroAnimation seen = Trigger("Seen", new Vector3(5, 0, 0), new Vector2(1, 2), typeof(DisableIntroAnimation)).GetComponent<DisableIntroAnimation>();
+		seen.iskakanjeIzPodaAnimacija = seen.introAnimacija = seen.introAnimacijaLevel2 = true;
+		seen.otherworldLevel1Start = seen.otherworldLevel2Start = seen.otherworldLevel3Start = true;
+		GameObject ply = Player(new Vector3(0, 0, 0));
+		Simulation.Step();
+		ply.transform.position = new Vector3(5, 0, 0);
+		Run(0.1f);
+		foreach (string key in new[] { "NePustajIskakanjeVise", "NePustajIntroAnimaciju", "NePustajIntroAnimacijuLevel2", "NePustajIntroAnimacijuOtherworldLevel1", "NePustajIntroAnimacijuOtherworldLevel2", "NePustajIntroAnimacijuOtherworldLevel3" })
+			Assert.Equal(1f, PlayerPrefs.GetFloat(key));
+		Assert.True(ply.GetComponent<PlayerBehaviour>().listenCheckpoints);
+
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		Ground(new Vector3(0, -1, 0), new Vector2(4, 1));
+		ply = Player(new Vector3(0, 0, 0));
+		ply.GetComponent<PlayerBehaviour>().listenCheckpoints = true;
+		Simulation.Step();
+		Assert.True(ply.GetComponent<PlayerBehaviour>().listenCheckpoints);
+		Assert.True(PlayerBehaviour.canGlide);
+
+		Make("Debug", Vector3.zero, typeof(DebugMode));
+		Tap(KeyCode.Delete);
+		Assert.False(PlayerPrefs.HasKey("NePustajIntroAnimaciju"));
+
+		SceneManager.LoadScene(3);
+		Simulation.Step();
+		Make("Debug", Vector3.zero, typeof(DebugMode)).GetComponent<DebugMode>().actI_nePustajIskakanje = true;
+		Simulation.Step();
+		Assert.Equal(1f, PlayerPrefs.GetFloat("NePustajIskakanjeVise"));
+		Assert.False(PlayerPrefs.HasKey("NePustajIntroAnimaciju"));
+		Tap(KeyCode.F2);
+		Run(1.1f);
+		Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+		Assert.Empty(Simulation.Errors);
+	}
 }
