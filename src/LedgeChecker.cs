@@ -31,6 +31,8 @@ public class LedgeChecker : MonoBehaviour {
             targetLedge = col;
             plyRB.isKinematic = true;
             plyRB.velocity = Vector2.zero;
+            // Input must not slide the hanging player along the wall.
+            PlayerBehaviour.crawlCanMove = false;
         }
     }
 
@@ -70,6 +72,7 @@ public class LedgeChecker : MonoBehaviour {
     {
         grabbedLedge = false;
         plyRB.isKinematic = false;
+        PlayerBehaviour.crawlCanMove = true;
     }
 
     public static void SetCanClimb()

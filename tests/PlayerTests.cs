@@ -1,0 +1,223 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Area C: the player, carried objects, portals and the camera.
+public class PlayerTests : Host
+{
+	static PlayerBehaviour Walker(Vector3 at)
+	{
+		EndingBehaviour.wingsTornOff = false;
+		EndTalkAct1.wingsTornOff = false;
+		DoNotBumpIntoLedge.bumpingLedge = false;
+		GameObject ply = Player(at);
+		PlayerBehaviour pb = ply.GetComponent<PlayerBehaviour>();
+		pb.woodWalkingAudio = Sound("wood", 1);
+		pb.grassWalkingAudio = Sound("grass", 1);
+		pb.jumpAudio = Sound("jump", 0.3f);
+		pb.glidingAudio = Sound("glide", 1);
+		return pb;
+	}
+
+	// The body in the player's own proportions: scale 0.4 with the feet at the glide strip (local
+	// y -1.59), on the Ignore Raycast layer so that its own ground rays pass through it.
+	static void GliderProportions(GameObject ply)
+	{
+		ply.layer = 2;
+		ply.transform.localScale = new Vector3(0.4f, 0.4f, 1);
+		BoxCollider2D box = ply.GetComponent<BoxCollider2D>();
+		box.size = new Vector2(1.25f, 2.5f);
+		box.offset = new Vector2(0, -0.34f);
+	}
+
+	[Fact]
+	public void C1_WalksJumpsAndGlidesOnWood()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1), "Wood");
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		GliderProportions(pb.gameObject);
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		AudioSource audio = pb.GetComponent<AudioSource>();
+		Trigger("SoundFix", new Vector3(-4, 0, 0), new Vector2(1, 2), typeof(bugFixer_playerEnableSound));
+		Trigger("BlackUp2", new Vector3(-8, 0, 0), new Vector2(1, 2), typeof(BlackUp2));
+		Run(0.5f);
+		Input.SetAxis("Horizontal", 1);
+		Run(0.5f);
+		Assert.Equal(6f, rb.velocity.x, 1);
+		Assert.Equal(pb.woodWalkingAudio, audio.clip);
+		Assert.True(audio.isPlaying);
+		PlayerBehaviour.DisablePlayerSound();
+		Input.SetAxis("Horizontal", -1);
+		Run(0.5f);
+		Assert.Equal(-6f, rb.velocity.x, 1);
+		Assert.Equal(180f, pb.transform.eulerAngles.y, 1);
+		Run(1.5f);
+		Assert.True(audio.enabled);
+		Assert.True(pb.GetComponent<Animator>().GetBool("blackUp2"));
+		Input.SetAxis("Horizontal", 0);
+		Run(0.5f);
+
+		Input.PressKey(KeyCode.Space);
+		Simulation.Step();
+		Assert.Equal(6.5f, rb.velocity.y, 1);
+		Input.ReleaseKey(KeyCode.Space);
+		while (rb.velocity.y >= 0) Simulation.Step();
+		Input.PressKey(KeyCode.Space);
+		Run(0.5f);
+		Assert.True(pb.gliding);
+		Assert.Equal(0.1f, rb.gravityScale, 3);
+		Assert.True(pb.transform.position.y > 1f);
+		Run(3f);
+		Assert.False(pb.gliding);
+		Assert.Equal(1f, rb.gravityScale);
+		Assert.Equal(0.136f, pb.transform.position.y, 2);
+		Input.ReleaseKey(KeyCode.Space);
+
+		// Mistake: with the wings torn off in "ACT I - Level I", Space does nothing.
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		rb = Walker(Vector3.zero).GetComponent<Rigidbody2D>();
+		EndTalkAct1.wingsTornOff = true;
+		Run(0.5f);
+		Tap(KeyCode.Space);
+		Assert.Equal(0f, rb.velocity.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C2_DiesOnAHazardAndRespawnsAtTheCheckpoint()
+	{
+		Checkpoint.SetPositionInPrefs(-3, 0, 0);
+		GameObject gib = Simulation.MakePrefab(Make("Gib", Vector3.zero));
+		int loads = 0;
+		PlayerBehaviour pb = null;
+		SceneManager.sceneLoaded += (scene, mode) =>
+		{
+			loads++;
+			Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+			Trigger("Spikes", new Vector3(0, 0, 0), new Vector2(1, 2), typeof(DeathTouch)).GetComponent<DeathTouch>().chaotic = true;
+			pb = Walker(new Vector3(9, 9, 0));
+			pb.listenCheckpoints = true;
+			pb.deathParticles = pb.gameObject.AddComponent<ParticleSystem>();
+			Child(pb.gameObject, "Flare", Vector3.zero, typeof(LensFlare));
+			pb.gib1 = pb.gib2 = pb.gib3 = pb.gib4 = pb.gib5 = pb.gib6 = pb.gib7 = gib;
+		};
+		SceneManager.LoadScene(8);
+		Simulation.Step();
+		Run(0.2f);
+		Assert.Equal(-3f, pb.transform.position.x, 2);
+		GameObject body = pb.gameObject;
+		Input.SetAxis("Horizontal", 1);
+		Run(0.7f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(PlayerBehaviour.dead && PlayerBehaviour.chaoticDeath);
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayerDied"));
+		Assert.False(body.GetComponent<BoxCollider2D>().enabled);
+		Assert.True(body.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.NotNull(GameObject.Find("Gib(Clone)"));
+		Run(0.5f);
+		Assert.Equal(0f, body.GetComponent<SpriteRenderer>().color.a, 2);
+		Run(1.5f);
+		Assert.Equal(1, loads);
+		Run(1.5f);
+		Assert.Equal(2, loads);
+		Assert.False(PlayerBehaviour.dead);
+		Assert.Equal(-3f, pb.transform.position.x, 2);
+		Run(2f);
+		Assert.Equal(2, loads);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C3_JumpsAtALedgeHangsClimbsOnTopAndGlidesAlongIt()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject cliff = Ground(new Vector3(3, 0.5f, 0), new Vector2(4, 2));
+		BoxCollider2D ledge = Child(cliff, "LedgeClimbable", new Vector3(-2, 0.9f, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+		ledge.size = new Vector2(0.6f, 0.2f);
+		ledge.isTrigger = true;
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		BoxCollider2D bump = Child(pb.gameObject, "Front", new Vector3(0.3f, -0.1f, 0), typeof(BoxCollider2D), typeof(DoNotBumpIntoLedge)).GetComponent<BoxCollider2D>();
+		bump.size = new Vector2(0.2f, 0.4f);
+		bump.isTrigger = true;
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		Run(0.3f);
+		Input.SetAxis("Horizontal", 1);
+		Run(0.5f);
+		Tap(KeyCode.Space);
+		Run(0.5f);
+		Assert.True(LedgeChecker.grabbedLedge);
+		Assert.Equal(ledge, pb.GetComponentInChildren<LedgeChecker>().targetLedge);
+		Vector3 hang = pb.transform.position;
+		Tap(KeyCode.Space);
+		Run(0.5f);
+		Assert.Equal(hang, pb.transform.position);
+
+		pb.gameObject.SendMessage("SetLedgeCheckerCanClimb");
+		pb.gameObject.SendMessage("MovePlyByX", 0.5f);
+		pb.gameObject.SendMessage("AddVelocityUpward", 2f);
+		pb.gameObject.SendMessage("ClimbAnimationEnded");
+		Input.SetAxis("Horizontal", 0);
+		Run(1f);
+		Assert.False(LedgeChecker.grabbedLedge);
+		Assert.Equal(2f, pb.transform.position.y, 2);
+		Assert.True(pb.Grounded());
+
+		// Falling along the ledge with Space held: the glide keeps normal gravity while the front
+		// touches the ledge, until the hands catch it.
+		pb.transform.position = new Vector3(0.5f, 3.5f, 0);
+		Run(0.2f);
+		for (int i = 0; i < 60 && !DoNotBumpIntoLedge.bumpingLedge; i++) Simulation.Step();
+		Input.PressKey(KeyCode.Space);
+		Simulation.Step();
+		Simulation.Step();
+
+		Assert.True(pb.gliding && DoNotBumpIntoLedge.bumpingLedge);
+		Assert.Equal(1f, rb.gravityScale);
+		Run(0.5f);
+		Assert.True(LedgeChecker.grabbedLedge);
+		Assert.False(DoNotBumpIntoLedge.bumpingLedge);
+		Input.ReleaseKey(KeyCode.Space);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C4_InterphasePlayerGetsUpAfterTheIntroThenWalksAndJumps()
+	{
+		SceneManager.LoadScene(3);
+		Simulation.Step();
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = PlayerBody(Vector3.zero);
+		GameObject hands = Child(ply, "LedgeChecker", new Vector3(0.3f, 0.45f, 0), typeof(BoxCollider2D), typeof(LedgeCheckerInterphaseI));
+		hands.GetComponent<BoxCollider2D>().isTrigger = true;
+		PlayerBehaviourInterphaseI p = ply.AddComponent<PlayerBehaviourInterphaseI>();
+		p.moveSpeed = 300;
+		p.walkingOnWood = Sound("wood", 1);
+		IntroBehaviour intro = Make("Intro", Vector3.zero).AddComponent<IntroBehaviour>();
+		intro.bg = UI<Image>("Background", Vector3.zero);
+		intro.quote1 = UI<Image>("Quote1", Vector3.zero);
+		intro.quote2 = UI<Image>("Quote2", Vector3.zero);
+		Rigidbody2D rb = ply.GetComponent<Rigidbody2D>();
+		Animator anim = ply.GetComponent<Animator>();
+		Input.SetAxis("Horizontal", 1);
+		Run(34.5f);
+		Assert.Equal(0f, rb.velocity.x);
+		Assert.False(anim.GetBool("sitToIdle"));
+		Run(1f);
+		Assert.True(anim.GetBool("sitToIdle"));
+		anim.Play("Elin Idle");
+		Run(0.5f);
+		Assert.Equal(6f, rb.velocity.x, 1);
+		Assert.True(ply.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(p.walkingOnWood, ply.GetComponent<AudioSource>().clip);
+		Input.SetAxis("Horizontal", 0);
+		Run(0.5f);
+		Input.PressKey(KeyCode.Space);
+		Simulation.Step();
+		Input.ReleaseKey(KeyCode.Space);
+		Assert.Equal(4.3f, rb.velocity.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+}
