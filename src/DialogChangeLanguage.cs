@@ -874,13 +874,12 @@ public class DialogChangeLanguage : MonoBehaviour {
     }
 
     /// <summary>
-    /// Appends nine English lines, indexes 0–8. This is a long talk, the kind that can be driven
+    /// Appends eight English lines, indexes 0–7. This is a long talk, the kind that can be driven
     /// through noOrdinaryTextIndex.
     /// </summary>
     public static void Level3_HotelReceptionisPart4()
     {
         //0
-        currentConversationEnglish.Add("You are now on hold. Please enjoy the eerie elevator music that comes.");
         currentConversationEnglish.Add("You really are lonely, aren't you? Out of all the creatures here, you are talking to a robot.");
         currentConversationEnglish.Add("What the hell do you think I can tell you? The meaning of life? I'm not Siri.");
         currentConversationEnglish.Add("Or do you perhaps want me to tell you the weather? Or schedule an appointment?");
@@ -891,7 +890,6 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationEnglish.Add("Oh, ugh, I got carried away. Just... Let's keep this between the two of us, shall we?");
 
 
-        currentConversationChinese.Add("正在为你接通。请享受一段怪异的电梯音乐。");
         currentConversationChinese.Add("你真的很孤单，不是吗？这里有这么多生物，你却对着一个机器人说话。");
         currentConversationChinese.Add("你到底觉得我会告诉你什么？生命的意义？我不是Siri。");
         currentConversationChinese.Add("还是你希望我告诉你外面的天气？或者安排约会？");
@@ -901,7 +899,6 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationChinese.Add("开始是离婚申请，现在是...那个说我有酗酒问题的女人是谁。");
         currentConversationChinese.Add("哦，呃，我有点迷糊了。只是...让我们别牵扯到第三个人，好吗？");
 
-        currentConversationFrench.Add("Vous êtes maintenant en attente. Veuillez profiter de la mystérieuse musique qui provient de l'ascenseur.");
         currentConversationFrench.Add("Vous êtes vraiment seul, non ? De toutes les créatures ici, vous parlez à un robot.");
         currentConversationFrench.Add("Qu'est-ce que vous croyez je peux vous dire ? Le sens de la vie ? Je ne suis pas Siri.");
         currentConversationFrench.Add("Ou vous voulez peut-être que je vous dise le temps qu'il fait ? Ou prendre un rendez-vous ?");
@@ -911,7 +908,6 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationFrench.Add("D'abord une demande de divorce, maintenant ça ... Pff, qui est-elle à me dire que j'ai un problème d'alcool.");
         currentConversationFrench.Add("Oh, ugh, je me suis laissé emporter. Juste ... Gardons ça entre nous, d'accord ?");
 
-        currentConversationGerman.Add("Du bist etzt in der Warteschleife. Bitte genieße die unheimliche Fahrstuhlmusik, die nun folgt.");
         currentConversationGerman.Add("Du bist wirklich einsam, nicht wahr? Von allen Wesen redest du ausgerechnet mit einem Roboter.");
         currentConversationGerman.Add("Was zum Teufel denkst du, kann ich dir schon erzählen? Das Geheimnis des Lebens? Ich bin nicht Siri.");
         currentConversationGerman.Add("Oder vielleicht möchtest du, dass ich dir den Wetterbericht durchgebe? Oder eine Termin vereinbare?");
@@ -921,7 +917,6 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationGerman.Add("Erst eine Scheidungsurteil, jetzt das ... Pff, wie kann sie behaupten, ich hätte ein Alkoholproblem.");
         currentConversationGerman.Add("Oh, jetzt habe ich es übertrieben. Lass uns das unter uns behalten, oder?");
 
-        currentConversationRussian.Add("Теперь вы в режиме ожидания. Пожалуйста, наслаждайтесь жуткой музыкой, которая звучит в лифте.");
         currentConversationRussian.Add("Тебе действительно одиноко, не так ли? Из всех существ здесь ты говоришь с роботом.");
         currentConversationRussian.Add("Какого черта! Ты думаешь, что я могу тебе это сказать? В чем смысл жизни? Я не Siri.");
         currentConversationRussian.Add("Или, возможно, тебе хочется, чтобы я рассказал о погоде? Или сделал запись в календаре?");
@@ -1323,6 +1318,9 @@ public class DialogChangeLanguage : MonoBehaviour {
 
         currentConversationRussian.Add("Hmm, okay.");
         currentConversationRussian.Add("¿No crees que te mereces este mundo y todas tus riquezas después de todo lo que has pasado?");
+
+        currentConversationSpanish.Add("Hmm, okay.");
+        currentConversationSpanish.Add("¿No crees que te mereces este mundo y todas tus riquezas después de todo lo que has pasado?");
     }
 
     /// <summary>
@@ -1345,7 +1343,7 @@ public class DialogChangeLanguage : MonoBehaviour {
     }
 
     /// <summary>
-    /// Appends twenty-two English lines, indexes 0–21. The index range a caller may use depends on
+    /// Appends twenty-four English lines, indexes 0–23. The index range a caller may use depends on
     /// the chosen language's own Count, since the coroutine checks only the English list.
     /// </summary>
     public static void Level3_HotelPridePart5()
@@ -1364,12 +1362,14 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationEnglish.Add("Has that idea even come to you? Ever?");
         currentConversationEnglish.Add("That big dark creature? It is a creation of your friend’s, one that was taking over.");
         currentConversationEnglish.Add("He was his darkness, he was the exact opposite of you and the light of hope that has guided you until death.");
+        currentConversationEnglish.Add("What do you think will happen now that none of that exists?");
         currentConversationEnglish.Add("This world is unbalanced now, and it will crumble along with all of us in it.");
         currentConversationEnglish.Add("My name is pride, and on the floors below me are my children, for we are the deadly sins.");
         currentConversationEnglish.Add("You have succumbed to us. And thus you have failed by default.");
         currentConversationEnglish.Add("You are not pure enough to save your friend. And you never will be.");
         currentConversationEnglish.Add("I’ll give you an option, on the left, is a fire that you created kept by your friend in hope you’d return one day.");
         currentConversationEnglish.Add("It is also the only thing that can destroy you. I ask of you to jump into it, sacrifice yourself and restore balance to the world.");
+        currentConversationEnglish.Add("But this also means your journey ends there.");
         currentConversationEnglish.Add("And on the right, a ship that will guide you to your friend. But, once you step foot on the ground, the world will begin to shatter.");
         currentConversationEnglish.Add("If you can’t do it, as the tests have shown, your friend will finally become Soulless until his own demise.");
         currentConversationEnglish.Add("Choose now, Elin.");
@@ -1556,7 +1556,6 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationGerman.Add("Hast du jemals daran gedacht, dass dies alles mehr als eine bloße Heldenereise ist?");
         currentConversationGerman.Add("Diese große, dunkle Kreatur? Sie ist eine Schöpfung deines Freundes, eine, die die Macht übernommen hat.");
         currentConversationGerman.Add("Sie war seine Dunkelheit. Er war das genaue Gegenteil von dir und das Licht der Hoffnung, das dich bis zum Tod geleitet hat.");
-        currentConversationGerman.Add("Was denkst du, wird nun geschehen, nun da nichts mehr davon existiert?");
         currentConversationGerman.Add("Mein Name ist Stolz und die Stockwerke weiter unten sind meine Kinder, denn wir sind die Todsünden.");
         currentConversationGerman.Add("Wir haben versucht, dich bei jeder Gelegenheit auszutricksen, aber du scheinst tatsächlich rein genug zu sein.");
         currentConversationGerman.Add("Falls du nach rechts gehst, was auch immer du tust, springe nicht in das Feuer. Es wird dich verzehren.");

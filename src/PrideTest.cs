@@ -50,7 +50,7 @@ public class PrideTest : MonoBehaviour {
 
 		// Answering "Yes" (right switch) to any of the three questions marks the tests as failed.
 		// The flag is only ever set to 1 here, never reset, so one "Yes" is enough.
-		if (dialogueCounter == 0 && rightSwitch.activated) {
+		if (dialogueCounter == 3 && rightSwitch.activated) {
 			PlayerPrefs.SetInt ("failedTests", 1);
 		} else if (dialogueCounter == 1 && rightSwitch.activated) {
 			PlayerPrefs.SetInt ("failedTests", 1);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -65,9 +66,8 @@ public class DialogueTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
-	// A talking character: a trigger with its GAF clip, voice and two prompts, and the player at
-	// the given x (in range at 0).
-	static GameObject Npc<T>(GameObject player, params object[] sequences) where T : MonoBehaviour
+	// A talking character at 0: a trigger with its GAF clip, voice and two prompts.
+	static GameObject Npc<T>(params object[] sequences) where T : MonoBehaviour
 	{
 		GameObject npc = Trigger(typeof(T).Name, Vector3.zero, new Vector2(4, 2));
 		Clip<GAF.Core.GAFBakedMovieClip>(npc, sequences).wrapMode = GAFInternal.Core.GAFWrapMode.Loop;
@@ -84,6 +84,12 @@ public class DialogueTests : Host
 	static List<string> Talk(CutsceneDialog box)
 	{
 		Tap(KeyCode.E);
+		return Lines(box);
+	}
+
+	// Steps every line of the talk under way; returns the lines shown.
+	static List<string> Lines(CutsceneDialog box)
+	{
 		List<string> shown = new List<string>();
 		for (int i = 0; i < 60 && !CutsceneDialog.doneTalking; i++)
 		{
@@ -105,7 +111,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject ogry = Npc<OgryBehaviour>(player, "Idle", 0, 60, "Yawn", 61, 160);
+		GameObject ogry = Npc<OgryBehaviour>("Idle", 0, 60, "Yawn", 61, 160);
 		GAF.Core.GAFBakedMovieClip clip = ogry.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		Run(1f);
 		Assert.Equal(0f, Prompt(ogry), 2);
@@ -151,7 +157,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject crowny = Npc<CrownyBehaviour>(player, "Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
+		GameObject crowny = Npc<CrownyBehaviour>("Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
 		crowny.GetComponent<CrownyBehaviour>().canWalk = true;
 		GAF.Core.GAFBakedMovieClip clip = crowny.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		List<float> changes = new List<float>();
@@ -171,6 +177,131 @@ public class DialogueTests : Host
 		player.transform.position = crowny.transform.position;
 		Run(0.5f);
 		Assert.Equal(new[] { "Hey! Don't touch that! It's mine!" }, Talk(box));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static readonly string[] Languages = { "English", "Simplified Chinese", "French", "German", "Russian", "Spanish" };
+
+	// Checks the talk just started: the chosen language's list holds as many lines as are queued,
+	// and every line shows (in English, the queued line).
+	static void CheckTalk(CutsceneDialog box)
+	{
+		string[] queued = CutsceneDialog.sentences.ToArray();
+		string list = "currentConversation" + PlayerPrefs.GetString("Language").Replace("Simplified ", "");
+		Assert.Equal(queued.Length, ((List<string>)typeof(DialogChangeLanguage).GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count);
+		List<string> shown = Lines(box);
+		Assert.Equal(queued.Length, shown.Count);
+		for (int i = 0; i < shown.Count; i++)
+		{
+			Assert.NotEqual("", shown[i]);
+			if (PlayerPrefs.GetString("Language") == "English") Assert.StartsWith(queued[i].Substring(0, Math.Min(12, queued[i].Length)), shown[i]);
+		}
+	}
+
+	static SwitchActivator Lever(float x)
+	{
+		GameObject lever = Trigger("Lever", new Vector3(x, 0, 0), new Vector2(1, 2), typeof(AudioSource));
+		SwitchActivator s = lever.AddComponent<SwitchActivator>();
+		s.handle = Child(lever, "Handle", Vector3.zero).transform;
+		s.leverOn = s.leverOff = lever.GetComponent<AudioSource>();
+		return s;
+	}
+
+	// The pride test's room: levers No at x -10 and Yes at +10, labels and a door.
+	static PrideTest Pride()
+	{
+		GameObject npc = Npc<PrideTest>("Idle", 0, 80);
+		PrideTest pride = npc.GetComponent<PrideTest>();
+		pride.leftSwitch = Lever(-10);
+		pride.rightSwitch = Lever(10);
+		pride.leftText = Make("No", new Vector3(-10, 1, 0), typeof(TextMesh));
+		pride.rightText = Make("Yes", new Vector3(10, 1, 0), typeof(TextMesh));
+		pride.door = Make("Door", new Vector3(0, 5, 0));
+		return pride;
+	}
+
+	// Walks the player to a lever and pulls it.
+	static void Pull(GameObject player, SwitchActivator lever)
+	{
+		player.transform.position = lever.transform.position;
+		Run(0.3f);
+		Tap(KeyCode.E);
+	}
+
+	// D.2: the hotel's talks show every queued line, in order, in all six languages (Spanish has
+	// no full bad-ending speech).
+	[Fact]
+	public void HotelTalksShowEveryQueuedLineInEveryLanguage()
+	{
+		foreach (string language in Languages)
+		{
+			Simulation.Reset();
+			PlayerPrefs.SetString("Language", language);
+			CutsceneDialog box = Subtitles();
+			GameObject player = PlayerBody(Vector3.zero);
+			player.GetComponent<Rigidbody2D>().gravityScale = 0;
+			Npc<ReceptionistBehavior>("Idle", 0, 80);
+			Run(1f);
+			Tap(KeyCode.E);
+			CheckTalk(box);
+			for (int i = 0; i < 9; i++) Talk(box);
+			Tap(KeyCode.E);
+			CheckTalk(box);
+			Assert.Empty(Simulation.Errors);
+
+			foreach (bool yes in new[] { false, true })
+			{
+				if (yes && language == "Spanish") continue;
+				Simulation.Reset();
+				PlayerPrefs.SetString("Language", language);
+				box = Subtitles();
+				player = PlayerBody(Vector3.zero);
+				player.GetComponent<Rigidbody2D>().gravityScale = 0;
+				PrideTest pride = Pride();
+				Run(1f);
+				Tap(KeyCode.E);
+				CheckTalk(box);
+				for (int i = 0; i < 3; i++)
+				{
+					Pull(player, yes ? pride.rightSwitch : pride.leftSwitch);
+					CheckTalk(box);
+				}
+				Assert.Equal(yes ? 1 : 0, PlayerPrefs.GetInt("failedTests"));
+				Assert.Empty(Simulation.Errors);
+			}
+		}
+	}
+
+	// D.10: levers locked until the talk ends; a "Yes" on the third question alone fails the test
+	// and brings the bad-ending speech; the door rises 1.2.
+	[Fact]
+	public void PrideRecordsAYesOnTheThirdQuestionAndOpensTheDoor()
+	{
+		CutsceneDialog box = Subtitles();
+		GameObject player = PlayerBody(Vector3.zero);
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		PrideTest pride = Pride();
+		Run(1f);
+		Pull(player, pride.rightSwitch);
+		Run(0.5f);
+		Assert.False(pride.rightSwitch.activated);
+		Assert.False(pride.rightText.activeSelf);
+
+		player.transform.position = Vector3.zero;
+		Run(0.3f);
+		Assert.Equal(5, Talk(box).Count);
+		Assert.True(pride.rightText.activeSelf);
+		Assert.Equal("Yes", pride.rightText.GetComponent<TextMesh>().text);
+		Pull(player, pride.leftSwitch);
+		Lines(box);
+		Pull(player, pride.leftSwitch);
+		Lines(box);
+		Pull(player, pride.rightSwitch);
+		Assert.Equal(1, PlayerPrefs.GetInt("failedTests"));
+		Assert.Equal("Ha-ha-ha-ha...", CutsceneDialog.sentences[1]);
+		Assert.False(pride.rightText.activeSelf);
+		Run(2.5f);
+		Assert.Equal(6.2f, pride.door.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
 }
