@@ -47,7 +47,7 @@ public class Localization_dontFeedHim : MonoBehaviour
                 txt.text = "Не\nкормить\nего";
                 break;
             case "Spanish":
-                txt.text = "No le des de\nde comer";
+                txt.text = "No le des\nde comer";
                 break;
             // An unknown language keeps the last text shown.
             default:

@@ -304,4 +304,54 @@ public class DialogueTests : Host
 		Assert.Equal(6.2f, pride.door.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// D.3: every menu label, sign and note shows its table entry in each language; an unknown
+	// language keeps the text.
+	[Fact]
+	public void LabelsSignsAndNotesFollowTheLanguage()
+	{
+		List<Func<string>> menu = new List<Func<string>>(), signs = new List<Func<string>>(), notes = new List<Func<string>>();
+		foreach (FieldInfo flag in typeof(MainMenuUILanguageChanger).GetFields())
+		{
+			if (flag.FieldType != typeof(bool)) continue;
+			Text text = UI<Text>(flag.Name, Vector3.zero);
+			flag.SetValue(text.gameObject.AddComponent<MainMenuUILanguageChanger>(), true);
+			menu.Add(() => text.text);
+		}
+		foreach (Type sign in new[] { typeof(Localization_agree), typeof(Localization_disagree), typeof(Localization_feedHim), typeof(Localization_dontFeedHim), typeof(Localization_nextFloor) })
+		{
+			TextMesh mesh = Make(sign.Name, Vector3.zero, typeof(TextMesh), sign).GetComponent<TextMesh>();
+			signs.Add(() => mesh.text);
+		}
+		for (int n = 1; n <= 5; n++)
+		{
+			LocalisationForNotes note = Make("Note", Vector3.zero, typeof(LocalisationForNotes)).GetComponent<LocalisationForNotes>();
+			note.textCanvas = UI<Text>("Page", Vector3.zero);
+			typeof(LocalisationForNotes).GetField("note" + n).SetValue(note, true);
+			notes.Add(() => note.textCanvas.text);
+		}
+		Assert.Equal(20, menu.Count);
+		foreach (string language in Languages)
+		{
+			PlayerPrefs.SetString("Language", language);
+			Simulation.Step();
+			foreach (List<Func<string>> group in new[] { menu, signs, notes })
+			{
+				List<string> texts = group.ConvertAll(f => f());
+				Assert.DoesNotContain("", texts);
+				Assert.Equal(texts.Count, new HashSet<string>(texts).Count);
+			}
+			if (language == "German") Assert.Equal("Nächste Ebene", signs[4]());
+			if (language == "Spanish") Assert.Equal("No le des\nde comer", signs[3]());
+		}
+		PlayerPrefs.SetString("Language", "English");
+		Simulation.Step();
+		Assert.Equal("Next Floor", signs[4]());
+		PlayerPrefs.SetString("Language", "Klingon");
+		Simulation.Step();
+		Assert.Equal("Next Floor", signs[4]());
+		Assert.Equal("New Game", menu[1]());
+		Assert.StartsWith("Mommy fought", notes[0]());
+		Assert.Empty(Simulation.Errors);
+	}
 }
