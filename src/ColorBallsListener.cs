@@ -24,6 +24,7 @@ public class ColorBallsListener : MonoBehaviour
 		ColorButtonSwitch.SwitchStepped += IncreaseTimes;
 		// Reset here because static values outlive this object.
 		times = 0;
+		finished = 0;
 	}
 
 	void IncreaseTimes(Color color)

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -365,6 +366,196 @@ public class PuzzlesTests : Host
 		wall = Wall(Lever(new Vector3(50, 0, 0)), Lever(new Vector3(60, 0, 0)));
 		Run(0.5f);
 		Assert.Equal(3f, wall.transform.position.y);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>The colour puzzle: balls 1-6, red, blue and yellow buttons, the three checkers,
+	/// the lights and the door. Returns the buttons; the lights and door come back through out.</summary>
+	static PushGroundButton[] ColourPuzzle(out ColorPuzzleCompleted lights, out Transform door, out SpriteRenderer firstBall)
+	{
+		GameObject listener = Make("Balls", Vector3.zero, typeof(ColorBallsListener));
+		ColorBallBehaviour[] balls = new ColorBallBehaviour[7];
+		for (int i = 1; i <= 6; i++)
+		{
+			balls[i] = Child(listener, "Ball" + i, new Vector3(i, 5, 0), typeof(SpriteRenderer), typeof(ColorBallBehaviour)).GetComponent<ColorBallBehaviour>();
+			balls[i].index = i;
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			ColorPuzzleChecker checker = Child(listener, "Checker", Vector3.zero, typeof(ColorPuzzleChecker)).GetComponent<ColorPuzzleChecker>();
+			checker.purple = i == 0; checker.green = i == 1; checker.orange = i == 2;
+			checker.colorBallOne = balls[2 * i + 1];
+			checker.colorBallTwo = balls[2 * i + 2];
+		}
+		lights = Make("Lights", Vector3.zero, typeof(ColorPuzzleCompleted)).GetComponent<ColorPuzzleCompleted>();
+		Child(lights.gameObject, "Light", Vector3.zero, typeof(SpriteRenderer));
+		door = Make("Door", new Vector3(20, 0, 0), typeof(ColorPuzzleDoor)).transform;
+		door.GetComponent<ColorPuzzleDoor>().cpc = lights;
+		door.GetComponent<ColorPuzzleDoor>().yOffset = 2;
+		firstBall = balls[1].GetComponent<SpriteRenderer>();
+		Color[] colours = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 0) };
+		PushGroundButton[] buttons = new PushGroundButton[3];
+		for (int i = 0; i < 3; i++)
+		{
+			buttons[i] = Button(new Vector3(-10 - 3 * i, 0, 0));
+			buttons[i].overrideColor = colours[i];
+			buttons[i].gameObject.AddComponent<ColorButtonSwitch>();
+		}
+		return buttons;
+	}
+
+	/// <summary>Steps on the buttons in the order given (0 red, 1 blue, 2 yellow), then waits.</summary>
+	static void StepOn(GameObject player, PushGroundButton[] buttons, params int[] order)
+	{
+		foreach (int b in order)
+		{
+			player.transform.position = buttons[b].transform.position;
+			Run(0.1f);
+			player.transform.position = new Vector3(0, -10, 0);
+			Run(0.1f);
+		}
+		Run(2f);
+	}
+
+	[Fact]
+	public void ColourPuzzlePaintsABallAStepAndOpensOnTheRightMixesOnlyAlsoAfterAReload()
+	{
+		ColorPuzzleCompleted lights;
+		Transform door;
+		SpriteRenderer ball;
+		PushGroundButton[] buttons = ColourPuzzle(out lights, out door, out ball);
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		StepOn(player, buttons, 0, 1, 0);
+		Assert.Equal(Color.red, ball.color);
+		Assert.Equal(3, ColorBallsListener.times);
+
+		// Wrong mixes: the balls are wiped and the count starts again.
+		StepOn(player, buttons, 0, 0, 1, 1, 2, 2);
+		Assert.Equal(Color.white, ball.color);
+		Assert.Equal(0, ColorBallsListener.times);
+		Assert.False(lights.completedPuzzle);
+
+		StepOn(player, buttons, 0, 1, 1, 2, 0, 2);
+		Assert.True(lights.completedPuzzle);
+		Assert.Equal(Color.green, lights.GetComponentInChildren<SpriteRenderer>().color);
+		Assert.InRange(door.position.y, 1.5f, 2f);
+
+		// After a reload, a wrong answer is still wrong and the right one still opens.
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		buttons = ColourPuzzle(out lights, out door, out ball);
+		player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		StepOn(player, buttons, 0, 0, 1, 1, 2, 2);
+		Assert.False(lights.completedPuzzle);
+		StepOn(player, buttons, 1, 0, 2, 1, 2, 0);
+		Assert.True(lights.completedPuzzle);
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void ComboOpensOnTheRightLettersAndAWrongLetterClearsIt()
+	{
+		ComboPuzzleController combo = Make("Combo", Vector3.zero, typeof(AudioSource), typeof(ComboPuzzleController)).GetComponent<ComboPuzzleController>();
+		combo.desiredCombo = "ABC";
+		combo.lamp = Make("Lamp", Vector3.zero, typeof(SpriteRenderer));
+		combo.door = Make("Door", new Vector3(20, 0, 0));
+		GameObject box = Held("Box", new Vector3(30, 0, 0));
+		box.AddComponent<SpriteRenderer>();
+		combo.boxDestroy = box.AddComponent<PickableObject>().gameObject;
+		ComboPuzzleSwitches[] switches = new ComboPuzzleSwitches[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject go = Trigger("Switch", new Vector3(3 * i - 10, 0, 0), new Vector2(1, 1), typeof(SpriteRenderer), typeof(AudioSource), typeof(ComboPuzzleSwitches));
+			go.transform.parent = combo.transform;
+			go.GetComponent<SpriteRenderer>().color = Color.green;
+			switches[i] = go.GetComponent<ComboPuzzleSwitches>();
+			switches[i].comboAdd = "ABC"[i];
+			switches[i].puzzleController = combo.gameObject;
+			switches[i].activate = Sound("On", 0.5f);
+		}
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		Action<int> step = i => { player.transform.position = switches[i].transform.position; Run(0.2f); player.transform.position = new Vector3(0, -10, 0); Run(0.2f); };
+		step(0);
+		step(2);
+		Assert.Equal(new Color(1, 0, 0), combo.lamp.GetComponent<SpriteRenderer>().color);
+		Assert.Equal("", ComboPuzzleController.comboString);
+		Assert.False(switches[0].lerpColor);
+
+		step(0); step(1);
+		Assert.True(switches[1].lerpColor);
+		Assert.Equal(switches[1].activate, switches[1].GetComponent<AudioSource>().clip);
+		step(2);
+		Run(3f);
+		Assert.Equal(Color.green, combo.lamp.GetComponent<SpriteRenderer>().color);
+		Assert.True(combo.GetComponent<AudioSource>().isPlaying);
+		Assert.InRange(combo.door.transform.position.y, 0.9f, 1f);
+		Assert.True(box == null);
+		Assert.Null(GameObject.Find("Box(Clone)"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void SequencedLasersFireInTurnEveryHalfSecondEachLitForItsDuration()
+	{
+		LaserController[] lasers = new LaserController[3];
+		Transform[] beams = new Transform[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject laser = Make("Laser", new Vector3(i, 0, 0));
+			GameObject body = Child(laser, "Body", Vector3.zero, typeof(SpriteRenderer));
+			beams[i] = Child(body, "Beam", Vector3.zero, typeof(SpriteRenderer)).transform;
+			Child(body, "Ball", Vector3.zero, typeof(SpriteRenderer));
+			lasers[i] = laser.AddComponent<LaserController>();
+			lasers[i].duration = 1;
+		}
+		SequenceLasers sequence = Make("Sequence", Vector3.zero, typeof(SequenceLasers)).GetComponent<SequenceLasers>();
+		sequence.lasers = lasers;
+		sequence.delayBetween = 0.5f;
+		string lit = "";
+		for (int t = 0; t < 4; t++)
+		{
+			Run(t == 0 ? 0.75f : 0.5f);
+			foreach (Transform beam in beams) lit += beam.localScale.x > 0.9f ? "1" : "0";
+			lit += " ";
+		}
+		Assert.Equal("100 110 011 101 ", lit);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void ABlockedBeamLightsTheReceiverThatOpensTheLaserDoorUntilTheBlockerLeaves()
+	{
+		GameObject beam = Trigger("Beam", Vector3.zero, new Vector2(4, 0.2f), typeof(SpriteRenderer), typeof(ChangeLaserBeam));
+		SpriteRenderer final = Make("FinalBeam", new Vector3(0, 3, 0), typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		final.enabled = false;
+		beam.GetComponent<ChangeLaserBeam>().changeLaser = final;
+		FinalLaserLit receiver = Make("Receiver", new Vector3(5, 3, 0), typeof(SpriteRenderer), typeof(FinalLaserLit)).GetComponent<FinalLaserLit>();
+		receiver.finalLaser = final;
+		LazerDoor door = Make("Door", new Vector3(10, 0, 0), typeof(LazerDoor)).GetComponent<LazerDoor>();
+		door.fll = receiver;
+		door.yOffset = 2;
+		GameObject blocker = Held("LaserBlocker", new Vector3(0, 5, 0));
+		Run(0.5f);
+		blocker.transform.position = Vector3.zero;
+		Run(0.25f);
+		Assert.True(beam.GetComponent<SpriteRenderer>().enabled);
+		Run(0.1f);
+		Assert.False(beam.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(final.enabled);
+		Run(3f);
+		Assert.InRange(receiver.GetComponent<SpriteRenderer>().color.r, 0f, 0.01f);
+		Assert.Equal(2f, door.transform.position.y, 1);
+
+		blocker.transform.position = new Vector3(0, 5, 0);
+		Run(3f);
+		Assert.True(beam.GetComponent<SpriteRenderer>().enabled);
+		Assert.False(final.enabled);
+		Assert.Equal(0f, door.transform.position.y, 1);
 		Assert.Empty(Simulation.Errors);
 	}
 }
