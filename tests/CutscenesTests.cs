@@ -16,6 +16,18 @@ public class CutscenesTests : Host
 
 	static float Alpha(Graphic g) { return g.color.a; }
 
+	static void Near(GameObject go, float x, float y, float within)
+	{
+		Vector3 p = go.transform.position;
+		Assert.True(Math.Abs(p.x - x) < within && Math.Abs(p.y - y) < within, go.name + " at " + p);
+	}
+
+	/// <summary>A sound the game fades with AudioAutoFade.</summary>
+	static AudioSource Faded(string name, Vector3 position = default(Vector3))
+	{
+		return Make(name, position, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>();
+	}
+
 	[Fact]
 	public void G01_InterphaseIntroFadesQuotesSwapsBoyAndCallsTheLight()
 	{
@@ -209,5 +221,146 @@ public class CutscenesTests : Host
 		Assert.True(door == null);
 		Assert.Equal("ACT II - Level I", SceneManager.GetActiveScene().name);
 		Assert.Empty(Simulation.Errors);
+	}
+
+	static Act1Level1Behaviour ThrownOut(out GameObject light, out GameObject ply)
+	{
+		InBuild(4);
+		MainCamera(Vector3.zero);
+		Subtitles();
+		light = Faded("HopeLight", new Vector3(0, 0, 0)).gameObject;
+		light.AddComponent<LensFlare>();
+		light.AddComponent<HopeLightAppear>();
+		ply = PlayerBody(new Vector3(-5, 0, 0));
+		Act1Level1Behaviour intro = Make("Intro", Vector3.zero).AddComponent<Act1Level1Behaviour>();
+		intro.hopeLight = light;
+		intro.player = ply;
+		intro.introGround = Make("IntroGround", new Vector3(0, -1, 0), typeof(EdgeCollider2D));
+		intro.trapDoor = Simulation.MakePrefab(Make("TrapDoor", Vector3.zero));
+		intro.hopeVoice = light.GetComponent<AudioSource>();
+		intro.pticice = Faded("Birds");
+		intro.introMusic = Faded("Music");
+		return intro;
+	}
+
+	[Fact]
+	public void G05_ActOneOpensWithThePlayerThrownOutAndTheLightTalking()
+	{
+		PlayerPrefs.SetFloat("checkpointX", 9);
+		GameObject light, ply;
+		Act1Level1Behaviour intro = ThrownOut(out light, out ply);
+		Run(0.5f);
+		Assert.Equal(4f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.False(PlayerPrefs.HasKey("checkpointX"));
+		Assert.Equal(new Vector3(2.8f, 3.5f, 0), GameObject.Find("TrapDoor(Clone)").transform.position);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Run(4f);
+		Assert.False(ply.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.True(ply.transform.position.x > 0.5f);
+		Assert.True(light.transform.position.y > 2f && light.GetComponent<LensFlare>().enabled);
+		Run(2f);
+		Assert.StartsWith("You must be wondering", GameObject.Find("Subtitles").GetComponent<Text>().text);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.False(CameraFollowPlayer.followPlayerStatic);
+		StepLines();
+		Run(2f);
+		Assert.True(light.transform.position.x > 10f);
+		Assert.False(intro.gameObject.activeSelf);
+		Assert.True(light.GetComponent<HopeLightAppear>().enabled);
+		Assert.True(CameraFollowPlayer.followPlayerStatic);
+		Assert.True(intro.introMusic.isPlaying && intro.introMusic.volume > 0.5f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G05_SeenOpeningTurnsItselfOff()
+	{
+		PlayerPrefs.SetFloat("NePustajIskakanjeVise", 1);
+		GameObject light, ply;
+		Act1Level1Behaviour intro = ThrownOut(out light, out ply);
+		light.GetComponent<HopeLightAppear>().enabled = false;
+		Run(0.5f);
+		Assert.False(intro.gameObject.activeSelf);
+		Assert.True(light.GetComponent<HopeLightAppear>().enabled);
+		Assert.Null(GameObject.Find("TrapDoor(Clone)"));
+	}
+
+	static IntroTriggerBehaviour WingsGift(out GameObject ply, out GameObject light)
+	{
+		MainCamera(new Vector3(20, 20, -10));
+		Subtitles();
+		Ground(new Vector3(20, -1, 0), new Vector2(40, 1));
+		ply = Player(new Vector3(10, 0, 0));
+		light = Faded("HopeLight").gameObject;
+		light.AddComponent<LensFlare>();
+		light.AddComponent<HopeLightAppear>();
+		IntroTriggerBehaviour gift = Trigger("WingsGift", new Vector3(20, 0, 0), new Vector2(1, 2), typeof(IntroTriggerBehaviour)).GetComponent<IntroTriggerBehaviour>();
+		gift.hopeLight = light;
+		gift.flowers = new[] { Make("Flower", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip)) };
+		gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().sequences.Add(new GAFInternal.Data.GAFSequenceData("Bloom", 0, 90));
+		gift.butterflies = new[] { Make("Butterflies", Vector3.zero) };
+		Child(gift.butterflies[0], "Butterfly", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
+		gift.cameraButterfly1 = Make("CamButterfly1", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
+		gift.cameraButterfly2 = Make("CamButterfly2", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
+		gift.stabiljke = new[] { Make("Stem", Vector3.zero, typeof(SpriteRenderer)) };
+		gift.stabiljke[0].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		gift.naslov = Make("Title", new Vector3(20, 20, 0), typeof(SpriteRenderer), typeof(NaslovBehavior)).GetComponent<NaslovBehavior>();
+		gift.naslov.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		gift.cveceAudio = Faded("FlowerSound");
+		gift.introMusic = Faded("IntroMusic");
+		gift.fadeCube = Make("FadeCube", Vector3.zero);
+		return gift;
+	}
+
+	[Fact]
+	public void G06_FlowersBloomAndTheLightGivesThePlayerWings()
+	{
+		PlayerBehaviour.canGlide = false;
+		GameObject ply, light;
+		IntroTriggerBehaviour gift = WingsGift(out ply, out light);
+		Run(0.5f);
+		ply.transform.position = new Vector3(19.8f, 0, 0);
+		Run(4f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.Equal(20f, ply.transform.position.x, 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("FlowersBloomed"));
+		Assert.True(gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().isPlaying());
+		Run(4f);
+		Assert.True(gift.naslov.GetComponent<SpriteRenderer>().color.a > 0.3f);
+		Run(10f);
+		Assert.True(HopeLightAppear.hopeLightShowUp);
+		Assert.StartsWith("Beautiful", GameObject.Find("Subtitles").GetComponent<Text>().text);
+		StepLines();
+		Run(5.5f);                                   // lifted
+		Near(ply, 23.25f, 22.5f, 0.5f);
+		Run(2f);                                     // set down
+		Near(ply, 23.25f, 21f, 0.3f);
+		Run(3.2f);
+		Assert.StartsWith("There we go!", GameObject.Find("Subtitles").GetComponent<Text>().text);
+		StepLines();
+		Run(0.5f);
+		Assert.True(PlayerBehaviour.canPlyMove && PlayerBehaviour.canGlide);
+		Assert.True(CameraFollowPlayer.followPlayerStatic);
+		bool got;
+		SteamUserStats.GetAchievement("WINGED_CRUSADER", out got);
+		Assert.True(got);
+		Assert.True(gift == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G06_SeenWingsGiftSkipsToBloomedFlowers()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimaciju", 1);
+		GameObject ply, light;
+		IntroTriggerBehaviour gift = WingsGift(out ply, out light);
+		Run(0.1f);
+		Assert.False(gift.gameObject.activeSelf || gift.fadeCube.activeSelf);
+		Assert.InRange(gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().currentFrameNumber, 60u, 64u);
+		ply.transform.position = new Vector3(20, 0, 0);
+		Run(4f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.Equal(0, PlayerPrefs.GetInt("FlowersBloomed"));
 	}
 }
