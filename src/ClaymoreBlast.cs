@@ -134,7 +134,7 @@ public class ClaymoreBlast : MonoBehaviour {
         }
 
         if (col.tag == "BalloonHead") {
-            col.gameObject.GetComponent<AirBalloonControls>().Die();
+            col.gameObject.GetComponentInParent<AirBalloonControls>().Die();
             Explode();
         }
     }

@@ -12,7 +12,9 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
-		public bool isKinematic;
+		bool kinematic;
+		/// <summary>Turning it on stops the body, as in the engine (a stuck arrow stays put).</summary>
+		public bool isKinematic { get { return kinematic; } set { if (value && !kinematic) velocity = Vector2.zero; kinematic = value; } }
 		public float mass = 1f;
 		public float drag;
 		internal Vector2? moveTarget;

@@ -1,0 +1,204 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// F. Hazards and creatures.
+public class HazardsTests : Host
+{
+	/// <summary>The game's player with what Die() plays: death particles and a flare.</summary>
+	static GameObject Victim(Vector3 position)
+	{
+		GameObject ply = Player(position);
+		PlayerBehaviour pb = ply.GetComponent<PlayerBehaviour>();
+		pb.deathParticles = Child(ply, "Death", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		pb.waterDeathParticles = Child(ply, "WaterDeath", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		Child(ply, "Flare", Vector3.zero, typeof(LensFlare));
+		return ply;
+	}
+
+	/// <summary>Put on a prefab: keeps every copy made of it, to count them.</summary>
+	class Copies : MonoBehaviour
+	{
+		public static List<GameObject> made = new List<GameObject>();
+		void Start() { made.Add(gameObject); }
+		public static GameObject[] Alive { get { return made.Where(g => g != null).ToArray(); } }
+	}
+
+	public HazardsTests()
+	{
+		Copies.made.Clear();
+		PlayerBehaviour.dead = PlayerBehaviour.chaoticDeath = PlayerBehaviour.drownDeath = false;
+	}
+
+	/// <summary>A loose box (PickableObject) that doesn't respawn.</summary>
+	static GameObject Box(Vector3 position)
+	{
+		GameObject box = Make("Box", position, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
+		box.tag = "Box";
+		box.AddComponent<PickableObject>().dontRespawn = true;
+		return box;
+	}
+
+	/// <summary>A blast child: ClaymoreBlast on the sprite and box of the mine or bomb, with a
+	/// kinematic body, a disabled circle, a sound and its particles; it throws copies of a piece.</summary>
+	static ClaymoreBlast Blast(GameObject parent, bool bombica)
+	{
+		GameObject blast = Child(parent, "Blast", Vector3.zero, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(AudioSource));
+		blast.GetComponent<Rigidbody2D>().isKinematic = true;
+		blast.AddComponent<BoxCollider2D>().isTrigger = true;
+		CircleCollider2D circle = blast.AddComponent<CircleCollider2D>();
+		circle.radius = 1.5f; circle.isTrigger = true; circle.enabled = false;
+		Child(blast, "Particles", Vector3.zero, typeof(ParticleSystem));
+		ClaymoreBlast cb = blast.AddComponent<ClaymoreBlast>();
+		cb.bombica = bombica;
+		cb.audio = blast.GetComponent<AudioSource>();
+		cb.clayomrePart = Simulation.MakePrefab(Make("Piece", Vector3.zero, typeof(Rigidbody2D), typeof(Copies)));
+		return cb;
+	}
+
+	static int Count(string name) { return Copies.made.Count(g => g.name == name + "(Clone)"); }
+
+	[Fact]
+	public void BombsFlyAndBlowUpABoxThenThePlayer()
+	{
+		GameObject bomb = Make("Bomb", Vector3.zero, typeof(BombicaBehaviour), typeof(Copies));
+		BoxCollider2D box = bomb.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(0.5f, 0.5f); box.isTrigger = true;
+		bomb.GetComponent<BombicaBehaviour>().explosion = Blast(bomb, true).transform.GetChild(0).gameObject;
+		Simulation.MakePrefab(bomb);
+		ArrowGenerator gen = Make("Generator", new Vector3(0, 0.5f, 0), typeof(ArrowGenerator)).GetComponent<ArrowGenerator>();
+		gen.arrow = bomb; gen.bombica = true; gen.delay = 1; gen.moveSpeed = 3;
+		Ground(new Vector3(-5, -0.5f, 0), new Vector2(10, 1));
+		GameObject crate = Box(new Vector3(-3, 0.5f, 0));
+		Victim(new Vector3(-8, 0.5f, 0));
+
+		Run(1.3f);
+		GameObject first = Copies.Alive.Single();
+		Assert.True(first.transform.position.x < -0.5f);
+		GameObject blast = first.transform.GetChild(0).gameObject, particles = blast.transform.GetChild(0).gameObject;
+		for (int k = 0; k < 40 && crate != null; k++) Simulation.Step();
+		Assert.True(crate == null);
+		Assert.False(blast.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(blast.GetComponent<AudioSource>().isPlaying);
+		Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
+		Run(0.1f);
+		Assert.True(blast == null);
+		Assert.Equal(4, Count("Piece"));
+		Run(1.35f);
+		Assert.True(first != null && particles != null);
+		Run(0.1f);
+		Assert.True(first == null && particles == null);
+
+		Assert.False(PlayerBehaviour.dead);
+		Run(3f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>A mine: Claymore on a pressure plate, its blast child, particles that fade out
+	/// after 1 s.</summary>
+	static ClaymoreBlast Mine(Vector3 position)
+	{
+		GameObject mine = Trigger("Mine", position, new Vector2(1, 0.5f), typeof(Claymore));
+		ClaymoreBlast cb = Blast(mine, false);
+		GameObject particles = cb.transform.GetChild(0).gameObject;
+		particles.AddComponent<SpriteRenderer>();
+		particles.AddComponent<FadeOutAfterTime>().time = 1;
+		particles.GetComponent<FadeOutAfterTime>().enabled = false;
+		return cb;
+	}
+
+	[Fact]
+	public void AMineBlowsUpUnderThePlayer()
+	{
+		ClaymoreBlast cb = Mine(new Vector3(3, 0.25f, 0));
+		GameObject blast = cb.gameObject, particles = blast.transform.GetChild(0).gameObject;
+		Ground(new Vector3(0, -0.5f, 0), new Vector2(10, 1));
+		GameObject ply = Victim(new Vector3(0, 0.5f, 0));
+		Input.SetAxis("Horizontal", 1);
+		for (int k = 0; k < 120 && !blast.GetComponent<CircleCollider2D>().enabled; k++) Simulation.Step();
+		Assert.False(blast.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(blast.GetComponent<AudioSource>().isPlaying);
+		Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
+		Assert.Equal(4, Count("Piece"));
+		Run(0.13f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.True(blast != null);
+		Run(0.05f);
+		Assert.True(blast == null);
+		Run(0.75f);
+		Assert.Equal(1f, particles.GetComponent<SpriteRenderer>().color.a);
+		Run(0.5f);
+		Assert.True(particles.GetComponent<SpriteRenderer>().color.a < 0.5f);
+		Run(0.6f);
+		Assert.True(particles == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void AMineBlowsUpABoxAndABalloonHead()
+	{
+		ClaymoreBlast first = Mine(new Vector3(0, 0, 0));
+		GameObject crate = Box(new Vector3(0, 2, 0));
+		Run(1f);
+		Assert.True(crate == null);
+		Assert.True(first == null);
+
+		GameObject balloon = Make("Balloon", new Vector3(10, 0, 0), typeof(Rigidbody2D), typeof(AudioSource));
+		Child(balloon, "UseIcon", Vector3.zero);
+		GameObject head = Child(balloon, "Head", new Vector3(0, 1, 0), typeof(BoxCollider2D));
+		head.tag = "BalloonHead";
+		AirBalloonControls abc = balloon.AddComponent<AirBalloonControls>();
+		abc.balloon = Child(balloon, "Envelope", new Vector3(0, 1, 0));
+		abc.basket = Make("Basket", Vector3.zero);
+		Clip<GAF.Core.GAFBakedMovieClip>(abc.basket, "death", 1, 10);
+		abc.destroyBalloon = abc.basket.AddComponent<AudioSource>();
+		Simulation.Step();
+		int pieces = Count("Piece");
+		ClaymoreBlast second = Mine(new Vector3(10, 1, 0));
+		Run(0.5f);
+		Assert.True(abc.destroyBalloon.isPlaying);
+		Assert.True(second == null);
+		Assert.True(Count("Piece") > pieces);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
+	{
+		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
+		GameObject tip = Child(arrow, "Tip", Vector3.zero, typeof(ArrowCollision));
+		BoxCollider2D box = tip.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(1f, 0.2f);
+		box.isTrigger = true;
+		Simulation.MakePrefab(arrow);
+		ArrowGenerator gen = Make("Generator", new Vector3(0, 5, 0), typeof(AudioSource), typeof(ArrowGenerator)).GetComponent<ArrowGenerator>();
+		gen.arrow = arrow; gen.delay = 1; gen.moveSpeed = 10; gen.arrowLifespan = 2;
+		Ground(new Vector3(-8, 5, 0), new Vector2(1, 20), "StickArrow");
+
+		Run(1.05f);
+		GameObject first = Copies.Alive.Single();
+		Assert.True(first.transform.localScale.x < 0.3f);
+		Run(0.3f);
+		Rigidbody2D rb = first.GetComponent<Rigidbody2D>();
+		Assert.True(rb.velocity.x < -9);
+		Assert.True(Vector3.Dot(first.transform.right, ((Vector3)rb.velocity).normalized) > 0.999f);
+		Run(0.7f);
+		Vector3 stuck = first.transform.position;
+		Assert.True(rb.isKinematic);
+		Assert.InRange(stuck.x, -8.6f, -7f);
+		Run(1.2f);
+		Assert.Equal(stuck, first.transform.position);
+		Run(0.4f);
+		Assert.True(first == null);
+		Assert.Equal(3, Copies.made.Count);
+
+		GameObject ply = Victim(new Vector3(-4, 5, 0));
+		Ground(new Vector3(-4, 4, 0), new Vector2(2, 1));
+		Run(1.5f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Equal(30, ply.GetComponent<PlayerBehaviour>().deathParticles.particleCount);
+		Assert.Empty(Simulation.Errors);
+	}
+}
