@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using GAF.Core;
 using GAFInternal.Data;
 using UnityEngine;
@@ -19,6 +22,26 @@ public abstract class Host
 		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data);
 		Simulation.Reset();
+		// Each test is a fresh launch of the game: the scripts' statics start from the values
+		// they had before the first test.
+		if (launchValues == null)
+		{
+			launchValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(PlayerBehaviour).Assembly.GetTypes())
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly && !t.IsGenericTypeDefinition) launchValues[f] = Fresh(f.GetValue(null));
+		}
+		foreach (KeyValuePair<FieldInfo, object> v in launchValues) v.Key.SetValue(null, Fresh(v.Value));
+	}
+
+	static Dictionary<FieldInfo, object> launchValues;
+
+	// A new copy of a collection, so that what one test adds is gone in the next.
+	static object Fresh(object value)
+	{
+		if (value is Array) return ((Array)value).Clone();
+		if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	/// <summary>An object at a position with the given components, in the order given.</summary>

@@ -41,17 +41,18 @@ namespace UnityEngine
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
 		internal virtual Vector2 LocalSize { get { return Vector2.one; } }
+		internal virtual Vector2 LocalCenter { get { return Vector2.zero; } }
 
 		/// <summary>The world box: the local box turned and scaled with the transform.</summary>
 		public Bounds bounds
 		{
 			get
 			{
-				Vector2 h = LocalSize * 0.5f;
+				Vector2 h = LocalSize * 0.5f, c = offset + LocalCenter;
 				Vector3 min = new Vector3(float.MaxValue, float.MaxValue), max = new Vector3(float.MinValue, float.MinValue);
 				for (int i = 0; i < 4; i++)
 				{
-					Vector3 p = transform.TransformPoint(new Vector3(offset.x + (i % 2 == 0 ? -h.x : h.x), offset.y + (i < 2 ? -h.y : h.y), 0));
+					Vector3 p = transform.TransformPoint(new Vector3(c.x + (i % 2 == 0 ? -h.x : h.x), c.y + (i < 2 ? -h.y : h.y), 0));
 					min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y));
 					max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y));
 				}
@@ -90,6 +91,16 @@ namespace UnityEngine
 					minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y);
 				}
 				return new Vector2(Math.Max(maxX - minX, 0.05f), Math.Max(maxY - minY, 0.05f));
+			}
+		}
+
+		internal override Vector2 LocalCenter
+		{
+			get
+			{
+				Vector2 sum = Vector2.zero;
+				foreach (Vector2 p in points) sum += p;
+				return points.Length > 0 ? sum / points.Length : Vector2.zero;
 			}
 		}
 	}
