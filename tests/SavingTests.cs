@@ -288,4 +288,145 @@ public class SavingTests : Host
 		Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// A player standing still in a trigger that runs the given script.
+	static T Entered<T>(Vector3 at) where T : Component
+	{
+		PlayerBody(at).GetComponent<Rigidbody2D>().gravityScale = 0;
+		return Trigger(typeof(T).Name, at, new Vector2(1, 2), typeof(T)).GetComponent<T>();
+	}
+
+	[Fact]
+	public void TheActEndClearsCheckpointsAndTheDemoExitsSaveAStartOrReturnToTheMenu()
+	{
+		SceneManager.sceneLoaded += (s, m) =>
+		{
+			if (s.name == "LoadingScene") Make("Loader", Vector3.zero, typeof(LevelLoader)).GetComponent<LevelLoader>().fadeToBlack = UI<Image>("Fade", Vector3.zero);
+		};
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		Checkpoint.SetPositionInPrefs(1, 2, 3);
+		Entered<EndActI>(Vector3.zero);
+		Simulation.Step();
+		Assert.False(PlayerPrefs.HasKey("checkpointX"));
+		Run(1.2f);
+		Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
+		Run(1f);
+
+		DemoTransporterToEnd demo = Entered<DemoTransporterToEnd>(Vector3.zero);
+		demo.demo1 = UI<Text>("Demo1", Vector3.zero);
+		demo.demo2 = UI<Text>("Demo2", Vector3.zero);
+		demo.checkpointTo = Make("DemoStart", new Vector3(7, 1, 0));
+		Simulation.Step();
+		Assert.True(demo.demo1.enabled && demo.demo2.enabled);
+		Run(2.9f);
+		Assert.False(PlayerPrefs.HasKey("checkpointX"));
+		Run(0.2f);
+		Assert.Equal(new Vector3(7, 1, 0), CheckpointsGeneral.GetPositionFromPrefs());
+		Run(1.1f);
+		Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+		Run(1f);
+
+		EndOfDemo end = Entered<EndOfDemo>(Vector3.zero);
+		end.demoBlackImage = UI<Image>("Black", Vector3.zero);
+		end.demoText = UI<Text>("DemoText", Vector3.zero);
+		end.soullessText = UI<Text>("SoullessText", Vector3.zero);
+		end.demoText.color = end.soullessText.color = end.demoBlackImage.color = Color.clear;
+		end.pauseObject = Make("Pause", Vector3.zero);
+		Simulation.Step();
+		Assert.False(end.pauseObject.activeSelf);
+		Run(6.8f);
+		Assert.True(end.demoText.color.a > 0.95f && end.soullessText.color.a > 0.85f && end.demoBlackImage.color.a > 0.95f);
+		Assert.True(AutoFade.cube == null);
+		Run(0.3f);
+		Assert.True(AutoFade.cube != null);
+		Run(3.1f);
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void TheDarkCornerUnlocksOnEntryAndTheSessionScriptsSetTheirFlags()
+	{
+		GameObject ply = PlayerBody(new Vector3(5, 0, 0));
+		ply.GetComponent<Rigidbody2D>().gravityScale = 0;
+		Trigger("Secret", Vector3.zero, new Vector2(1, 2), typeof(DarkCornersOfTheMind_Unlock));
+		Run(0.1f);
+		Assert.False(Achieved("DARK_CORNERS_OF_THE_MIND"));
+		for (int i = 0; i < 2; i++)
+		{
+			ply.transform.position = new Vector3(0, 0, 0);
+			Run(0.1f);
+			Assert.True(Achieved("DARK_CORNERS_OF_THE_MIND"));
+			ply.transform.position = new Vector3(5, 0, 0);
+			Run(0.1f);
+		}
+
+		PlayerPrefs.SetInt("PlayerDied", 1);
+		Make("GitGud", Vector3.zero, typeof(GITGUD_START));
+		Simulation.Step();
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerDied"));
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstSession"));
+		Make("NoBreaks", Vector3.zero, typeof(SET_NO_BREAKS));
+		Simulation.Step();
+		Assert.Equal(0, PlayerPrefs.GetInt("FirstSession"));
+	}
+
+	// A caged hope piece: the trigger with FreeHopePiece, its prompt and its cage.
+	static GameObject HopePiece(string name)
+	{
+		GameObject piece = Trigger(name, Vector3.zero, new Vector2(2, 2), typeof(FreeHopePiece));
+		GameObject cage = Child(piece, "Cage", Vector3.zero);
+		FreeHopeBreakCage breaker = cage.AddComponent<FreeHopeBreakCage>();
+		breaker.frontCage = Child(cage, "Front", Vector3.zero);
+		breaker.baseCage = Child(cage, "Base", Vector3.zero);
+		breaker.backCage = Child(cage, "Back", Vector3.zero);
+		breaker.hopePiece = Child(cage, "Light", Vector3.zero, typeof(LensFlare));
+		breaker.hopeHeart = Child(breaker.hopePiece, "Heart", Vector3.zero, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		Child(piece, "Prompt", new Vector3(0, 1, 0), typeof(SpriteRenderer), typeof(FreeHopeText)).GetComponent<FreeHopeText>().breakCage = breaker;
+		return piece;
+	}
+
+	[Fact]
+	public void FreeingAHopePieceSavesItBreaksTheCageThanksThePlayerAndTheFifthUnlocksLiberator()
+	{
+		Text subtitles = Subtitles().subsTextObj;
+		GameObject ply = PlayerBody(new Vector3(5, 0, 0));
+		ply.GetComponent<Rigidbody2D>().gravityScale = 0;
+		GameObject piece = HopePiece("HopePiece1");
+		FreeHopeBreakCage cage = piece.GetComponentInChildren<FreeHopeBreakCage>();
+		Transform prompt = piece.GetComponentInChildren<FreeHopeText>().transform, front = cage.frontCage.transform, light = cage.hopePiece.transform;
+		Run(1f);
+		Assert.True(prompt.localScale.x < 0.05f);
+		ply.transform.position = Vector3.zero;
+		Run(1f);
+		Assert.True(prompt.localScale.x > 0.95f);
+		Tap(KeyCode.E);
+		Tap(KeyCode.E);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("HopePiece1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HopePiecesTotal"));
+		Run(1.5f);
+		Assert.True(front.position.x < -0.1f && light.position.y > 0.5f && prompt.localScale.x < 0.05f);
+		Assert.Contains(subtitles.text, new[] { "That was one of my kind, thank you!", "Thank you for helping, Elin!", "You truly are wonderful, thanks!", "Thanks for saving her!" });
+		Run(8f);
+		Assert.True(piece != null);
+		Run(1f);
+		Assert.True(piece == null);
+		Assert.False(Achieved("LIBERATOR"));
+
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		piece = HopePiece("HopePiece1");
+		Simulation.Step();
+		Assert.False(piece.activeSelf);
+
+		PlayerPrefs.SetInt("HopePiecesTotal", 4);
+		PlayerBody(Vector3.zero).GetComponent<Rigidbody2D>().gravityScale = 0;
+		HopePiece("HopePiece2");
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Assert.Equal(5, PlayerPrefs.GetInt("HopePiecesTotal"));
+		Assert.True(Achieved("LIBERATOR"));
+		Assert.Empty(Simulation.Errors);
+	}
 }
