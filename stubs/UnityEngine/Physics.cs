@@ -79,29 +79,19 @@ namespace UnityEngine
 	{
 		public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
 
-		// The line is given a little thickness so that bodies can stand on it.
-		internal override Vector2 LocalSize
-		{
-			get
-			{
-				float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
-				foreach (Vector2 p in points)
-				{
-					minX = Math.Min(minX, p.x); maxX = Math.Max(maxX, p.x);
-					minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y);
-				}
-				return new Vector2(Math.Max(maxX - minX, 0.05f), Math.Max(maxY - minY, 0.05f));
-			}
-		}
+		// The line's box, given a little thickness so that bodies can stand on it.
+		internal override Vector2 LocalSize { get { Bounds b = Box(); return new Vector2(Math.Max(b.size.x, 0.05f), Math.Max(b.size.y, 0.05f)); } }
+		internal override Vector2 LocalCenter { get { return Box().center; } }
 
-		internal override Vector2 LocalCenter
+		Bounds Box()
 		{
-			get
+			float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
+			foreach (Vector2 p in points)
 			{
-				Vector2 sum = Vector2.zero;
-				foreach (Vector2 p in points) sum += p;
-				return points.Length > 0 ? sum / points.Length : Vector2.zero;
+				minX = Math.Min(minX, p.x); maxX = Math.Max(maxX, p.x);
+				minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y);
 			}
+			return points.Length == 0 ? new Bounds() : new Bounds(new Vector3((minX + maxX) / 2, (minY + maxY) / 2), new Vector3(maxX - minX, maxY - minY));
 		}
 	}
 
