@@ -119,7 +119,6 @@ public class MenusTests : Host
 		elements.SetActive(false);
 		GameObject screen = Scenes.Obj("PauseOptions", null, 960, 540);
 		screen.SetActive(false);
-		Options(screen, true, elements, 4);
 		ButtonControls[] b = new ButtonControls[4];
 		GameObject[] entries = new GameObject[4];
 		for (int i = 0; i < 4; i++)
@@ -140,6 +139,7 @@ public class MenusTests : Host
 		pause = go.AddComponent<PauseGame>();
 		pause.elements = elements;
 		pause.optionsMenu = screen;
+		Options(screen, true, elements, 4);	// updated after PauseGame, which leaves it Escape
 		return b;
 	}
 
@@ -227,5 +227,95 @@ public class MenusTests : Host
 		Assert.Equal("German", PlayerPrefs.GetString("Language"));
 		Run(2.5f);
 		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void EscapePausesAndResumesButIsLeftToAnOpenOptionsScreen()
+	{
+		PauseGame pause;
+		ButtonControls[] b = PauseMenu(out pause);
+		Time.timeScale = 0.5f;
+		Run(0.1f);
+		Tap(KeyCode.Escape);
+		Assert.True(PauseGame.paused && AudioListener.pause && pause.elements.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Tap(KeyCode.Escape);
+		Assert.False(PauseGame.paused || AudioListener.pause || pause.elements.activeSelf);
+		Assert.Equal(0.5f, Time.timeScale);
+
+		Tap(KeyCode.Escape);
+		Tap(KeyCode.Return);	// Resume
+		Assert.False(PauseGame.paused);
+		Assert.Equal(0.5f, Time.timeScale);
+
+		Tap(KeyCode.Escape);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Options
+		Assert.True(pause.optionsMenu.activeSelf);
+		Assert.False(pause.elements.activeSelf);
+		Tap(KeyCode.Escape);
+		Assert.False(pause.optionsMenu.activeSelf);
+		Assert.True(PauseGame.paused && pause.elements.activeSelf);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A fullscreen row: the label with Options_Fullscreen, and its right arrow beside the row.
+	static Text Fullscreen(GameObject row)
+	{
+		Text label = Scenes.Obj("Fullscreen", row, row.transform.position.x, row.transform.position.y, typeof(Text)).GetComponent<Text>();
+		label.gameObject.AddComponent<Options_Fullscreen>().omoc = row.GetComponent<OptionsMenuOneControl>();
+		Scenes.Obj("Arrow", label.gameObject, 1100, row.transform.position.y, typeof(Image), typeof(OptionsMenu_arrows)).GetComponent<OptionsMenu_arrows>().fullscreen = true;
+		return label;
+	}
+
+	[Fact]
+	public void OptionsRowsStepAcceptClosesAfterItsWaitEvenWhilePausedCancelAtOnce()
+	{
+		InBuild(2);
+		TitleScreen t = Scenes.Title();
+		OptionsMainController omc = Options(t.optionsMenu, false, t.menu, 4);
+		Text label = Fullscreen(omc.elements[0]);
+		Run(0.1f);
+		Scenes.Key(KeyCode.RightArrow);
+		Tap(KeyCode.Return);
+		Tap(KeyCode.D);
+		Assert.Equal("Windowed", label.text);
+		Scenes.Key(KeyCode.S);
+		Scenes.Key(KeyCode.S);
+		Assert.True(omc.elements[2].GetComponent<OptionsMenuOneControl>().selected);
+		Assert.False(omc.elements[0].GetComponent<OptionsMenuOneControl>().selected);
+		Tap(KeyCode.Return);	// Accept
+		Assert.False(Screen.fullScreen);
+		Assert.True(t.optionsMenu.activeSelf);
+		Run(0.15f);
+		Assert.False(t.optionsMenu.activeSelf);
+		Tap(KeyCode.Return);
+		for (int i = 0; i < 3; i++) Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Cancel
+		Assert.False(t.optionsMenu.activeSelf);
+
+		SceneManager.LoadScene(6);
+		Simulation.Step();
+		PauseGame pause;
+		GameObject screen = PauseMenu(out pause)[1].optionsMenu;
+		label = Fullscreen(screen.GetComponent<OptionsMainController>().elements[0]);
+		Run(0.1f);
+		Tap(KeyCode.Escape);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);
+		Input.SetMousePosition(new Vector3(1100, 800, 0));
+		Run(0.1f);
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.Equal("Fullscreen", label.text);
+		Scenes.Key(KeyCode.S);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Accept while paused
+		Run(0.2f);
+		Assert.True(screen.activeSelf);
+		Run(0.1f);
+		Assert.False(screen.activeSelf);
+		Assert.True(Screen.fullScreen && PauseGame.paused);
+		Assert.Empty(Simulation.Errors);
 	}
 }
