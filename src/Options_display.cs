@@ -17,7 +17,7 @@ public class Options_display : MonoBehaviour {
         currentIndex = 0;
         text = GetComponent<Text>();
         displays = Display.displays;
-        text.text = "Display " + currentIndex;
+        text.text = "Display " + (currentIndex + 1);
 
         OptionsMenuOneControl.PressedAccept += SelectDisplay;
     }
@@ -26,7 +26,7 @@ public class Options_display : MonoBehaviour {
         currentIndex = 0;
         text = GetComponent<Text>();
         displays = Display.displays;
-        text.text = "Display " + currentIndex;
+        text.text = "Display " + (currentIndex + 1);
     }
     void OnDestroy()
     {
@@ -40,7 +40,7 @@ public class Options_display : MonoBehaviour {
         {
             currentIndex = displays.Length - 1;
         }
-        text.text = "Display " + currentIndex;
+        text.text = "Display " + (currentIndex + 1);
     }
     public void NextDisplay()
     {
@@ -49,7 +49,7 @@ public class Options_display : MonoBehaviour {
         {
             currentIndex = 0;
         }
-        text.text = "Display " + currentIndex;
+        text.text = "Display " + (currentIndex + 1);
     }
     public void SelectDisplay()
     {

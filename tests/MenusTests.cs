@@ -19,6 +19,7 @@ public class MenusTests : Host
 		OptionsMenuActivate.optionsActive = false;
 		Options_discardApply.isOver = false;
 		GamepadChecker.GamepadConnected = false;
+		Display.displays = new[] { new Display() };
 		typeof(OptionsMenuOneControl).GetField("PressedAccept", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 	}
 
@@ -316,6 +317,91 @@ public class MenusTests : Host
 		Run(0.1f);
 		Assert.False(screen.activeSelf);
 		Assert.True(Screen.fullScreen && PauseGame.paused);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void AudioRowStepsAndClampsTheVolumeLanguageAcceptRelabelsTheMenu()
+	{
+		PlayerPrefs.SetInt("AudioVolume", 9);
+		AudioSource music = Make("Music", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		music.volume = 0.5f;
+		music.gameObject.AddComponent<SetAudioVolumeFromOptions>();
+		Text label = UI<Text>("Continue", Vector3.zero);
+		label.gameObject.AddComponent<MainMenuUILanguageChanger>().txtContinue = true;
+		GameObject screen = Make("Options", Vector3.zero);
+		screen.SetActive(false);
+		OptionsMainController omc = Options(screen, false, Make("Menu", Vector3.zero), 4);
+		Text volume = Scenes.Obj("Volume", omc.elements[0], 960, 800, typeof(Text)).GetComponent<Text>();
+		volume.gameObject.AddComponent<Options_audio>().omoc = omc.elements[0].GetComponent<OptionsMenuOneControl>();
+		Options_language language = Scenes.Obj("Language", omc.elements[1], 960, 700, typeof(Text)).AddComponent<Options_language>();
+		language.omoc = omc.elements[1].GetComponent<OptionsMenuOneControl>();
+		language.languages = new[] { "English", "Simplified Chinese", "French", "German", "Russian", "Spanish" };
+		screen.SetActive(true);
+		Run(0.1f);
+		Assert.Equal(0.45f, music.volume, 3);
+		foreach (int expected in new[] { 8, 9, 10, 10 })
+		{
+			Tap(expected == 8 ? KeyCode.A : KeyCode.D);
+			Assert.Equal(expected.ToString(), volume.text);
+			Assert.Equal(expected, PlayerPrefs.GetInt("AudioVolume"));
+			Assert.Equal(0.05f * expected, music.volume, 3);
+		}
+		Assert.Equal("Continue", label.text);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.D);
+		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// Accept
+		Assert.Equal("Simplified Chinese", PlayerPrefs.GetString("Language"));
+		Assert.Equal("继续", label.text);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void DisplayRowsStepAndThePromptAppliesThemOnYesOrClosesOptionsOnNo()
+	{
+		Display.displays = new[] { new Display(), new Display() };
+		InBuild(2);
+		TitleScreen t = Scenes.Title();
+		OptionsMainController omc = Options(t.optionsMenu, false, t.menu, 5);
+		Text fullscreen = Fullscreen(omc.elements[0]);
+		Options_resolution resolution = Scenes.Obj("Resolution", omc.elements[1], 960, 700, typeof(Text)).AddComponent<Options_resolution>();
+		resolution.omoc = omc.elements[1].GetComponent<OptionsMenuOneControl>();
+		Options_display display = Scenes.Obj("Display", omc.elements[2], 960, 600, typeof(Text)).AddComponent<Options_display>();
+		display.omoc = omc.elements[2].GetComponent<OptionsMenuOneControl>();
+		GameObject prompt = Scenes.Obj("Prompt", t.optionsMenu, 960, 540);
+		prompt.SetActive(false);
+		OptionsMenu_AcceptChanges accept = prompt.AddComponent<OptionsMenu_AcceptChanges>();
+		accept.yes = Scenes.Obj("Yes", prompt, 860, 400, typeof(Image)).GetComponent<Image>();
+		accept.no = Scenes.Obj("No", prompt, 1060, 400, typeof(Image)).GetComponent<Image>();
+		accept.omoc = Array.ConvertAll(omc.elements, e => e.GetComponent<OptionsMenuOneControl>());
+		accept.resolution = resolution;
+		accept.fullscreen = fullscreen.GetComponent<Options_Fullscreen>();
+		accept.display = display;
+		Run(0.1f);
+		Scenes.Key(KeyCode.RightArrow);
+		Tap(KeyCode.Return);
+		for (int i = 0; i < 3; i++)
+		{
+			Tap(KeyCode.D);
+			Tap(KeyCode.S);
+		}
+		Assert.Equal(new[] { "Windowed", "1280x720", "Display 2" }, new[] { fullscreen.text, resolution.GetComponent<Text>().text, display.GetComponent<Text>().text });
+
+		prompt.SetActive(true);	// nothing in the game shows it
+		Run(0.1f);
+		Scenes.Key(KeyCode.LeftArrow);
+		Tap(KeyCode.Return);	// Yes
+		Assert.Equal(1280, Screen.width);
+		Assert.Equal(1, PlayerPrefs.GetInt("UnitySelectMonitor"));
+		Assert.False(prompt.activeSelf);
+		Assert.True(omc.enabled && t.optionsMenu.activeSelf);
+
+		prompt.SetActive(true);
+		Scenes.Key(KeyCode.RightArrow);
+		Tap(KeyCode.Return);	// No
+		Assert.False(OptionsMenuActivate.optionsActive);
+		Assert.False(t.optionsMenu.activeSelf);
 		Assert.Empty(Simulation.Errors);
 	}
 }
