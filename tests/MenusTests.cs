@@ -404,4 +404,158 @@ public class MenusTests : Host
 		Assert.False(t.optionsMenu.activeSelf);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// The checkpoint room: the player at the act I door, its picker of pictures
+	// actI_cp0..2 (positions x = 10, 55, 90) and the are-you-sure dialog.
+	static GameObject[] CheckpointRoom(GameObject player)
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		LoadCheckpoint_areyousure sure = Dialog();
+		CheckpointController cc = Make("Checkpoints", Vector3.zero, typeof(CheckpointController)).GetComponent<CheckpointController>();
+		cc.ply = player;
+		cc.areYouSure = sure;
+		cc.background = cc.selectArea = cc.overshadow = Make("Shade", Vector3.zero);
+		cc.act1 = Make("ACT_I", Vector3.zero);
+		cc.act2 = Make("ACT_II", Vector3.zero);
+		cc.act3 = cc.act2checkpoints = cc.act3checkpoints = Make("ACT_III", Vector3.zero);
+		cc.act1checkpoints = Make("ACT_I positions", Vector3.zero);
+		GameObject[] pictures = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			pictures[i] = Scenes.Obj("actI_cp" + i, cc.act1, 450 * i, 0, typeof(Image), typeof(CheckpointPositionHolder));
+			pictures[i].SetActive(false);
+			pictures[i].GetComponent<CheckpointPositionHolder>().act1cps = cc.act1;
+			Child(cc.act1checkpoints, "p" + i, new Vector3(10 + 45 * i, 7, 0));
+		}
+		LoadDoorBehaviour door = Trigger("Door_ACTI", player.transform.position, new Vector2(2, 3)).AddComponent<LoadDoorBehaviour>();
+		door.cc = cc;
+		door.areyousure = sure;
+		door.e = Make("E", Vector3.zero, typeof(SpriteRenderer));
+		door.keyhole = Make("Keyhole", Vector3.zero, typeof(SpriteRenderer));
+		return pictures;
+	}
+
+	[Fact]
+	public void CheckpointPickerWritesTheChosenCheckpointAndTheActStartsThere()
+	{
+		PlayerPrefs.SetFloat("actI_cp1", 1);
+		InBuild(11);
+		Scenes.Hook();
+		GameObject player = PlayerBody(Vector3.zero);
+		GameObject[] pictures = CheckpointRoom(player);
+		CheckpointPositionHolder cp1 = pictures[1].GetComponent<CheckpointPositionHolder>();
+		cp1.disableAnimacijuIskakanja = cp1.failedTests = true;
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Run(0.2f);
+		Assert.True(player.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Tap(KeyCode.D);
+		Run(0.2f);
+		Assert.Equal(-450f, pictures[0].transform.position.x, 1);
+		Tap(KeyCode.D);
+		Run(0.2f);
+		Tap(KeyCode.E);	// actI_cp2 is locked
+		GameObject dialog = GameObject.Find("Checkpoints").GetComponent<CheckpointController>().areYouSure.gameObject;
+		Assert.False(dialog.activeSelf);
+		Tap(KeyCode.A);
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Assert.True(dialog.activeSelf && dialog.GetComponent<LoadCheckpoint_areyousure>().no.enabled);
+		Tap(KeyCode.LeftArrow);
+		Tap(KeyCode.E);	// Yes
+		Run(0.1f);
+		Assert.Equal(new[] { 1f, 1f, 1f, 55f, 7f }, Array.ConvertAll(new[] { "NePustajIskakanjeVise", "actI_cp0", "poceo", "checkpointX", "checkpointY" }, PlayerPrefs.GetFloat));
+		Assert.Equal(1, SaveGame.Achievement_GetProgress("loadedFromCP"));
+		Run(2.5f);
+		Assert.Equal("ACT I - Level I", SceneManager.GetActiveScene().name);
+		GameObject ply = Player(Vector3.zero);
+		ply.GetComponent<PlayerBehaviour>().listenCheckpoints = true;
+		Simulation.Step();
+		Assert.Equal(55f, ply.transform.position.x, 2);
+		Assert.Equal(7f, ply.transform.position.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void CheckpointRoomEscapeLeavesForTheMainMenu()
+	{
+		InBuild(11);
+		CheckpointRoom(PlayerBody(Vector3.zero));
+		Run(0.1f);
+		Tap(KeyCode.Escape);
+		Run(1.1f);
+		Assert.Equal(new[] { "LoadCheckpoint", "MainMenu" }, loads);
+	}
+
+	// A hub door that asks first; the dialog is added after the doors, which update first.
+	static LoadDoorBehaviour Door(string name, float x)
+	{
+		LoadDoorBehaviour door = Trigger(name, new Vector3(x, 0, 0), new Vector2(2, 3)).AddComponent<LoadDoorBehaviour>();
+		door.e = Make("E", Vector3.zero, typeof(SpriteRenderer));
+		door.keyhole = Make("Keyhole", Vector3.zero, typeof(SpriteRenderer));
+		door.otherworld = name.StartsWith("Door_OtherWorld");
+		door.interphase = !door.otherworld;
+		return door;
+	}
+
+	static LoadCheckpoint_areyousure Dialog()
+	{
+		GameObject dialog = Make("AreYouSure", Vector3.zero);
+		dialog.SetActive(false);
+		LoadCheckpoint_areyousure sure = dialog.AddComponent<LoadCheckpoint_areyousure>();
+		sure.yes = Scenes.Obj("Yes", dialog, 860, 400, typeof(Image)).GetComponent<Image>();
+		sure.no = Scenes.Obj("No", dialog, 1060, 400, typeof(Image)).GetComponent<Image>();
+		return sure;
+	}
+
+	[Fact]
+	public void HubDoorsAskThenRebuildTheFlagsAndLoadTheirScene()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		PlayerPrefs.SetFloat("checkpointXOtherworld", 40);
+		InBuild(11);
+		Scenes.Hook();
+		GameObject player = PlayerBody(new Vector3(-10, 0, 0));
+		LoadDoorBehaviour locked = Door("Door_OtherWorldACTII", -10);
+		LoadDoorBehaviour door = Door("Door_OtherWorldACTI", 0);
+		door.act1 = Make("ACT_I", Vector3.zero);
+		for (int i = 0; i < 15; i++) Child(door.act1, "actI_cp" + i, Vector3.zero);
+		locked.areyousure = door.areyousure = Dialog();
+		GameObject dialog = door.areyousure.gameObject;
+		Run(0.1f);
+		Tap(KeyCode.E);
+		Assert.False(dialog.activeSelf);
+		Assert.Equal(1f, locked.keyhole.GetComponent<SpriteRenderer>().color.a);
+
+		player.transform.position = Vector3.zero;
+		Run(0.1f);
+		Tap(KeyCode.E);
+		Assert.True(dialog.activeSelf);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Tap(KeyCode.RightArrow);
+		Tap(KeyCode.E);	// No
+		Assert.False(dialog.activeSelf);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Tap(KeyCode.E);
+		Tap(KeyCode.LeftArrow);
+		Tap(KeyCode.E);	// Yes
+		Assert.Equal(1f, PlayerPrefs.GetFloat("actI_cp13"));
+		Assert.False(PlayerPrefs.HasKey("actI_cp14") || PlayerPrefs.HasKey("checkpointXOtherworld"));
+		Assert.Equal(new[] { 1f, 1f, 1f }, Array.ConvertAll(new[] { "NePustajIskakanjeVise", "RocksFallenAlready", "poceo" }, PlayerPrefs.GetFloat));
+		Run(2.5f);
+		Assert.Equal("ACT I - Otherworld", SceneManager.GetActiveScene().name);
+
+		SceneManager.LoadScene(11);
+		Simulation.Step();
+		player = PlayerBody(Vector3.zero);
+		Door("Door_Interphase", 0).areyousure = Dialog();
+		Run(0.1f);
+		Tap(KeyCode.E);
+		Tap(KeyCode.A);
+		Tap(KeyCode.E);
+		Run(2.5f);
+		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
 }
