@@ -558,4 +558,75 @@ public class MenusTests : Host
 		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void LoadGoesThroughTheLoadingSceneToTheNextSceneAfterTheFades()
+	{
+		bool delay = false;
+		InBuild(4);
+		LevelLoader loader = null;
+		SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "LoadingScene") (loader = Scenes.Loading()).delay = delay; };
+		LevelLoader.Load(4);
+		Assert.Equal(5, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal(new[] { "ACT I - Level I", "LoadingScene", "ACT I - Otherworld" }, loads);
+		Assert.True(loader.fadeToBlack.color.r > 0.05f);	// whitening once progress passed 0.85
+		Assert.True(AutoFade.cube != null);
+		Run(1f);
+		Assert.True(AutoFade.cube == null);
+
+		delay = true;
+		LevelLoader.Load(4);
+		while (SceneManager.GetActiveScene().name != "LoadingScene") Simulation.Step();
+		Simulation.Step();
+		Transform hope = GameObject.Find("Hope").transform;
+		QuotesManager quotes = GameObject.Find("Quotes").GetComponent<QuotesManager>();
+		Func<string, string[]> list = f => (string[])typeof(QuotesManager).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(quotes);
+		Assert.Equal(Array.IndexOf(list("quoteList"), quotes.quote.text), Array.IndexOf(list("authorList"), quotes.author.text));
+		HashSet<iTween> seen = new HashSet<iTween>();
+		List<float> retargets = new List<float> { Time.time };
+		while (Time.timeSinceLevelLoad < 2.95f)
+		{
+			Simulation.Step();
+			Assert.InRange(hope.position.x, -6f, 6f);
+			Assert.InRange(hope.position.y, -3f, 3f);
+			foreach (iTween tween in hope.GetComponents<iTween>()) if (seen.Add(tween) && seen.Count % 3 == 1) retargets.Add(Time.time);
+		}
+		Assert.InRange(retargets.Count, 2, 4);
+		for (int i = 1; i < retargets.Count; i++) Assert.InRange(retargets[i] - retargets[i - 1], 0.8f, 1.52f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Run(0.1f);
+		Assert.Equal("ACT I - Otherworld", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void GamepadPluggedOrPulledShowsWithinTwoSecondsAndAHeldStickRepeatsWhilePaused()
+	{
+		Make("GamepadChecker", Vector3.zero, typeof(GamepadChecker));
+		EscapeOrBackButton prompt = UI<Image>("Prompt", Vector3.zero).gameObject.AddComponent<EscapeOrBackButton>();
+		prompt.escape = new Sprite();
+		prompt.back = new Sprite();
+		Run(1f);
+		Assert.Same(prompt.escape, prompt.GetComponent<Image>().sprite);
+		Input.SetJoystickNames("Controller (Xbox One For Windows)");
+		Run(2.5f);
+		Assert.True(GamepadChecker.GamepadConnected);
+		Assert.Same(prompt.back, prompt.GetComponent<Image>().sprite);
+		Input.SetJoystickNames("");	// an unplugged slot keeps an empty name
+		Run(2.5f);
+		Assert.False(GamepadChecker.GamepadConnected);
+
+		Input.SetJoystickNames("Controller (Xbox One For Windows)");
+		Run(2.5f);
+		GameObject screen = Make("Options", Vector3.zero);
+		screen.SetActive(false);
+		OptionsMainController omc = Options(screen, true, Make("Menu", Vector3.zero), 4);
+		screen.SetActive(true);
+		Time.timeScale = 0;
+		Input.SetAxis("Vertical", -1);
+		Run(0.3f);
+		Assert.True(omc.elements[2].GetComponent<OptionsMenuOneControl>().selected);
+		Assert.Empty(Simulation.Errors);
+	}
 }
