@@ -485,7 +485,7 @@ public class PickableObject : MonoBehaviour {
 				{
 					if (animationLerp)
 					{
-							if (!isFluffball && !isPickableRock)
+							if (!isFluffball && !isPickableRock && !isPortalHandheld)
 						{
 							pTransform.position = Vector3.Lerp(pTransform.position, plyTransform.position + new Vector3(-0.22f, 0.22f, 0), Time.deltaTime * 8f);
 						} else if (isPortalHandheld)

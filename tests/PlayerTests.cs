@@ -13,10 +13,13 @@ public class PlayerTests : Host
 		DoNotBumpIntoLedge.bumpingLedge = false;
 		GameObject ply = Player(at);
 		PlayerBehaviour pb = ply.GetComponent<PlayerBehaviour>();
+		pb.sideFacing = 1;
 		pb.woodWalkingAudio = Sound("wood", 1);
 		pb.grassWalkingAudio = Sound("grass", 1);
 		pb.jumpAudio = Sound("jump", 0.3f);
 		pb.glidingAudio = Sound("glide", 1);
+		pb.deathParticles = ply.AddComponent<ParticleSystem>();
+		Child(ply, "Flare", Vector3.zero, typeof(LensFlare));
 		return pb;
 	}
 
@@ -100,8 +103,6 @@ public class PlayerTests : Host
 			Trigger("Spikes", new Vector3(0, 0, 0), new Vector2(1, 2), typeof(DeathTouch)).GetComponent<DeathTouch>().chaotic = true;
 			pb = Walker(new Vector3(9, 9, 0));
 			pb.listenCheckpoints = true;
-			pb.deathParticles = pb.gameObject.AddComponent<ParticleSystem>();
-			Child(pb.gameObject, "Flare", Vector3.zero, typeof(LensFlare));
 			pb.gib1 = pb.gib2 = pb.gib3 = pb.gib4 = pb.gib5 = pb.gib6 = pb.gib7 = gib;
 		};
 		SceneManager.LoadScene(8);
@@ -138,6 +139,8 @@ public class PlayerTests : Host
 		BoxCollider2D ledge = Child(cliff, "LedgeClimbable", new Vector3(-2, 0.9f, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
 		ledge.size = new Vector2(0.6f, 0.2f);
 		ledge.isTrigger = true;
+		GameObject box = Box(new Vector3(3.5f, 1.75f, 0), 1);
+		box.GetComponents<BoxCollider2D>()[1].size = new Vector2(7, 5);
 		PlayerBehaviour pb = Walker(Vector3.zero);
 		BoxCollider2D bump = Child(pb.gameObject, "Front", new Vector3(0.3f, -0.1f, 0), typeof(BoxCollider2D), typeof(DoNotBumpIntoLedge)).GetComponent<BoxCollider2D>();
 		bump.size = new Vector2(0.2f, 0.4f);
@@ -180,6 +183,15 @@ public class PlayerTests : Host
 		Assert.True(LedgeChecker.grabbedLedge);
 		Assert.False(DoNotBumpIntoLedge.bumpingLedge);
 		Input.ReleaseKey(KeyCode.Space);
+
+		// The box in reach is refused while the player hangs, and picked up once it stands.
+		Tap(KeyCode.E);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+		pb.gameObject.SendMessage("MovePlyByX", 0.7f);
+		pb.gameObject.SendMessage("ClimbAnimationEnded");
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Assert.True(PlayerBehaviour.pickedUpObject);
 		Assert.Empty(Simulation.Errors);
 	}
 
@@ -218,6 +230,102 @@ public class PlayerTests : Host
 		Simulation.Step();
 		Input.ReleaseKey(KeyCode.Space);
 		Assert.Equal(4.3f, rb.velocity.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A pickable box as a scene holds it: a solid collider, a wider pickup trigger, PickableObject
+	// and the PickableE prompt above it.
+	static GameObject Box(Vector3 at, float gravity, string tag = "Box")
+	{
+		GameObject box = Make("Box", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+		box.tag = tag;
+		box.GetComponent<Rigidbody2D>().gravityScale = gravity;
+		box.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+		BoxCollider2D reach = box.AddComponent<BoxCollider2D>();
+		reach.size = new Vector2(1.5f, 1f);
+		reach.isTrigger = true;
+		box.AddComponent<PickableObject>();
+		Child(box, "E", new Vector3(0, 0.6f, 0), typeof(SpriteRenderer), typeof(PickableE));
+		return box;
+	}
+
+	[Fact]
+	public void C5_PicksUpCarriesAndDropsABoxUnderEitherGravityAndDeathDropsIt()
+	{
+		foreach (float g in new[] { 1f, -1f })
+		{
+			SceneManager.LoadScene(8);
+			Simulation.Step();
+			Ground(new Vector3(0, -g, 0), new Vector2(40, 1));
+			PlayerBehaviour pb = Walker(Vector3.zero);
+			pb.canInvertGravity = g < 0;
+			pb.GetComponent<Rigidbody2D>().gravityScale = g;
+			GameObject box = Box(new Vector3(0.8f, -0.25f * g, 0), g);
+			Rigidbody2D boxRb = box.GetComponent<Rigidbody2D>();
+			Run(0.5f);
+			Assert.True(box.transform.GetChild(0).localScale.x > 0.8f);
+			Tap(KeyCode.E);
+			Assert.True(PlayerBehaviour.pickedUpObject);
+			Assert.Equal(0f, boxRb.gravityScale);
+			Assert.False(box.GetComponent<Collider2D>().enabled);
+			Run(0.2f);
+			Assert.Equal(pb.transform.position + new Vector3(0.22f, -0.22f * g, 0), box.transform.position);
+			Input.SetAxis("Horizontal", 1);
+			Run(1f);
+			Input.SetAxis("Horizontal", 0);
+			Simulation.Step();
+			Assert.True(pb.transform.position.x > 4f);
+			Assert.Equal(pb.transform.position + new Vector3(0.22f, -0.22f * g, 0), box.transform.position);
+			Tap(KeyCode.E);
+			Assert.False(PlayerBehaviour.pickedUpObject);
+			Assert.Equal(g, boxRb.gravityScale);
+			Assert.True(box.GetComponent<Collider2D>().enabled);
+			Run(0.5f);
+		}
+		// Mistake: a player who dies while carrying drops the box.
+		Tap(KeyCode.E);
+		Assert.True(PlayerBehaviour.pickedUpObject);
+		Trigger("Spikes", new Vector3(4, -0.4f, 0), new Vector2(0.5f, 0.1f), typeof(DeathTouch)).GetComponent<DeathTouch>().blankDeath = true;
+		Input.SetAxis("Horizontal", -1);
+		Run(0.5f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+		Assert.True(GameObject.Find("Box").GetComponent<Collider2D>().enabled);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A handheld portal item: a floating body with its pickup trigger, PickableObject,
+	// PortalHandheld and the RucniPortal child.
+	static GameObject PortalItem(Vector3 at)
+	{
+		GameObject item = Make("PortalHandheld", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+		item.tag = "PortalHandheld";
+		item.GetComponent<Rigidbody2D>().gravityScale = 0;
+		BoxCollider2D reach = item.AddComponent<BoxCollider2D>();
+		reach.size = new Vector2(1.5f, 1f);
+		reach.isTrigger = true;
+		item.AddComponent<PickableObject>();
+		item.AddComponent<PortalHandheld>();
+		Child(item, "RucniPortal", Vector3.zero, typeof(BoxCollider2D), typeof(AudioSource), typeof(RucniPortal)).GetComponent<BoxCollider2D>().isTrigger = true;
+		return item;
+	}
+
+	[Fact]
+	public void C5_HandheldPortalPickedUpFacingLeftUnderInvertedGravityEasesToItsOwnGrip()
+	{
+		Ground(new Vector3(0, 1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		pb.sideFacing = -1;
+		pb.GetComponent<Rigidbody2D>().gravityScale = -1;
+		// Between the box's grip (-0.22, 0.22) and the portal's (-0.18, 0.24).
+		GameObject item = PortalItem(new Vector3(-0.2f, 0.23f, 0));
+		Run(0.3f);
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.True(item.GetComponent<PickableObject>().pickedUp);
+		Assert.True(item.transform.position.x > -0.2f && item.transform.position.y > 0.23f);
 		Assert.Empty(Simulation.Errors);
 	}
 }
