@@ -20,8 +20,8 @@ public class BoxCheat : MonoBehaviour {
 	void Update () {
         if (rb != null) {
             if (rb.velocity == Vector2.zero) {
-                col.offset += new Vector2(0.1f, col.offset.y);
-                col.offset -= new Vector2(0.1f, col.offset.y);
+                col.offset += new Vector2(0.1f, 0);
+                col.offset -= new Vector2(0.1f, 0);
             }
         }
 

@@ -328,4 +328,94 @@ public class PlayerTests : Host
 		Assert.True(item.transform.position.x > -0.2f && item.transform.position.y > 0.23f);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// Resources: the gibs a box breaks into and the box it respawns as.
+	static void BoxResources()
+	{
+		GameObject gib = Simulation.MakePrefab(Make("Gib", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(GibForce)));
+		for (int i = 1; i <= 4; i++) Resources.Register("BoxGib" + i, gib);
+		Resources.Register("Box", Simulation.MakePrefab(Box(Vector3.zero, 1)));
+	}
+
+	[Fact]
+	public void C6_BoxesBreakInKillersAndStuckZonesAndRespawnButNotWhenCarriedThroughAStuckZone()
+	{
+		BoxResources();
+		CutsceneDialog.sentences.Clear();
+		Ground(new Vector3(0, -1, 0), new Vector2(60, 1));
+		Trigger("Pit", new Vector3(5, 0, 0), new Vector2(1, 1), typeof(ObjectKiller));
+		Trigger("Pit2", new Vector3(-9, 0, 0), new Vector2(1, 1), typeof(ObjectKiller));
+		Trigger("Stuck", new Vector3(-5, 0, 0), new Vector2(1, 1), typeof(BoxStuckChecker)).GetComponent<BoxStuckChecker>().showMessage = true;
+		GameObject box = Box(new Vector3(2, -0.25f, 0), 1);
+		Run(0.5f);
+		box.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+		Run(0.6f);
+		Assert.True(box == null);
+		Assert.NotNull(GameObject.Find("Gib(Clone)"));
+		Run(6.2f);
+		Assert.NotNull(GameObject.Find("Gib(Clone)"));
+		Run(0.8f);
+		Assert.Null(GameObject.Find("Gib(Clone)"));
+
+		for (int i = 0; i < 2; i++)
+		{
+			box = GameObject.Find("Box(Clone)");
+			Assert.Equal(2f, box.transform.position.x, 2);
+			box.GetComponent<Rigidbody2D>().velocity = new Vector2(-4, 0);
+			Run(2f);
+			Assert.True(box == null);
+		}
+		Assert.Single(CutsceneDialog.sentences);
+
+		// Mistake: a box carried through the stuck zone lives; carried into a pit, it breaks.
+		Walker(new Vector3(-3, 0, 0)).sideFacing = -1;
+		box = Box(new Vector3(-3.8f, -0.25f, 0), 1);
+		box.GetComponent<PickableObject>().dontRespawn = true;
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Input.SetAxis("Horizontal", -1);
+		Run(0.5f);
+		Assert.False(box == null);
+		Run(0.7f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(box == null);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+
+		// A falling rock in the mine shaft breaks the handheld portal for good.
+		GameObject portal = PortalItem(new Vector3(10, 0, 0));
+		Trigger("Shaft", new Vector3(12, 0, 0), new Vector2(1, 1), typeof(MinesPuzzle_destroyHandheldPortal)).GetComponent<MinesPuzzle_destroyHandheldPortal>().destroyPortal = portal;
+		Make("Rock", new Vector3(12, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).tag = "FallingRock";
+		Run(1.5f);
+		Assert.True(portal == null);
+		Assert.Null(GameObject.Find("PortalHandheld(Clone)"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C6_BoxCheatRidesAPlatformKeepingItsColliderThenDrownsInWater()
+	{
+		GameObject platform = Make("Platform", Vector3.zero, typeof(Rigidbody2D), typeof(BoxCollider2D));
+		platform.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.5f);
+		Rigidbody2D ride = platform.GetComponent<Rigidbody2D>();
+		ride.isKinematic = true;
+		GameObject box = Make("CheatBox", new Vector3(0, 1, 0), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(ParticleSystem), typeof(BoxCollider2D));
+		BoxCollider2D col = box.GetComponent<BoxCollider2D>();
+		col.size = new Vector2(0.5f, 0.5f);
+		col.offset = new Vector2(0, 0.1f);
+		box.AddComponent<BoxCheat>().waterDeath = box.GetComponent<ParticleSystem>();
+		Trigger("Water", new Vector3(3, 0.5f, 0), new Vector2(1, 2)).tag = "water";
+		Run(1f);
+		Assert.Equal(platform.transform, box.transform.parent);
+		Assert.Equal(new Vector2(0, 0.1f), col.offset);
+		ride.velocity = new Vector2(2, 0);
+		Run(1f);
+		Assert.Equal(2f, box.transform.position.x, 1);
+		Run(1f);
+		Assert.Equal(200, box.GetComponent<ParticleSystem>().particleCount);
+		Run(0.5f);
+		Assert.True(box.GetComponent<SpriteRenderer>().color.a < 0.1f);
+		Run(2f);
+		Assert.True(box == null);
+		Assert.Empty(Simulation.Errors);
+	}
 }
