@@ -418,4 +418,97 @@ public class PlayerTests : Host
 		Assert.True(box == null);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C7_SpawnersKeepOneBoxAtATime()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject prefab = Simulation.MakePrefab(Box(Vector3.zero, 1));
+		Walker(Vector3.zero);
+		SwitchToggler lever = Trigger("Lever", Vector3.zero, new Vector2(1, 1), typeof(AudioSource), typeof(SwitchToggler)).GetComponent<SwitchToggler>();
+		lever.handle = Child(lever.gameObject, "Handle", Vector3.zero).transform;
+		lever.leverOn = lever.leverOff = lever.GetComponent<AudioSource>();
+		BoxSpawner spawner = Make("Pipe", new Vector3(4, 2, 0), typeof(BoxSpawner)).GetComponent<BoxSpawner>();
+		spawner.switch1 = lever.gameObject;
+		spawner.box = prefab;
+		Run(0.5f);
+		Tap(KeyCode.E);
+		GameObject first = GameObject.Find("Box(Clone)");
+		Assert.True(first.GetComponent<PickableObject>().dontRespawn);
+		first.name = "First";
+		Run(2f);
+		// Mistake: a pull while the box exists does nothing.
+		Tap(KeyCode.E);
+		Run(2f);
+		Assert.Null(GameObject.Find("Box(Clone)"));
+		Object.Destroy(first);
+		Run(2f);
+		Assert.Null(GameObject.Find("Box(Clone)"));
+		Tap(KeyCode.E);
+		Assert.NotNull(GameObject.Find("Box(Clone)"));
+
+		prefab.name = "Crate";
+		TimedBoxGeneration chute = Make("Chute", new Vector3(-4, 2, 0), typeof(TimedBoxGeneration)).GetComponent<TimedBoxGeneration>();
+		chute.box = prefab;
+		chute.delay = 1;
+		Run(1.1f);
+		GameObject crate = GameObject.Find("Crate(Clone)");
+		Assert.True(crate.GetComponent<PickableObject>().dontRespawn);
+		crate.name = "Crate1";
+		Run(2f);
+		Assert.Null(GameObject.Find("Crate(Clone)"));
+		Object.Destroy(crate);
+		Run(1.1f);
+		Assert.NotNull(GameObject.Find("Crate(Clone)"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C8_SidePortalPushesThePlayerThroughAndFlipsGravityOnce()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Ground(new Vector3(0, 3, 0), new Vector2(40, 1));
+		GameObject portal = Trigger("Portal", new Vector3(3, 1, 0), new Vector2(0.4f, 3), typeof(AudioSource), typeof(ChangeGravity));
+		portal.GetComponent<ChangeGravity>().speed = 0.05f;
+		foreach (string side in new[] { "Left", "Right" })
+		{
+			BoxCollider2D sensor = Child(portal, side, new Vector3(side == "Left" ? -0.6f : 0.6f, 0, 0), typeof(BoxCollider2D), typeof(LeftOrRightOfPortal)).GetComponent<BoxCollider2D>();
+			sensor.size = new Vector2(0.8f, 3);
+			sensor.isTrigger = true;
+		}
+		// Mistake: a body tagged Player on the IgnoreCollision layer passes untouched.
+		GameObject boy = PlayerBody(new Vector3(1.5f, 0, 0));
+		boy.name = "Boy";
+		boy.layer = LayerMask.NameToLayer("IgnoreCollision");
+		boy.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+		Run(1f);
+		Assert.Equal(1f, boy.GetComponent<Rigidbody2D>().gravityScale);
+		Object.Destroy(boy);
+
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		ParticleSystem burst = Child(pb.gameObject, "Burst", Vector3.zero, typeof(ParticleSystem), typeof(PortalParticlesOnPlayer)).GetComponent<ParticleSystem>();
+		GameObject box = Box(new Vector3(0.8f, -0.25f, 0), 1);
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(0.3f);
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 2.6f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.5f);
+		Assert.True(pb.transform.position.x > 3.05f);
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.True(PlayerBehaviour.invertedGravity);
+		Assert.Equal(200, burst.particleCount);
+		Assert.Equal(-1f, box.GetComponent<PickableObject>().previousGravity);
+		float x = pb.transform.position.x;
+		Run(1f);
+		Assert.Equal(x, pb.transform.position.x, 2);
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.Equal(180f, pb.transform.eulerAngles.z, 1);
+		Tap(KeyCode.E);
+		Assert.Equal(-1f, box.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.Empty(Simulation.Errors);
+	}
 }
