@@ -511,4 +511,63 @@ public class PlayerTests : Host
 		Assert.Equal(-1f, box.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C9_FloorPortalFlipsAJumpingPlayerAtOnceAndBreaksAThrownBox()
+	{
+		BoxResources();
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Ground(new Vector3(0, 5, 0), new Vector2(40, 1));
+		GameObject portal = Trigger("Portal", new Vector3(0.2f, 2.6f, 0), new Vector2(1, 0.2f), typeof(SpriteRenderer), typeof(AudioSource), typeof(ChangeGravityUpDown));
+		portal.tag = "portal";
+		ParticleSystem glow = Child(portal, "Glow", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		GameObject up = Child(portal, "Up", new Vector3(0, 0.4f, 0), typeof(BoxCollider2D), typeof(UpPortalCollider));
+		GameObject down = Child(portal, "Down", new Vector3(0, -0.4f, 0), typeof(BoxCollider2D), typeof(DownPortalCollider));
+		foreach (GameObject sensor in new[] { up, down })
+		{
+			sensor.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.6f);
+			sensor.GetComponent<BoxCollider2D>().isTrigger = true;
+		}
+		up.GetComponent<UpPortalCollider>().otherCol = down.GetComponent<DownPortalCollider>();
+		down.GetComponent<DownPortalCollider>().otherCol = up.GetComponent<UpPortalCollider>();
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		GameObject box = Box(new Vector3(0.8f, -0.25f, 0), 1);
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(0.5f);
+
+		// Jumping up into it, slow at the top of the jump: the flip comes at once.
+		Tap(KeyCode.Space);
+		for (int i = 0; i < 60 && rb.gravityScale == 1; i++) Simulation.Step();
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.True(up.GetComponent<UpPortalCollider>().disabled);
+		Assert.Equal(180f, pb.transform.eulerAngles.z, 1);
+		Run(0.05f);
+		Assert.InRange(rb.velocity.y, 2.2f, 2.8f);
+		Run(1.5f);
+		Assert.Equal(0.2f, pb.transform.position.x, 2);
+		Assert.Equal(4f, pb.transform.position.y, 1);
+		Assert.True(PlayerBehaviour.invertedGravity);
+		// Mistake: the carried box lives.
+		Assert.True(box.GetComponent<PickableObject>().pickedUp);
+
+		// Re-armed: jumping back down from the ceiling through it turns gravity back.
+		Tap(KeyCode.Space);
+		Run(1.5f);
+		Assert.Equal(1f, rb.gravityScale);
+		Assert.Equal(0f, pb.transform.position.y, 1);
+
+		GameObject thrown = Box(new Vector3(-3, 2.6f, 0), 0);
+		thrown.AddComponent<ObjectChangeGravity>();
+		Run(0.2f);
+		thrown.GetComponent<Rigidbody2D>().velocity = new Vector2(8, 0);
+		Run(0.3f);
+		Assert.True(thrown == null);
+		Assert.Equal(Color.black, glow.startColor);
+		Run(0.4f);
+		Assert.Equal(Color.white, glow.startColor);
+		Assert.Empty(Simulation.Errors);
+	}
 }
