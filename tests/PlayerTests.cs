@@ -13,10 +13,13 @@ public class PlayerTests : Host
 		DoNotBumpIntoLedge.bumpingLedge = false;
 		GameObject ply = Player(at);
 		PlayerBehaviour pb = ply.GetComponent<PlayerBehaviour>();
+		pb.sideFacing = 1;
 		pb.woodWalkingAudio = Sound("wood", 1);
 		pb.grassWalkingAudio = Sound("grass", 1);
 		pb.jumpAudio = Sound("jump", 0.3f);
 		pb.glidingAudio = Sound("glide", 1);
+		pb.deathParticles = ply.AddComponent<ParticleSystem>();
+		Child(ply, "Flare", Vector3.zero, typeof(LensFlare));
 		return pb;
 	}
 
@@ -100,8 +103,6 @@ public class PlayerTests : Host
 			Trigger("Spikes", new Vector3(0, 0, 0), new Vector2(1, 2), typeof(DeathTouch)).GetComponent<DeathTouch>().chaotic = true;
 			pb = Walker(new Vector3(9, 9, 0));
 			pb.listenCheckpoints = true;
-			pb.deathParticles = pb.gameObject.AddComponent<ParticleSystem>();
-			Child(pb.gameObject, "Flare", Vector3.zero, typeof(LensFlare));
 			pb.gib1 = pb.gib2 = pb.gib3 = pb.gib4 = pb.gib5 = pb.gib6 = pb.gib7 = gib;
 		};
 		SceneManager.LoadScene(8);
@@ -138,6 +139,8 @@ public class PlayerTests : Host
 		BoxCollider2D ledge = Child(cliff, "LedgeClimbable", new Vector3(-2, 0.9f, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
 		ledge.size = new Vector2(0.6f, 0.2f);
 		ledge.isTrigger = true;
+		GameObject box = Box(new Vector3(3.5f, 1.75f, 0), 1);
+		box.GetComponents<BoxCollider2D>()[1].size = new Vector2(7, 5);
 		PlayerBehaviour pb = Walker(Vector3.zero);
 		BoxCollider2D bump = Child(pb.gameObject, "Front", new Vector3(0.3f, -0.1f, 0), typeof(BoxCollider2D), typeof(DoNotBumpIntoLedge)).GetComponent<BoxCollider2D>();
 		bump.size = new Vector2(0.2f, 0.4f);
@@ -180,6 +183,15 @@ public class PlayerTests : Host
 		Assert.True(LedgeChecker.grabbedLedge);
 		Assert.False(DoNotBumpIntoLedge.bumpingLedge);
 		Input.ReleaseKey(KeyCode.Space);
+
+		// The box in reach is refused while the player hangs, and picked up once it stands.
+		Tap(KeyCode.E);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+		pb.gameObject.SendMessage("MovePlyByX", 0.7f);
+		pb.gameObject.SendMessage("ClimbAnimationEnded");
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Assert.True(PlayerBehaviour.pickedUpObject);
 		Assert.Empty(Simulation.Errors);
 	}
 
@@ -218,6 +230,344 @@ public class PlayerTests : Host
 		Simulation.Step();
 		Input.ReleaseKey(KeyCode.Space);
 		Assert.Equal(4.3f, rb.velocity.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A pickable box as a scene holds it: a solid collider, a wider pickup trigger, PickableObject
+	// and the PickableE prompt above it.
+	static GameObject Box(Vector3 at, float gravity, string tag = "Box")
+	{
+		GameObject box = Make("Box", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+		box.tag = tag;
+		box.GetComponent<Rigidbody2D>().gravityScale = gravity;
+		box.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+		BoxCollider2D reach = box.AddComponent<BoxCollider2D>();
+		reach.size = new Vector2(1.5f, 1f);
+		reach.isTrigger = true;
+		box.AddComponent<PickableObject>();
+		Child(box, "E", new Vector3(0, 0.6f, 0), typeof(SpriteRenderer), typeof(PickableE));
+		return box;
+	}
+
+	[Fact]
+	public void C5_PicksUpCarriesAndDropsABoxUnderEitherGravityAndDeathDropsIt()
+	{
+		foreach (float g in new[] { 1f, -1f })
+		{
+			SceneManager.LoadScene(8);
+			Simulation.Step();
+			Ground(new Vector3(0, -g, 0), new Vector2(40, 1));
+			PlayerBehaviour pb = Walker(Vector3.zero);
+			pb.canInvertGravity = g < 0;
+			pb.GetComponent<Rigidbody2D>().gravityScale = g;
+			GameObject box = Box(new Vector3(0.8f, -0.25f * g, 0), g);
+			Rigidbody2D boxRb = box.GetComponent<Rigidbody2D>();
+			Run(0.5f);
+			Assert.True(box.transform.GetChild(0).localScale.x > 0.8f);
+			Tap(KeyCode.E);
+			Assert.True(PlayerBehaviour.pickedUpObject);
+			Assert.Equal(0f, boxRb.gravityScale);
+			Assert.False(box.GetComponent<Collider2D>().enabled);
+			Run(0.2f);
+			Assert.Equal(pb.transform.position + new Vector3(0.22f, -0.22f * g, 0), box.transform.position);
+			Input.SetAxis("Horizontal", 1);
+			Run(1f);
+			Input.SetAxis("Horizontal", 0);
+			Simulation.Step();
+			Assert.True(pb.transform.position.x > 4f);
+			Assert.Equal(pb.transform.position + new Vector3(0.22f, -0.22f * g, 0), box.transform.position);
+			Tap(KeyCode.E);
+			Assert.False(PlayerBehaviour.pickedUpObject);
+			Assert.Equal(g, boxRb.gravityScale);
+			Assert.True(box.GetComponent<Collider2D>().enabled);
+			Run(0.5f);
+		}
+		// Mistake: a player who dies while carrying drops the box.
+		Tap(KeyCode.E);
+		Assert.True(PlayerBehaviour.pickedUpObject);
+		Trigger("Spikes", new Vector3(4, -0.4f, 0), new Vector2(0.5f, 0.1f), typeof(DeathTouch)).GetComponent<DeathTouch>().blankDeath = true;
+		Input.SetAxis("Horizontal", -1);
+		Run(0.5f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+		Assert.True(GameObject.Find("Box").GetComponent<Collider2D>().enabled);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// A handheld portal item: a floating body with its pickup trigger, PickableObject,
+	// PortalHandheld and the RucniPortal child.
+	static GameObject PortalItem(Vector3 at)
+	{
+		GameObject item = Make("PortalHandheld", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+		item.tag = "PortalHandheld";
+		item.GetComponent<Rigidbody2D>().gravityScale = 0;
+		BoxCollider2D reach = item.AddComponent<BoxCollider2D>();
+		reach.size = new Vector2(1.5f, 1f);
+		reach.isTrigger = true;
+		item.AddComponent<PickableObject>();
+		item.AddComponent<PortalHandheld>();
+		Child(item, "RucniPortal", Vector3.zero, typeof(BoxCollider2D), typeof(AudioSource), typeof(RucniPortal)).GetComponent<BoxCollider2D>().isTrigger = true;
+		return item;
+	}
+
+	[Fact]
+	public void C5_HandheldPortalPickedUpFacingLeftUnderInvertedGravityEasesToItsOwnGrip()
+	{
+		Ground(new Vector3(0, 1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		pb.sideFacing = -1;
+		pb.GetComponent<Rigidbody2D>().gravityScale = -1;
+		// Between the box's grip (-0.22, 0.22) and the portal's (-0.18, 0.24).
+		GameObject item = PortalItem(new Vector3(-0.2f, 0.23f, 0));
+		Run(0.3f);
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.True(item.GetComponent<PickableObject>().pickedUp);
+		Assert.True(item.transform.position.x > -0.2f && item.transform.position.y > 0.23f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// Resources: the gibs a box breaks into and the box it respawns as.
+	static void BoxResources()
+	{
+		GameObject gib = Simulation.MakePrefab(Make("Gib", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(GibForce)));
+		for (int i = 1; i <= 4; i++) Resources.Register("BoxGib" + i, gib);
+		Resources.Register("Box", Simulation.MakePrefab(Box(Vector3.zero, 1)));
+	}
+
+	[Fact]
+	public void C6_BoxesBreakInKillersAndStuckZonesAndRespawnButNotWhenCarriedThroughAStuckZone()
+	{
+		BoxResources();
+		CutsceneDialog.sentences.Clear();
+		Ground(new Vector3(0, -1, 0), new Vector2(60, 1));
+		Trigger("Pit", new Vector3(5, 0, 0), new Vector2(1, 1), typeof(ObjectKiller));
+		Trigger("Pit2", new Vector3(-9, 0, 0), new Vector2(1, 1), typeof(ObjectKiller));
+		Trigger("Stuck", new Vector3(-5, 0, 0), new Vector2(1, 1), typeof(BoxStuckChecker)).GetComponent<BoxStuckChecker>().showMessage = true;
+		GameObject box = Box(new Vector3(2, -0.25f, 0), 1);
+		Run(0.5f);
+		box.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+		Run(0.6f);
+		Assert.True(box == null);
+		Assert.NotNull(GameObject.Find("Gib(Clone)"));
+		Run(6.2f);
+		Assert.NotNull(GameObject.Find("Gib(Clone)"));
+		Run(0.8f);
+		Assert.Null(GameObject.Find("Gib(Clone)"));
+
+		for (int i = 0; i < 2; i++)
+		{
+			box = GameObject.Find("Box(Clone)");
+			Assert.Equal(2f, box.transform.position.x, 2);
+			box.GetComponent<Rigidbody2D>().velocity = new Vector2(-4, 0);
+			Run(2f);
+			Assert.True(box == null);
+		}
+		Assert.Single(CutsceneDialog.sentences);
+
+		// Mistake: a box carried through the stuck zone lives; carried into a pit, it breaks.
+		Walker(new Vector3(-3, 0, 0)).sideFacing = -1;
+		box = Box(new Vector3(-3.8f, -0.25f, 0), 1);
+		box.GetComponent<PickableObject>().dontRespawn = true;
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Input.SetAxis("Horizontal", -1);
+		Run(0.5f);
+		Assert.False(box == null);
+		Run(0.7f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(box == null);
+		Assert.False(PlayerBehaviour.pickedUpObject);
+
+		// A falling rock in the mine shaft breaks the handheld portal for good.
+		GameObject portal = PortalItem(new Vector3(10, 0, 0));
+		Trigger("Shaft", new Vector3(12, 0, 0), new Vector2(1, 1), typeof(MinesPuzzle_destroyHandheldPortal)).GetComponent<MinesPuzzle_destroyHandheldPortal>().destroyPortal = portal;
+		Make("Rock", new Vector3(12, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).tag = "FallingRock";
+		Run(1.5f);
+		Assert.True(portal == null);
+		Assert.Null(GameObject.Find("PortalHandheld(Clone)"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C6_BoxCheatRidesAPlatformKeepingItsColliderThenDrownsInWater()
+	{
+		GameObject platform = Make("Platform", Vector3.zero, typeof(Rigidbody2D), typeof(BoxCollider2D));
+		platform.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.5f);
+		Rigidbody2D ride = platform.GetComponent<Rigidbody2D>();
+		ride.isKinematic = true;
+		GameObject box = Make("CheatBox", new Vector3(0, 1, 0), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(ParticleSystem), typeof(BoxCollider2D));
+		BoxCollider2D col = box.GetComponent<BoxCollider2D>();
+		col.size = new Vector2(0.5f, 0.5f);
+		col.offset = new Vector2(0, 0.1f);
+		box.AddComponent<BoxCheat>().waterDeath = box.GetComponent<ParticleSystem>();
+		Trigger("Water", new Vector3(3, 0.5f, 0), new Vector2(1, 2)).tag = "water";
+		Run(1f);
+		Assert.Equal(platform.transform, box.transform.parent);
+		Assert.Equal(new Vector2(0, 0.1f), col.offset);
+		ride.velocity = new Vector2(2, 0);
+		Run(1f);
+		Assert.Equal(2f, box.transform.position.x, 1);
+		Run(1f);
+		Assert.Equal(200, box.GetComponent<ParticleSystem>().particleCount);
+		Run(0.5f);
+		Assert.True(box.GetComponent<SpriteRenderer>().color.a < 0.1f);
+		Run(2f);
+		Assert.True(box == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C7_SpawnersKeepOneBoxAtATime()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject prefab = Simulation.MakePrefab(Box(Vector3.zero, 1));
+		Walker(Vector3.zero);
+		SwitchToggler lever = Trigger("Lever", Vector3.zero, new Vector2(1, 1), typeof(AudioSource), typeof(SwitchToggler)).GetComponent<SwitchToggler>();
+		lever.handle = Child(lever.gameObject, "Handle", Vector3.zero).transform;
+		lever.leverOn = lever.leverOff = lever.GetComponent<AudioSource>();
+		BoxSpawner spawner = Make("Pipe", new Vector3(4, 2, 0), typeof(BoxSpawner)).GetComponent<BoxSpawner>();
+		spawner.switch1 = lever.gameObject;
+		spawner.box = prefab;
+		Run(0.5f);
+		Tap(KeyCode.E);
+		GameObject first = GameObject.Find("Box(Clone)");
+		Assert.True(first.GetComponent<PickableObject>().dontRespawn);
+		first.name = "First";
+		Run(2f);
+		// Mistake: a pull while the box exists does nothing.
+		Tap(KeyCode.E);
+		Run(2f);
+		Assert.Null(GameObject.Find("Box(Clone)"));
+		Object.Destroy(first);
+		Run(2f);
+		Assert.Null(GameObject.Find("Box(Clone)"));
+		Tap(KeyCode.E);
+		Assert.NotNull(GameObject.Find("Box(Clone)"));
+
+		prefab.name = "Crate";
+		TimedBoxGeneration chute = Make("Chute", new Vector3(-4, 2, 0), typeof(TimedBoxGeneration)).GetComponent<TimedBoxGeneration>();
+		chute.box = prefab;
+		chute.delay = 1;
+		Run(1.1f);
+		GameObject crate = GameObject.Find("Crate(Clone)");
+		Assert.True(crate.GetComponent<PickableObject>().dontRespawn);
+		crate.name = "Crate1";
+		Run(2f);
+		Assert.Null(GameObject.Find("Crate(Clone)"));
+		Object.Destroy(crate);
+		Run(1.1f);
+		Assert.NotNull(GameObject.Find("Crate(Clone)"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C8_SidePortalPushesThePlayerThroughAndFlipsGravityOnce()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Ground(new Vector3(0, 3, 0), new Vector2(40, 1));
+		GameObject portal = Trigger("Portal", new Vector3(3, 1, 0), new Vector2(0.4f, 3), typeof(AudioSource), typeof(ChangeGravity));
+		portal.GetComponent<ChangeGravity>().speed = 0.05f;
+		foreach (string side in new[] { "Left", "Right" })
+		{
+			BoxCollider2D sensor = Child(portal, side, new Vector3(side == "Left" ? -0.6f : 0.6f, 0, 0), typeof(BoxCollider2D), typeof(LeftOrRightOfPortal)).GetComponent<BoxCollider2D>();
+			sensor.size = new Vector2(0.8f, 3);
+			sensor.isTrigger = true;
+		}
+		// Mistake: a body tagged Player on the IgnoreCollision layer passes untouched.
+		GameObject boy = PlayerBody(new Vector3(1.5f, 0, 0));
+		boy.name = "Boy";
+		boy.layer = LayerMask.NameToLayer("IgnoreCollision");
+		boy.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+		Run(1f);
+		Assert.Equal(1f, boy.GetComponent<Rigidbody2D>().gravityScale);
+		Object.Destroy(boy);
+
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		ParticleSystem burst = Child(pb.gameObject, "Burst", Vector3.zero, typeof(ParticleSystem), typeof(PortalParticlesOnPlayer)).GetComponent<ParticleSystem>();
+		GameObject box = Box(new Vector3(0.8f, -0.25f, 0), 1);
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(0.3f);
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 2.6f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.5f);
+		Assert.True(pb.transform.position.x > 3.05f);
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.True(PlayerBehaviour.invertedGravity);
+		Assert.Equal(200, burst.particleCount);
+		Assert.Equal(-1f, box.GetComponent<PickableObject>().previousGravity);
+		float x = pb.transform.position.x;
+		Run(1f);
+		Assert.Equal(x, pb.transform.position.x, 2);
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.Equal(180f, pb.transform.eulerAngles.z, 1);
+		Tap(KeyCode.E);
+		Assert.Equal(-1f, box.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C9_FloorPortalFlipsAJumpingPlayerAtOnceAndBreaksAThrownBox()
+	{
+		BoxResources();
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Ground(new Vector3(0, 5, 0), new Vector2(40, 1));
+		GameObject portal = Trigger("Portal", new Vector3(0.2f, 2.6f, 0), new Vector2(1, 0.2f), typeof(SpriteRenderer), typeof(AudioSource), typeof(ChangeGravityUpDown));
+		portal.tag = "portal";
+		ParticleSystem glow = Child(portal, "Glow", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		GameObject up = Child(portal, "Up", new Vector3(0, 0.4f, 0), typeof(BoxCollider2D), typeof(UpPortalCollider));
+		GameObject down = Child(portal, "Down", new Vector3(0, -0.4f, 0), typeof(BoxCollider2D), typeof(DownPortalCollider));
+		foreach (GameObject sensor in new[] { up, down })
+		{
+			sensor.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.6f);
+			sensor.GetComponent<BoxCollider2D>().isTrigger = true;
+		}
+		up.GetComponent<UpPortalCollider>().otherCol = down.GetComponent<DownPortalCollider>();
+		down.GetComponent<DownPortalCollider>().otherCol = up.GetComponent<UpPortalCollider>();
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.canInvertGravity = true;
+		Rigidbody2D rb = pb.GetComponent<Rigidbody2D>();
+		GameObject box = Box(new Vector3(0.8f, -0.25f, 0), 1);
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(0.5f);
+
+		// Jumping up into it, slow at the top of the jump: the flip comes at once.
+		Tap(KeyCode.Space);
+		for (int i = 0; i < 60 && rb.gravityScale == 1; i++) Simulation.Step();
+		Assert.Equal(-1f, rb.gravityScale);
+		Assert.True(up.GetComponent<UpPortalCollider>().disabled);
+		Assert.Equal(180f, pb.transform.eulerAngles.z, 1);
+		Run(0.05f);
+		Assert.InRange(rb.velocity.y, 2.2f, 2.8f);
+		Run(1.5f);
+		Assert.Equal(0.2f, pb.transform.position.x, 2);
+		Assert.Equal(4f, pb.transform.position.y, 1);
+		Assert.True(PlayerBehaviour.invertedGravity);
+		// Mistake: the carried box lives.
+		Assert.True(box.GetComponent<PickableObject>().pickedUp);
+
+		// Re-armed: jumping back down from the ceiling through it turns gravity back.
+		Tap(KeyCode.Space);
+		Run(1.5f);
+		Assert.Equal(1f, rb.gravityScale);
+		Assert.Equal(0f, pb.transform.position.y, 1);
+
+		GameObject thrown = Box(new Vector3(-3, 2.6f, 0), 0);
+		thrown.AddComponent<ObjectChangeGravity>();
+		Run(0.2f);
+		thrown.GetComponent<Rigidbody2D>().velocity = new Vector2(8, 0);
+		Run(0.3f);
+		Assert.True(thrown == null);
+		Assert.Equal(Color.black, glow.startColor);
+		Run(0.4f);
+		Assert.Equal(Color.white, glow.startColor);
 		Assert.Empty(Simulation.Errors);
 	}
 }
