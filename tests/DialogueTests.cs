@@ -67,16 +67,16 @@ public class DialogueTests : Host
 	}
 
 	// A talking character at 0: a trigger with its GAF clip, voice and two prompts.
-	static GameObject Npc<T>(params object[] sequences) where T : MonoBehaviour
+	static GameObject Npc(Type script, params object[] sequences)
 	{
-		GameObject npc = Trigger(typeof(T).Name, Vector3.zero, new Vector2(4, 2));
+		GameObject npc = Trigger(script.Name, Vector3.zero, new Vector2(4, 2));
 		Clip<GAF.Core.GAFBakedMovieClip>(npc, sequences).wrapMode = GAFInternal.Core.GAFWrapMode.Loop;
 		npc.GetComponent<GAF.Core.GAFBakedMovieClip>().setSequence("Idle", true);
 		npc.AddComponent<AudioSource>();
 		npc.AddComponent<SetAudioVolumeFromOptions>();
 		Child(npc, "PressE", new Vector3(0, 1, 0), typeof(AnimalsShowText));
 		Child(npc, "Name", new Vector3(0, 1.5f, 0), typeof(AnimalsShowText));
-		npc.AddComponent<T>();
+		npc.AddComponent(script);
 		return npc;
 	}
 
@@ -111,7 +111,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject ogry = Npc<OgryBehaviour>("Idle", 0, 60, "Yawn", 61, 160);
+		GameObject ogry = Npc(typeof(OgryBehaviour), "Idle", 0, 60, "Yawn", 61, 160);
 		GAF.Core.GAFBakedMovieClip clip = ogry.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		Run(1f);
 		Assert.Equal(0f, Prompt(ogry), 2);
@@ -157,7 +157,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject crowny = Npc<CrownyBehaviour>("Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
+		GameObject crowny = Npc(typeof(CrownyBehaviour), "Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
 		crowny.GetComponent<CrownyBehaviour>().canWalk = true;
 		GAF.Core.GAFBakedMovieClip clip = crowny.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		List<float> changes = new List<float>();
@@ -210,7 +210,7 @@ public class DialogueTests : Host
 	// The pride test's room: levers No at x -10 and Yes at +10, labels and a door.
 	static PrideTest Pride()
 	{
-		GameObject npc = Npc<PrideTest>("Idle", 0, 80);
+		GameObject npc = Npc(typeof(PrideTest), "Idle", 0, 80);
 		PrideTest pride = npc.GetComponent<PrideTest>();
 		pride.leftSwitch = Lever(-10);
 		pride.rightSwitch = Lever(10);
@@ -240,7 +240,7 @@ public class DialogueTests : Host
 			CutsceneDialog box = Subtitles();
 			GameObject player = PlayerBody(Vector3.zero);
 			player.GetComponent<Rigidbody2D>().gravityScale = 0;
-			Npc<ReceptionistBehavior>("Idle", 0, 80);
+			Npc(typeof(ReceptionistBehavior), "Idle", 0, 80);
 			Run(1f);
 			Tap(KeyCode.E);
 			CheckTalk(box);
@@ -352,6 +352,84 @@ public class DialogueTests : Host
 		Assert.Equal("Next Floor", signs[4]());
 		Assert.Equal("New Game", menu[1]());
 		Assert.StartsWith("Mommy fought", notes[0]());
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// Gives each Sprite field of a script a sprite named after the field.
+	static void Sprites(Component script)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields())
+			if (f.FieldType == typeof(Sprite)) f.SetValue(script, new Sprite { name = f.Name });
+	}
+
+	// D.4: each image shows the sprite of the language; the tutorial shows the pad sprite while a
+	// pad is plugged in.
+	[Fact]
+	public void ImagesFollowTheLanguageAndThePad()
+	{
+		Make("Pads", Vector3.zero, typeof(GamepadChecker));
+		GameObject tutorial = Make("Tutorial", Vector3.zero, typeof(Image), typeof(ImgLocalization_BasicTutorial));
+		GameObject quote = Make("Quote", Vector3.zero, typeof(Image), typeof(ImgLocalization_QuoteI));
+		GameObject sign = Make("Sign", Vector3.zero, typeof(SpriteRenderer), typeof(ImgLocalization_SpriteRenderer));
+		Sprites(tutorial.GetComponent<ImgLocalization_BasicTutorial>());
+		Sprites(quote.GetComponent<ImgLocalization_QuoteI>());
+		Sprites(sign.GetComponent<ImgLocalization_SpriteRenderer>());
+		foreach (string pads in new[] { "", "Pad" })
+		{
+			Input.SetJoystickNames(pads);
+			Run(2.1f);
+			foreach (string language in Languages)
+			{
+				PlayerPrefs.SetString("Language", language);
+				Simulation.Step();
+				string key = language.Replace("Simplified ", "").ToLower();
+				Assert.Equal(key + (pads == "" ? "" : "Joystick"), tutorial.GetComponent<Image>().sprite.name);
+				Assert.Equal("img" + language.Replace("Simplified ", ""), quote.GetComponent<Image>().sprite.name);
+				Assert.Equal(key, sign.GetComponent<SpriteRenderer>().sprite.name);
+			}
+		}
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.6: the weasel and the worm give their three lines once each, then their default; the
+	// anger's two-line rant plays over its looping voice; leaving mid-talk ends it.
+	[Fact]
+	public void HotelCreaturesTalkInOrderAndStopWhenLeft()
+	{
+		CutsceneDialog box = Subtitles();
+		GameObject player = PlayerBody(Vector3.zero);
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		GameObject weasel = Npc(typeof(WeaselBehaviour), "Idle", 0, 80);
+		Run(1f);
+		Assert.Equal(new[] { "Mhm…The grass is so much darker on the other side. I wish I was there." }, Talk(box));
+		Assert.Equal(new[] { "Oh, hello there. Where did you come from?" }, Talk(box));
+		Assert.Equal(new[] { "I really like your wings, I wish I had wings like that." }, Talk(box));
+		Assert.Equal(new[] { "I wish I was as pretty as you." }, Talk(box));
+		Run(1.5f);
+		UnityEngine.Object.Destroy(weasel);
+		GameObject worm = Npc(typeof(WormBehavior), "Idle", 0, 80, "Talk", 81, 138);
+		Run(1f);
+		Assert.Equal(new[] { "Hungry, hungry, me hungry! But me can not eat you! Boss says no-no." }, Talk(box));
+		Assert.Equal(new[] { "You fluffy and meaty, mmm." }, Talk(box));
+		Assert.Equal(new[] { "Me hungry since friend dark, not much to eat." }, Talk(box));
+		Assert.Equal(new[] { "Go away, or me eat you." }, Talk(box));
+		Run(1.5f);
+		UnityEngine.Object.Destroy(worm);
+
+		AudioSource voice = Npc(typeof(AngerDialogue)).GetComponent<AudioSource>();
+		Run(1f);
+		Assert.Equal(new[] { "What do you want?! Get out! I'll break your bones!", "Also, don't feed that giant worm anymore! He's already too fat." }, Talk(box));
+		Run(1.5f);
+		Assert.False(voice.isPlaying);
+		Tap(KeyCode.E);
+		Run(0.8f);
+		Assert.True(voice.isPlaying && voice.loop);
+		player.transform.position = new Vector3(10, 0, 0);
+		Run(1.5f);
+		Assert.True(CutsceneDialog.doneTalking);
+		Assert.Empty(CutsceneDialog.sentences);
+		Assert.Equal("", box.subsTextObj.text);
+		Assert.False(voice.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
 }
