@@ -432,4 +432,139 @@ public class DialogueTests : Host
 		Assert.False(voice.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// D.7: the life-support lever stays locked until the fourth line; pulling it puts the creature
+	// to sleep and fails the test at frame 420.
+	[Fact]
+	public void LifeSupportLeverUnlocksAfterTheFourthLineAndFailsTheTest()
+	{
+		CutsceneDialog box = Subtitles();
+		GameObject player = PlayerBody(new Vector3(10, 0, 0));
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		SwitchActivator lever = Lever(10);
+		GameObject npc = Npc(typeof(BigEyeBehaviour), "Wake up", 0, 55, "Idle", 56, 100, "To Sleep", 101, 420);
+		npc.GetComponent<BigEyeBehaviour>().lifeSupportSwitch = lever.gameObject;
+		GAF.Core.GAFBakedMovieClip clip = npc.GetComponent<GAF.Core.GAFBakedMovieClip>();
+		clip.setSequence("Wake up", false);
+		Run(1f);
+		Tap(KeyCode.E);
+		Run(0.5f);
+		Assert.False(lever.activated);
+
+		player.transform.position = Vector3.zero;
+		Run(2.5f);
+		Assert.Equal("Idle", clip.currentSequence.name);
+		foreach (string line in new[] { "Oh, hello there. Please, don't be scared.", "You know, they plugged me into this machine so I can live longer, but I'm in so much pain.", "I just want it to be all over, I doub't you would understand." })
+		{
+			Assert.Equal(new[] { line }, Talk(box));
+			Assert.False(lever.canUseSwitch);
+		}
+		Assert.Equal(new[] { "Listen, you see that switch over there? Use it, it will turn off the machine that is keeping me alive." }, Talk(box));
+		Assert.True(lever.canUseSwitch);
+		Run(1.5f);
+		Pull(player, lever);
+		Assert.True(BigEyeBehaviour.killed);
+		Assert.Equal("To Sleep", clip.currentSequence.name);
+		Run(10f);
+		Assert.Equal(0, PlayerPrefs.GetInt("failedTests"));
+		Run(1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("failedTests"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.8: the player walks into a hope-light trigger: the light comes to the camera and talks
+	// after 1.5 s, then leaves; leaving mid-talk ends the talk.
+	[Fact]
+	public void HopeLightComesTalksAndLeaves()
+	{
+		foreach (bool leave in new[] { false, true })
+		{
+			Simulation.Reset();
+			CutsceneDialog box = Subtitles();
+			Camera cam = MainCamera(new Vector3(0, 0, -10));
+			GameObject light = Make("HopeLight", Vector3.zero, typeof(LensFlare), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(HopeLightAppear));
+			light.GetComponent<LensFlare>().enabled = false;
+			NormalHopelightDialogue talk = Trigger("Talk", new Vector3(3, 0, 0), new Vector2(4, 4), typeof(NormalHopelightDialogue)).GetComponent<NormalHopelightDialogue>();
+			talk.dialogueText = new[] { "a", "b" };
+			talk.largeRobot = true;
+			talk.stopPlayer = !leave;
+			GameObject player = PlayerBody(Vector3.zero);
+			player.GetComponent<Rigidbody2D>().gravityScale = 0;
+			Run(0.5f);
+			player.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+			Run(1.2f);
+			Assert.True(CutsceneDialog.doneTalking);
+			Assert.Equal(0f, box.subsTextObj.color.a);
+			Assert.Equal(leave ? 4f : 0f, player.GetComponent<Rigidbody2D>().velocity.x, 2);
+			Assert.Equal(leave, PlayerBehaviour.canPlyMove);
+			Assert.True(light.GetComponent<LensFlare>().enabled);
+			Assert.True(light.GetComponent<AudioSource>().isPlaying);
+			player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+			Run(1.4f);
+			Assert.False(CutsceneDialog.doneTalking);
+			if (leave) player.transform.position = new Vector3(10, 0, 0);
+			else
+			{
+				Assert.True(box.subsTextObj.color.a > 0.5f);
+				Assert.Equal("The remnants of this world can truly be amazing.", box.subsTextObj.text);
+				Run(1.5f);
+				Assert.Equal(3f, light.transform.position.x - cam.transform.position.x, 1);
+				Assert.Equal(2, Lines(box).Count);
+				Assert.True(PlayerBehaviour.canPlyMove);
+			}
+			Run(1f);
+			Assert.True(CutsceneDialog.doneTalking);
+			Assert.Empty(CutsceneDialog.sentences);
+			Assert.True(light.transform.position.x > 10f);
+			Assert.True(light.GetComponent<LensFlare>().enabled);
+			Run(3f);
+			Assert.False(light.GetComponent<LensFlare>().enabled);
+			Assert.Empty(Simulation.Errors);
+		}
+	}
+
+	// D.9: the envy and gluttony tests lock their levers and labels until the talk ends; agreeing or
+	// feeding fails the test, disagreeing opens the way out; an early pull is ignored.
+	[Fact]
+	public void EnvyAndGluttonyTestsRecordTheAnswer()
+	{
+		foreach (string[] test in new[] {
+			new[] { "WeaselTest", "agreeSwitch", "disagreeSwitch", "agreeText", "disagreeText", "3" },
+			new[] { "WormTest", "foodSwitch", "dontFoodSwitch", "feedHimText", "dontFeedHimText", "2" } })
+		{
+			foreach (bool fail in new[] { true, false })
+			{
+				Simulation.Reset();
+				CutsceneDialog box = Subtitles();
+				GameObject player = PlayerBody(Vector3.zero);
+				player.GetComponent<Rigidbody2D>().gravityScale = 0;
+				Type type = typeof(WeaselTest).Assembly.GetType(test[0]);
+				Component npc = Npc(type).GetComponent(type);
+				SwitchActivator failLever = Lever(-10), passLever = Lever(10);
+				type.GetField(test[1]).SetValue(npc, failLever);
+				type.GetField(test[2]).SetValue(npc, passLever);
+				GameObject label = Make("Label", Vector3.zero);
+				type.GetField(test[3]).SetValue(npc, label);
+				type.GetField(test[4]).SetValue(npc, Make("Label", Vector3.zero));
+				GameObject way = Make("WayOut", Vector3.zero);
+				if (type == typeof(WeaselTest)) ((WeaselTest)npc).roomLeavingDialogue = way;
+				Run(1f);
+				Pull(player, failLever);
+				Run(0.5f);
+				Assert.False(failLever.activated);
+				Assert.False(label.activeSelf);
+
+				player.transform.position = Vector3.zero;
+				Run(0.5f);
+				Assert.Equal(int.Parse(test[5]), Talk(box).Count);
+				Assert.True(label.activeSelf);
+				Pull(player, fail ? failLever : passLever);
+				Assert.False(label.activeSelf);
+				Assert.NotEmpty(Lines(box));
+				Assert.Equal(fail ? 1 : 0, PlayerPrefs.GetInt("failedTests"));
+				if (type == typeof(WeaselTest)) Assert.Equal(!fail, way.activeSelf);
+				Assert.Empty(Simulation.Errors);
+			}
+		}
+	}
 }
