@@ -39,8 +39,8 @@ public class NewObjective : MonoBehaviour {
 			objectiveText.color = Color.Lerp (objectiveText.color, new Color32 (255, 255, 255, 255), Time.deltaTime * 3);
 			changeableObjectiveText.color = Color.Lerp (changeableObjectiveText.color, new Color32 (255, 255, 255, 255), Time.deltaTime * 3);
 		
-			// disableOnce is never cleared, so the sound and the 5 s auto-hide happen only for the
-			// first objective this component shows.
+			// disableOnce is cleared when the objective hides, so each objective plays the sound and
+			// hides 5 s later.
 			if (!disableOnce) {
 				objectiveSound.Play ();
 				CoroutineManager.Core.startCoroutine (DisableObjective ());
@@ -56,5 +56,6 @@ public class NewObjective : MonoBehaviour {
 	IEnumerator DisableObjective() {
 		yield return 5f;
 		showObjective = false;
+		disableOnce = false;
 	}
 }

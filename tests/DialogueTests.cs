@@ -567,4 +567,31 @@ public class DialogueTests : Host
 			}
 		}
 	}
+
+	// D.11: each objective shows its text over a 170-alpha panel with one sound, and hides at 5 s.
+	[Fact]
+	public void ObjectiveBannerShowsWithOneSoundAndHidesAfterFiveSeconds()
+	{
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource), typeof(NewObjective)).GetComponent<NewObjective>();
+		banner.background = UI<Image>("Panel", Vector3.zero);
+		banner.objectiveText = UI<Text>("Title", Vector3.zero);
+		banner.changeableObjectiveText = UI<Text>("Objective", Vector3.zero);
+		AudioSource sound = banner.GetComponent<AudioSource>();
+		sound.clip = Sound("Objective", 1f);
+		Run(0.5f);
+		foreach (string objective in new[] { "X", "Y" })
+		{
+			NewObjective.ShowNewObjective(objective);
+			Run(0.1f);
+			Assert.Equal(objective, banner.changeableObjectiveText.text);
+			Assert.True(sound.isPlaying);
+			Run(4.7f);
+			Assert.False(sound.isPlaying);
+			Assert.Equal(170f / 255, banner.background.color.a, 2);
+			Run(2.2f);
+			Assert.True(banner.background.color.a < 0.01f);
+			Assert.True(banner.changeableObjectiveText.color.a < 0.01f);
+		}
+		Assert.Empty(Simulation.Errors);
+	}
 }
