@@ -67,16 +67,16 @@ public class DialogueTests : Host
 	}
 
 	// A talking character at 0: a trigger with its GAF clip, voice and two prompts.
-	static GameObject Npc<T>(params object[] sequences) where T : MonoBehaviour
+	static GameObject Npc(Type script, params object[] sequences)
 	{
-		GameObject npc = Trigger(typeof(T).Name, Vector3.zero, new Vector2(4, 2));
+		GameObject npc = Trigger(script.Name, Vector3.zero, new Vector2(4, 2));
 		Clip<GAF.Core.GAFBakedMovieClip>(npc, sequences).wrapMode = GAFInternal.Core.GAFWrapMode.Loop;
 		npc.GetComponent<GAF.Core.GAFBakedMovieClip>().setSequence("Idle", true);
 		npc.AddComponent<AudioSource>();
 		npc.AddComponent<SetAudioVolumeFromOptions>();
 		Child(npc, "PressE", new Vector3(0, 1, 0), typeof(AnimalsShowText));
 		Child(npc, "Name", new Vector3(0, 1.5f, 0), typeof(AnimalsShowText));
-		npc.AddComponent<T>();
+		npc.AddComponent(script);
 		return npc;
 	}
 
@@ -111,7 +111,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject ogry = Npc<OgryBehaviour>("Idle", 0, 60, "Yawn", 61, 160);
+		GameObject ogry = Npc(typeof(OgryBehaviour), "Idle", 0, 60, "Yawn", 61, 160);
 		GAF.Core.GAFBakedMovieClip clip = ogry.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		Run(1f);
 		Assert.Equal(0f, Prompt(ogry), 2);
@@ -157,7 +157,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		GameObject crowny = Npc<CrownyBehaviour>("Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
+		GameObject crowny = Npc(typeof(CrownyBehaviour), "Idle", 0, 80, "Talk", 81, 115, "Walk", 116, 150);
 		crowny.GetComponent<CrownyBehaviour>().canWalk = true;
 		GAF.Core.GAFBakedMovieClip clip = crowny.GetComponent<GAF.Core.GAFBakedMovieClip>();
 		List<float> changes = new List<float>();
@@ -210,7 +210,7 @@ public class DialogueTests : Host
 	// The pride test's room: levers No at x -10 and Yes at +10, labels and a door.
 	static PrideTest Pride()
 	{
-		GameObject npc = Npc<PrideTest>("Idle", 0, 80);
+		GameObject npc = Npc(typeof(PrideTest), "Idle", 0, 80);
 		PrideTest pride = npc.GetComponent<PrideTest>();
 		pride.leftSwitch = Lever(-10);
 		pride.rightSwitch = Lever(10);
@@ -240,7 +240,7 @@ public class DialogueTests : Host
 			CutsceneDialog box = Subtitles();
 			GameObject player = PlayerBody(Vector3.zero);
 			player.GetComponent<Rigidbody2D>().gravityScale = 0;
-			Npc<ReceptionistBehavior>("Idle", 0, 80);
+			Npc(typeof(ReceptionistBehavior), "Idle", 0, 80);
 			Run(1f);
 			Tap(KeyCode.E);
 			CheckTalk(box);
@@ -352,6 +352,246 @@ public class DialogueTests : Host
 		Assert.Equal("Next Floor", signs[4]());
 		Assert.Equal("New Game", menu[1]());
 		Assert.StartsWith("Mommy fought", notes[0]());
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// Gives each Sprite field of a script a sprite named after the field.
+	static void Sprites(Component script)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields())
+			if (f.FieldType == typeof(Sprite)) f.SetValue(script, new Sprite { name = f.Name });
+	}
+
+	// D.4: each image shows the sprite of the language; the tutorial shows the pad sprite while a
+	// pad is plugged in.
+	[Fact]
+	public void ImagesFollowTheLanguageAndThePad()
+	{
+		Make("Pads", Vector3.zero, typeof(GamepadChecker));
+		GameObject tutorial = Make("Tutorial", Vector3.zero, typeof(Image), typeof(ImgLocalization_BasicTutorial));
+		GameObject quote = Make("Quote", Vector3.zero, typeof(Image), typeof(ImgLocalization_QuoteI));
+		GameObject sign = Make("Sign", Vector3.zero, typeof(SpriteRenderer), typeof(ImgLocalization_SpriteRenderer));
+		Sprites(tutorial.GetComponent<ImgLocalization_BasicTutorial>());
+		Sprites(quote.GetComponent<ImgLocalization_QuoteI>());
+		Sprites(sign.GetComponent<ImgLocalization_SpriteRenderer>());
+		foreach (string pads in new[] { "", "Pad" })
+		{
+			Input.SetJoystickNames(pads);
+			Run(2.1f);
+			foreach (string language in Languages)
+			{
+				PlayerPrefs.SetString("Language", language);
+				Simulation.Step();
+				string key = language.Replace("Simplified ", "").ToLower();
+				Assert.Equal(key + (pads == "" ? "" : "Joystick"), tutorial.GetComponent<Image>().sprite.name);
+				Assert.Equal("img" + language.Replace("Simplified ", ""), quote.GetComponent<Image>().sprite.name);
+				Assert.Equal(key, sign.GetComponent<SpriteRenderer>().sprite.name);
+			}
+		}
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.6: the weasel and the worm give their three lines once each, then their default; the
+	// anger's two-line rant plays over its looping voice; leaving mid-talk ends it.
+	[Fact]
+	public void HotelCreaturesTalkInOrderAndStopWhenLeft()
+	{
+		CutsceneDialog box = Subtitles();
+		GameObject player = PlayerBody(Vector3.zero);
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		GameObject weasel = Npc(typeof(WeaselBehaviour), "Idle", 0, 80);
+		Run(1f);
+		Assert.Equal(new[] { "Mhm…The grass is so much darker on the other side. I wish I was there." }, Talk(box));
+		Assert.Equal(new[] { "Oh, hello there. Where did you come from?" }, Talk(box));
+		Assert.Equal(new[] { "I really like your wings, I wish I had wings like that." }, Talk(box));
+		Assert.Equal(new[] { "I wish I was as pretty as you." }, Talk(box));
+		Run(1.5f);
+		UnityEngine.Object.Destroy(weasel);
+		GameObject worm = Npc(typeof(WormBehavior), "Idle", 0, 80, "Talk", 81, 138);
+		Run(1f);
+		Assert.Equal(new[] { "Hungry, hungry, me hungry! But me can not eat you! Boss says no-no." }, Talk(box));
+		Assert.Equal(new[] { "You fluffy and meaty, mmm." }, Talk(box));
+		Assert.Equal(new[] { "Me hungry since friend dark, not much to eat." }, Talk(box));
+		Assert.Equal(new[] { "Go away, or me eat you." }, Talk(box));
+		Run(1.5f);
+		UnityEngine.Object.Destroy(worm);
+
+		AudioSource voice = Npc(typeof(AngerDialogue)).GetComponent<AudioSource>();
+		Run(1f);
+		Assert.Equal(new[] { "What do you want?! Get out! I'll break your bones!", "Also, don't feed that giant worm anymore! He's already too fat." }, Talk(box));
+		Run(1.5f);
+		Assert.False(voice.isPlaying);
+		Tap(KeyCode.E);
+		Run(0.8f);
+		Assert.True(voice.isPlaying && voice.loop);
+		player.transform.position = new Vector3(10, 0, 0);
+		Run(1.5f);
+		Assert.True(CutsceneDialog.doneTalking);
+		Assert.Empty(CutsceneDialog.sentences);
+		Assert.Equal("", box.subsTextObj.text);
+		Assert.False(voice.isPlaying);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.7: the life-support lever stays locked until the fourth line; pulling it puts the creature
+	// to sleep and fails the test at frame 420.
+	[Fact]
+	public void LifeSupportLeverUnlocksAfterTheFourthLineAndFailsTheTest()
+	{
+		CutsceneDialog box = Subtitles();
+		GameObject player = PlayerBody(new Vector3(10, 0, 0));
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		SwitchActivator lever = Lever(10);
+		GameObject npc = Npc(typeof(BigEyeBehaviour), "Wake up", 0, 55, "Idle", 56, 100, "To Sleep", 101, 420);
+		npc.GetComponent<BigEyeBehaviour>().lifeSupportSwitch = lever.gameObject;
+		GAF.Core.GAFBakedMovieClip clip = npc.GetComponent<GAF.Core.GAFBakedMovieClip>();
+		clip.setSequence("Wake up", false);
+		Run(1f);
+		Tap(KeyCode.E);
+		Run(0.5f);
+		Assert.False(lever.activated);
+
+		player.transform.position = Vector3.zero;
+		Run(2.5f);
+		Assert.Equal("Idle", clip.currentSequence.name);
+		foreach (string line in new[] { "Oh, hello there. Please, don't be scared.", "You know, they plugged me into this machine so I can live longer, but I'm in so much pain.", "I just want it to be all over, I doub't you would understand." })
+		{
+			Assert.Equal(new[] { line }, Talk(box));
+			Assert.False(lever.canUseSwitch);
+		}
+		Assert.Equal(new[] { "Listen, you see that switch over there? Use it, it will turn off the machine that is keeping me alive." }, Talk(box));
+		Assert.True(lever.canUseSwitch);
+		Run(1.5f);
+		Pull(player, lever);
+		Assert.True(BigEyeBehaviour.killed);
+		Assert.Equal("To Sleep", clip.currentSequence.name);
+		Run(10f);
+		Assert.Equal(0, PlayerPrefs.GetInt("failedTests"));
+		Run(1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("failedTests"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.8: the player walks into a hope-light trigger: the light comes to the camera and talks
+	// after 1.5 s, then leaves; leaving mid-talk ends the talk.
+	[Fact]
+	public void HopeLightComesTalksAndLeaves()
+	{
+		foreach (bool leave in new[] { false, true })
+		{
+			Simulation.Reset();
+			CutsceneDialog box = Subtitles();
+			Camera cam = MainCamera(new Vector3(0, 0, -10));
+			GameObject light = Make("HopeLight", Vector3.zero, typeof(LensFlare), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(HopeLightAppear));
+			light.GetComponent<LensFlare>().enabled = false;
+			NormalHopelightDialogue talk = Trigger("Talk", new Vector3(3, 0, 0), new Vector2(4, 4), typeof(NormalHopelightDialogue)).GetComponent<NormalHopelightDialogue>();
+			talk.dialogueText = new[] { "a", "b" };
+			talk.largeRobot = true;
+			talk.stopPlayer = !leave;
+			GameObject player = PlayerBody(Vector3.zero);
+			player.GetComponent<Rigidbody2D>().gravityScale = 0;
+			Run(0.5f);
+			player.GetComponent<Rigidbody2D>().velocity = new Vector2(4, 0);
+			Run(1.2f);
+			Assert.True(CutsceneDialog.doneTalking);
+			Assert.Equal(0f, box.subsTextObj.color.a);
+			Assert.Equal(leave ? 4f : 0f, player.GetComponent<Rigidbody2D>().velocity.x, 2);
+			Assert.Equal(leave, PlayerBehaviour.canPlyMove);
+			Assert.True(light.GetComponent<LensFlare>().enabled);
+			Assert.True(light.GetComponent<AudioSource>().isPlaying);
+			player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+			Run(1.4f);
+			Assert.False(CutsceneDialog.doneTalking);
+			if (leave) player.transform.position = new Vector3(10, 0, 0);
+			else
+			{
+				Assert.True(box.subsTextObj.color.a > 0.5f);
+				Assert.Equal("The remnants of this world can truly be amazing.", box.subsTextObj.text);
+				Run(1.5f);
+				Assert.Equal(3f, light.transform.position.x - cam.transform.position.x, 1);
+				Assert.Equal(2, Lines(box).Count);
+				Assert.True(PlayerBehaviour.canPlyMove);
+			}
+			Run(1f);
+			Assert.True(CutsceneDialog.doneTalking);
+			Assert.Empty(CutsceneDialog.sentences);
+			Assert.True(light.transform.position.x > 10f);
+			Assert.True(light.GetComponent<LensFlare>().enabled);
+			Run(3f);
+			Assert.False(light.GetComponent<LensFlare>().enabled);
+			Assert.Empty(Simulation.Errors);
+		}
+	}
+
+	// D.9: the envy and gluttony tests lock their levers and labels until the talk ends; agreeing or
+	// feeding fails the test, disagreeing opens the way out; an early pull is ignored.
+	[Fact]
+	public void EnvyAndGluttonyTestsRecordTheAnswer()
+	{
+		foreach (string[] test in new[] {
+			new[] { "WeaselTest", "agreeSwitch", "disagreeSwitch", "agreeText", "disagreeText", "3" },
+			new[] { "WormTest", "foodSwitch", "dontFoodSwitch", "feedHimText", "dontFeedHimText", "2" } })
+		{
+			foreach (bool fail in new[] { true, false })
+			{
+				Simulation.Reset();
+				CutsceneDialog box = Subtitles();
+				GameObject player = PlayerBody(Vector3.zero);
+				player.GetComponent<Rigidbody2D>().gravityScale = 0;
+				Type type = typeof(WeaselTest).Assembly.GetType(test[0]);
+				Component npc = Npc(type).GetComponent(type);
+				SwitchActivator failLever = Lever(-10), passLever = Lever(10);
+				type.GetField(test[1]).SetValue(npc, failLever);
+				type.GetField(test[2]).SetValue(npc, passLever);
+				GameObject label = Make("Label", Vector3.zero);
+				type.GetField(test[3]).SetValue(npc, label);
+				type.GetField(test[4]).SetValue(npc, Make("Label", Vector3.zero));
+				GameObject way = Make("WayOut", Vector3.zero);
+				if (type == typeof(WeaselTest)) ((WeaselTest)npc).roomLeavingDialogue = way;
+				Run(1f);
+				Pull(player, failLever);
+				Run(0.5f);
+				Assert.False(failLever.activated);
+				Assert.False(label.activeSelf);
+
+				player.transform.position = Vector3.zero;
+				Run(0.5f);
+				Assert.Equal(int.Parse(test[5]), Talk(box).Count);
+				Assert.True(label.activeSelf);
+				Pull(player, fail ? failLever : passLever);
+				Assert.False(label.activeSelf);
+				Assert.NotEmpty(Lines(box));
+				Assert.Equal(fail ? 1 : 0, PlayerPrefs.GetInt("failedTests"));
+				if (type == typeof(WeaselTest)) Assert.Equal(!fail, way.activeSelf);
+				Assert.Empty(Simulation.Errors);
+			}
+		}
+	}
+
+	// D.11: each objective shows its text over a 170-alpha panel with one sound, and hides at 5 s.
+	[Fact]
+	public void ObjectiveBannerShowsWithOneSoundAndHidesAfterFiveSeconds()
+	{
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource), typeof(NewObjective)).GetComponent<NewObjective>();
+		banner.background = UI<Image>("Panel", Vector3.zero);
+		banner.objectiveText = UI<Text>("Title", Vector3.zero);
+		banner.changeableObjectiveText = UI<Text>("Objective", Vector3.zero);
+		AudioSource sound = banner.GetComponent<AudioSource>();
+		sound.clip = Sound("Objective", 1f);
+		Run(0.5f);
+		foreach (string objective in new[] { "X", "Y" })
+		{
+			NewObjective.ShowNewObjective(objective);
+			Run(0.1f);
+			Assert.Equal(objective, banner.changeableObjectiveText.text);
+			Assert.True(sound.isPlaying);
+			Run(4.7f);
+			Assert.False(sound.isPlaying);
+			Assert.Equal(170f / 255, banner.background.color.a, 2);
+			Run(2.2f);
+			Assert.True(banner.background.color.a < 0.01f);
+			Assert.True(banner.changeableObjectiveText.color.a < 0.01f);
+		}
 		Assert.Empty(Simulation.Errors);
 	}
 }
