@@ -145,8 +145,7 @@ public class WindTurbine : MonoBehaviour {
 				{
 					leavesParticles.GetComponent<ParticleSystem>().startColor = new Color32(0,0,0,0);
 					windParticles.SetActive(false);
-					// Latch keeps one DeactivateLeaves coroutine per shutdown; it is never reset,
-					// so later shutdowns leave the leaves object active but transparent.
+					// Latch keeps one DeactivateLeaves coroutine per shutdown.
 					if(!deactivateLeaves)
 					{
 						CoroutineManager.Core.startCoroutine(DeactivateLeaves());
@@ -416,6 +415,7 @@ public class WindTurbine : MonoBehaviour {
 		yield return new WaitForSeconds(2.5f);
 
 		leavesParticles.SetActive(false);
+		deactivateLeaves = false;
 	}
 
 

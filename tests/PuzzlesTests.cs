@@ -558,4 +558,122 @@ public class PuzzlesTests : Host
 		Assert.Equal(0f, door.transform.position.y, 1);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	/// <summary>WoodenElevatorUpdated (offset (0,5), 2 s) on a trigger, with its motor sound, a
+	/// cog and its lever as children.</summary>
+	static WoodenElevatorUpdated Elevator(Vector3 at, params Type[] more)
+	{
+		GameObject go = Trigger("Elevator", at, new Vector2(4, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WoodenElevatorUpdated));
+		Lever(at).transform.parent = go.transform;
+		Child(go, "Cog", Vector3.zero, typeof(ConstantlyRotate));
+		WoodenElevatorUpdated weu = go.GetComponent<WoodenElevatorUpdated>();
+		weu.offset = new Vector3(0, 5, 0);
+		weu.timeTakenDuringLerp = 2;
+		foreach (Type t in more) go.AddComponent(t);
+		return weu;
+	}
+
+	[Fact]
+	public void UnpoweredElevatorLeverFlashesTheGeneratorAndResetsAndAPoweredOneRuns()
+	{
+		PushGroundButton pgb = Button(new Vector3(-10, 0, 0));
+		ElectricGeneratorController egc = Make("Generator", new Vector3(-20, 0, 0), typeof(SpriteRenderer), typeof(AudioSource), typeof(ElectricGeneratorController)).GetComponent<ElectricGeneratorController>();
+		egc.pgb = pgb;
+		LineRenderer lightning = Child(egc.gameObject, "Lightning", Vector3.zero, typeof(LineRenderer), typeof(ProceduralLightning)).GetComponent<LineRenderer>();
+		WoodenElevatorUpdated weu = Elevator(Vector3.zero, typeof(NeedForElectricPower));
+		NeedForElectricPower power = weu.GetComponent<NeedForElectricPower>();
+		power.egc = egc;
+		power.elevator = true;
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		Pull(player, weu);
+		Run(0.15f);
+		Assert.True(egc.tryPower);
+		Assert.True(lightning.enabled);
+		Assert.True(egc.GetComponent<SpriteRenderer>().color.b < 0.95f);
+		Run(0.3f);
+		Assert.False(egc.tryPower);
+		Assert.False(lightning.enabled);
+		Assert.True(weu.swa.activated);
+		Run(0.3f);
+		Assert.False(weu.swa.activated);
+		Assert.Equal(0f, weu.transform.position.y);
+
+		GameObject box = Held("Box", pgb.transform.position);
+		Run(3f);
+		Assert.True(lightning.enabled);
+		Assert.True(egc.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(0.5f, egc.GetComponent<SpriteRenderer>().color.r, 1);
+		Tap(KeyCode.E);
+		Run(2.5f);
+		Assert.Equal(5f, weu.transform.position.y, 2);
+		Assert.Equal(5f, player.transform.position.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>A wind turbine 6 wide, with its propeller, leaves, wind and kill zone.</summary>
+	static WindTurbine Turbine(Vector3 at, SwitchActivator lever)
+	{
+		GameObject go = Trigger("Turbine", at, Vector2.one, typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WindTurbine));
+		go.transform.localScale = new Vector3(6, 2, 1);
+		string[] tags = { "TurbinePropeller", "TurbineLeaves", "TurbineWind", "Untagged" };
+		Type[] parts = { typeof(Rotate3D), typeof(ParticleSystem), typeof(ParticleSystem), typeof(DeathTouch) };
+		for (int i = 0; i < 4; i++) Child(go, tags[i], Vector3.zero, parts[i]).tag = tags[i];
+		go.GetComponentInChildren<Rotate3D>().speed = 100;
+		go.GetComponent<WindTurbine>().lever = lever == null ? null : lever.gameObject;
+		return go.GetComponent<WindTurbine>();
+	}
+
+	[Fact]
+	public void TurbineBlowsThePlayerWhileItsLeverIsOnAndShutsDownWhenOff()
+	{
+		SwitchActivator lever = Lever(new Vector3(-10, 0, 0));
+		WindTurbine turbine = Turbine(Vector3.zero, lever);
+		Ground(new Vector3(0, -1.5f, 0), new Vector2(30, 1));
+		GameObject puller = Standing(new Vector3(-10, 5, 0));
+		GameObject player = Player(new Vector3(-2, 0, 0));
+		Run(3f);
+		Assert.False(turbine.enabled);
+		Assert.False(turbine.transform.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(-2f, player.transform.position.x, 1);
+		Pull(puller, lever);
+		Run(1f);
+		Assert.True(WindTurbine.insideTurbine);
+		Assert.True(player.transform.position.x > -1.98f && player.GetComponent<Rigidbody2D>().velocity.x > 0);
+		player.transform.position = new Vector3(6, 0, 0);
+		Run(0.2f);
+		Assert.False(WindTurbine.insideTurbine);
+
+		Tap(KeyCode.E);
+		GameObject leaves = turbine.transform.GetChild(1).gameObject;
+		Assert.Equal(0f, turbine.GetComponentInChildren<Rotate3D>().speed);
+		Assert.False(turbine.transform.GetChild(2).gameObject.activeSelf);
+		Assert.False(turbine.transform.GetChild(3).gameObject.activeSelf);
+		Run(2f);
+		Assert.True(leaves.activeSelf);
+		Run(1f);
+		Assert.False(leaves.activeSelf);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void TimedTurbineFlipsEverySecondAndLiftsItsPlatformWhileOn()
+	{
+		WindTurbine turbine = Turbine(Vector3.zero, null);
+		TurbinesOnOff onOff = turbine.gameObject.AddComponent<TurbinesOnOff>();
+		onOff.turnOnDelay = onOff.turnOffDelay = 1;
+		LiftablePlatform lift = Make("Lift", new Vector3(0, 2, 0), typeof(Rigidbody2D), typeof(LiftablePlatform)).GetComponent<LiftablePlatform>();
+		lift.propeller = turbine.gameObject;
+		lift.offset = 3;
+		lift.speed = 4;
+		Run(0.95f);
+		Assert.True(turbine.enabled);
+		Assert.Equal(5f, lift.transform.position.y, 1);
+		Run(0.5f);
+		Assert.False(turbine.enabled);
+		Assert.True(lift.transform.position.y < 4.9f);
+		Run(1f);
+		Assert.True(turbine.enabled);
+		Assert.Empty(Simulation.Errors);
+	}
 }
