@@ -202,6 +202,7 @@ public class WoodenElevatorUpdated : MonoBehaviour
     public void Reset()
     {
         firstDirection = false;
+        this.timeStartedLerping = Time.time;
         secondDirection = true;
 
         if (this.transform.position != this.startPosition)

@@ -676,4 +676,63 @@ public class PuzzlesTests : Host
 		Assert.True(turbine.enabled);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	static WoodenElevator OldElevator(string name, Vector3 at)
+	{
+		GameObject go = Make(name, at, typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WoodenElevator));
+		Lever(at).transform.parent = go.transform;
+		Child(go, "Cog", Vector3.zero, typeof(ConstantlyRotate));
+		go.GetComponent<WoodenElevator>().offset = new Vector3(0, 5, 0);
+		go.GetComponent<WoodenElevator>().upSpeed = go.GetComponent<WoodenElevator>().downSpeed = 20;
+		return go.GetComponent<WoodenElevator>();
+	}
+
+	[Fact]
+	public void WoodenElevatorsRiseOnTheirLeverAndTheUpdatedOneIsSentHomeSmoothlyAndPushedOnce()
+	{
+		WoodenElevator old = OldElevator("WoodenElevator", new Vector3(-20, 0, 0));
+		WoodenElevatorUpdated weu = Elevator(Vector3.zero);
+		ResetWoodenElevator reset = Trigger("Reset", new Vector3(10, 0, 0), new Vector2(2, 2), typeof(ResetWoodenElevator)).GetComponent<ResetWoodenElevator>();
+		reset.weu = weu;
+		GameObject pzl2 = Trigger("AfterFakeSwitch", new Vector3(20, 0, 0), new Vector2(2, 2), typeof(pzl2_afterFakeSwitch));
+		pzl2.GetComponent<pzl2_afterFakeSwitch>().woodenElevetaor = weu.gameObject;
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		Pull(player, old);
+		Run(2f);
+		Assert.Equal(5f, old.transform.position.y, 1);
+		Assert.True(old.GetComponentInChildren<ConstantlyRotate>().enabled);
+		Pull(player, old.swa);
+		Run(2f);
+		Assert.Equal(0f, old.transform.position.y, 1);
+		Assert.False(old.GetComponentInChildren<ConstantlyRotate>().enabled);
+
+		Pull(player, weu);
+		Run(0.2f);
+		Assert.InRange(weu.transform.position.y, 1f, 4f);
+		Run(1.9f);
+		Assert.Equal(5f, weu.transform.position.y, 3);
+		Assert.Equal(5f, player.transform.position.y, 3);
+
+		// Reset turns the lever off and brings it home over its time, not in one step.
+		player.transform.position = reset.transform.position;
+		Run(0.2f);
+		Assert.False(weu.swa.activated);
+		Assert.InRange(weu.transform.position.y, 1f, 4f);
+		Run(2f);
+		Assert.Equal(0f, weu.transform.position.y, 3);
+
+		player.transform.position = pzl2.transform.position;
+		Run(0.2f);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("PomeriMovingWall"));
+		Assert.Equal(5f, weu.transform.position.y, 3);
+		Assert.False(weu.enabled);
+
+		// The trick elevator starts raised, its lever on, once the wall has been moved.
+		WoodenElevator trick = OldElevator("WoodenElevatorTrickSwitch", new Vector3(-40, 0, 0));
+		Run(0.2f);
+		Assert.Equal(5f, trick.transform.position.y, 1);
+		Assert.True(trick.swa.activated);
+		Assert.Empty(Simulation.Errors);
+	}
 }
