@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // F. Hazards and creatures.
@@ -29,6 +30,8 @@ public class HazardsTests : Host
 	{
 		Copies.made.Clear();
 		PlayerBehaviour.dead = PlayerBehaviour.chaoticDeath = PlayerBehaviour.drownDeath = false;
+		SceneManager.LoadScene(4);
+		Simulation.Step();
 	}
 
 	/// <summary>A loose box (PickableObject) that doesn't respawn.</summary>
@@ -165,6 +168,70 @@ public class HazardsTests : Host
 	}
 
 	[Fact]
+	public void TheSpikeCeilingComesDownBelowThePlayersCapUntilMinus58()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(10, 1));
+		GameObject ply = PlayerBody(new Vector3(0, 0, 0));
+		BadassKillerSpikes bks = Make("Spikes", new Vector3(0, 20, 0), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(BadassKillerSpikes)).GetComponent<BadassKillerSpikes>();
+		bks.enabled = false; bks.start = true; bks.speed = 2; bks.ply = ply;
+		AudioSource sound = bks.GetComponent<AudioSource>();
+		Run(1f);
+		Assert.Equal(20f, bks.transform.position.y);
+		Trigger("Activate", Vector3.zero, new Vector2(2, 2), typeof(ActivateOnTrigger)).GetComponent<ActivateOnTrigger>().bks = bks;
+		Run(0.5f);
+		Assert.True(sound.isPlaying);
+		float y = bks.transform.position.y;
+		Assert.InRange(y, 6.5f, 7.5f);
+		int frames = 0;
+		for (; frames < 3000 && bks.enabled; frames++) Simulation.Step();
+		Assert.InRange(frames / 60f - (y + 58f) / 2f, -0.05f, 0.05f);
+		Assert.InRange(bks.transform.position.y, -58.05f, -58f);
+		Run(1.1f);
+		Assert.False(sound.isPlaying);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	/// <summary>A rock hanging on a hinge, with its RockFallBehavior trigger.</summary>
+	static GameObject HungRock(Vector3 position, Vector3 trigger)
+	{
+		GameObject rock = Make("Rock", position, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(HingeJoint2D), typeof(FallingRock));
+		rock.tag = "FallingRock";
+		Trigger("RockFall", trigger, new Vector2(1, 2), typeof(RockFallBehavior)).GetComponent<RockFallBehavior>().targetObject = rock;
+		return rock;
+	}
+
+	[Fact]
+	public void FallingRocksDropWhenThePlayerPassesAndShatterKillOrStickInThorns()
+	{
+		GameObject gib = Simulation.MakePrefab(Make("Gib", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(GibForce), typeof(Copies)));
+		for (int i = 1; i <= 4; i++) Resources.Register("BoxGib" + i, gib);
+		Ground(new Vector3(5, -1, 0), new Vector2(30, 1));
+		Ground(new Vector3(10, -0.25f, 0), new Vector2(2, 0.5f), "RockPinTorns");
+		GameObject onGround = HungRock(new Vector3(5, 6, 0), new Vector3(0, 0, 0));
+		HungRock(new Vector3(0, 4, 0), new Vector3(0, 0, 0));
+		GameObject onThorns = HungRock(new Vector3(10, 6, 0), new Vector3(0, 0, 0));
+		onThorns.AddComponent<PickableObject>();
+		GameObject ply = PlayerBody(new Vector3(-8, 0, 0));
+		Run(1f);
+		Assert.Equal(6f, onGround.transform.position.y);
+		ply.transform.position = Vector3.zero;
+		Run(0.05f);
+		Assert.False(onGround.GetComponent<HingeJoint2D>().enabled);
+		Run(1.2f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.False(PlayerBehaviour.chaoticDeath);
+		Assert.InRange(Copies.made.Count, 10, 12);
+		Assert.True(onThorns.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(onThorns.GetComponent<PickableObject>().enabled);
+		GameObject[] gibs = Copies.made.ToArray();
+		Run(6.7f);
+		Assert.All(gibs, g => Assert.True(g != null));
+		Run(0.3f);
+		Assert.All(gibs, g => Assert.True(g == null));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
 		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
@@ -190,7 +257,7 @@ public class HazardsTests : Host
 		Assert.InRange(stuck.x, -8.6f, -7f);
 		Run(1.2f);
 		Assert.Equal(stuck, first.transform.position);
-		Run(0.4f);
+		Run(0.5f);
 		Assert.True(first == null);
 		Assert.Equal(3, Copies.made.Count);
 

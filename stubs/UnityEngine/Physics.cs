@@ -213,6 +213,9 @@ namespace UnityEngine
 			{
 				if (rb.destroyed || !rb.go.activeInHierarchy) continue;
 				previous[rb] = BodyBounds(rb);
+				// A hinge to no other body holds the body at its anchor in the world (its swing is left out).
+				HingeJoint2D hinge = rb.GetComponent<HingeJoint2D>();
+				if (hinge != null && hinge.enabled && hinge.connectedBody == null) { rb.velocity = rb.force = Vector2.zero; continue; }
 				if (rb.moveTarget != null)
 				{
 					rb.transform.position = new Vector3(rb.moveTarget.Value.x, rb.moveTarget.Value.y, rb.transform.position.z);
