@@ -22,13 +22,14 @@ public class HazardsTests : Host
 	class Copies : MonoBehaviour
 	{
 		public static List<GameObject> made = new List<GameObject>();
-		void Start() { made.Add(gameObject); }
+		public static Dictionary<GameObject, float> born = new Dictionary<GameObject, float>();
+		void Start() { made.Add(gameObject); born[gameObject] = Time.time; }
 		public static GameObject[] Alive { get { return made.Where(g => g != null).ToArray(); } }
 	}
 
 	public HazardsTests()
 	{
-		Copies.made.Clear();
+		Copies.made.Clear(); Copies.born.Clear();
 		PlayerBehaviour.dead = PlayerBehaviour.chaoticDeath = PlayerBehaviour.drownDeath = false;
 		SceneManager.LoadScene(4);
 		Simulation.Step();
@@ -60,7 +61,15 @@ public class HazardsTests : Host
 		return cb;
 	}
 
-	static int Count(string name) { return Copies.made.Count(g => g.name == name + "(Clone)"); }
+	static GameObject[] Made(string name) { return Copies.made.Where(g => g.name == name + "(Clone)").ToArray(); }
+	static int Count(string name) { return Made(name).Length; }
+
+	/// <summary>Asserts that each copy of the prefab came between min and max seconds after the last.</summary>
+	static void Spaced(string name, float min, float max)
+	{
+		float[] born = Made(name).Select(g => Copies.born[g]).ToArray();
+		for (int i = 1; i < born.Length; i++) Assert.InRange(born[i] - born[i - 1], min, max + 0.05f);
+	}
 
 	[Fact]
 	public void BombsFlyAndBlowUpABoxThenThePlayer()
@@ -228,6 +237,30 @@ public class HazardsTests : Host
 		Assert.All(gibs, g => Assert.True(g != null));
 		Run(0.3f);
 		Assert.All(gibs, g => Assert.True(g == null));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void RocksRainEveryOneToTwoSecondsIntoTheDestroyerAndRubbleFades()
+	{
+		GameObject rock = Make("Rock", Vector3.zero, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(FallingRockBehavior), typeof(Copies));
+		rock.GetComponent<Rigidbody2D>().isKinematic = true;
+		rock.AddComponent<BoxCollider2D>().isTrigger = true;
+		FallingRockGenerator gen = Make("Generator", new Vector3(0, 10, 0), typeof(FallingRockGenerator)).GetComponent<FallingRockGenerator>();
+		gen.rock = Simulation.MakePrefab(rock); gen.minDelay = 1; gen.maxDelay = 2;
+		Trigger("Destroyer", new Vector3(0, -10, 0), new Vector2(10, 1)).tag = "RockDestroyer";
+		GenerateRubble rubble = Trigger("Rubble", new Vector3(20, 0, 0), new Vector2(4, 1), typeof(GenerateRubble)).GetComponent<GenerateRubble>();
+		rubble.rubble = Simulation.MakePrefab(Make("Piece", Vector3.zero, typeof(SpriteRenderer), typeof(FallingRubleBehavior), typeof(Copies)));
+		Run(10f);
+		Assert.InRange(Count("Rock"), 5, 10);
+		Spaced("Rock", 1, 2);
+		Assert.All(Made("Rock"), r => Assert.True(r == null || r.transform.position.y > -10));
+		Assert.InRange(Made("Rock").Count(r => r != null), 0, 2);
+		Assert.InRange(Count("Piece"), 5, 10);
+		Spaced("Piece", 1, 2);
+		Assert.All(Made("Piece"), p => Assert.True(p == null || Time.time - Copies.born[p] < 3f));
+		GameObject last = Made("Piece").Last();
+		Assert.True(last.GetComponent<SpriteRenderer>().color.a < 0.5f && last.transform.position.x >= 20);
 		Assert.Empty(Simulation.Errors);
 	}
 
