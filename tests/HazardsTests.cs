@@ -264,6 +264,83 @@ public class HazardsTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
+	/// <summary>A rock of the chase: a body (kinematic until released) with a box collider.</summary>
+	static GameObject ChaseRock(string name, Vector3 position, params System.Type[] scripts)
+	{
+		GameObject rock = Make(name, position, typeof(Rigidbody2D), typeof(BoxCollider2D));
+		rock.GetComponent<Rigidbody2D>().isKinematic = true;
+		foreach (System.Type t in scripts) rock.AddComponent(t);
+		return rock;
+	}
+
+	[Fact]
+	public void TheRockChaseShakesDropsTheRocksAndIsRememberedAfterAReload()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = PlayerBody(Vector3.zero);
+		Camera cam = MainCamera(new Vector3(0, 0, -10));
+		System.Type[] loud = { typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(DeathTouch), typeof(IndianaRocksSound) };
+		GameObject big = ChaseRock("Big Rock", new Vector3(5, 5, 0), loud);
+		GameObject medium = ChaseRock("Medium Rock", new Vector3(-5, 5, 0), loud);
+		big.GetComponent<IndianaRocksSound>().rockSounds = medium.GetComponent<IndianaRocksSound>().rockSounds = new[] { Sound("Thud", 1) };
+		Trigger("Disarm", new Vector3(-5, 0, 0), new Vector2(2, 2), typeof(IndianaDisableDeathTouch));
+		IndianaJones ij = Trigger("Quake", Vector3.zero, new Vector2(2, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(IndianaJones)).GetComponent<IndianaJones>();
+		ij.releaseRocks = true; ij.IndianaRock = big; ij.camera = cam.gameObject; ij.player = ply;
+		ij.shake = 3; ij.decreaseFactor = 1; ij.releaseRockTime = 1; ij.fadeInSound = ij.fadeOutSound = 1;
+		ij.earthquakeAudio = ij.GetComponent<AudioSource>();
+		ij.theRockOfNotDeath = medium;
+		ij.theRockOfNotDeath2 = ij.theRockOfNotDeath3 = ij.theRockOfNotDeath4 = ij.theRockOfNotDeath5 = ChaseRock("Small Rock", new Vector3(10, 5, 0));
+		Run(0.5f);
+		Assert.True(ij.earthquakeAudio.isPlaying);
+		Assert.Equal(-10f, cam.transform.position.z);
+		Assert.NotEqual(0f, cam.transform.position.x);
+		Assert.True(medium.GetComponent<Rigidbody2D>().isKinematic);
+		Run(1f);
+		Assert.False(medium.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.True(big.GetComponent<Rigidbody2D>().isKinematic);
+		Run(1f);
+		Assert.False(medium.GetComponent<DeathTouch>().enabled);
+		Assert.True(medium.GetComponent<IndianaRocksSound>().dontPlayAgain);
+		Assert.False(medium.GetComponent<AudioSource>().enabled);
+		Run(0.7f);
+		Assert.False(big.GetComponent<Rigidbody2D>().isKinematic);
+		Run(1.3f);
+		Assert.True(big.GetComponent<AudioSource>().isPlaying);
+		Run(4.3f);
+		Assert.True(big.GetComponent<DeathTouch>().enabled);
+		Run(0.4f);
+		Assert.False(big.GetComponent<DeathTouch>().enabled);
+
+		Trigger("MoveRocks", new Vector3(20, 0, 0), new Vector2(2, 2), typeof(IndianaMoveRocks));
+		ply.transform.position = new Vector3(20, 0, 0);
+		Run(0.1f);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("RocksFallenAlready"));
+		Assert.Empty(Simulation.Errors);
+
+		SceneManager.LoadScene(4);
+		Simulation.Step();
+		big = ChaseRock("Big Rock", new Vector3(5, 5, 0), typeof(IndianaJonesRemoveRocks));
+		ij = Trigger("Quake", Vector3.zero, new Vector2(2, 2), typeof(IndianaJones)).GetComponent<IndianaJones>();
+		Simulation.Step();
+		Assert.Equal(new Vector3(84, 15, 0), big.transform.position);
+		Assert.False(ij.enabled);
+		OnTriggerKinematic otk = Trigger("Drop", new Vector3(30, 0, 0), new Vector2(2, 2), typeof(OnTriggerKinematic)).GetComponent<OnTriggerKinematic>();
+		otk.mode = -1; otk.target = big;
+		otk.checkpointToActivate = Make("Checkpoint", new Vector3(31, 2, 0));
+		otk.checkpointToActivate.SetActive(false);
+		PlayerBody(new Vector3(30, 0, 0));
+		Run(0.1f);
+		Assert.False(big.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("FallenOnlyBigRock"));
+		Assert.True(otk.checkpointToActivate.activeSelf);
+		Assert.Equal(31f, PlayerPrefs.GetFloat("checkpointX"));
+		PlayerPrefs.SetFloat("RocksFallenAlready", 0);
+		ij = Make("Quake", Vector3.zero, typeof(IndianaJones)).GetComponent<IndianaJones>();
+		Simulation.Step();
+		Assert.False(ij.enabled);
+		Assert.Empty(Simulation.Errors);
+	}
+
 	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
