@@ -341,6 +341,95 @@ public class HazardsTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
+	static DeathTouch Hazard(string name, Vector3 position)
+	{
+		return Trigger(name, position, Vector2.one, typeof(DeathTouch)).GetComponent<DeathTouch>();
+	}
+
+	/// <summary>Puts the body at a spot and runs a little.</summary>
+	static void Visit(GameObject body, float x, float y, float seconds = 0.1f)
+	{
+		body.transform.position = new Vector3(x, y, 0);
+		Run(seconds);
+	}
+
+	[Fact]
+	public void DeathTouchKillsThePlayerChaoticallyByDrowningOnlyWhenFallingOrBlank()
+	{
+		GameObject body = PlayerBody(new Vector3(0, 50, 0));
+		body.GetComponent<Rigidbody2D>().gravityScale = 0;
+		DeathTouch spared = Hazard("Spared", Vector3.zero);
+		spared.chaotic = spared.dontKillPlayer = true;
+		Hazard("Chaotic", new Vector3(5, 0, 0)).chaotic = true;
+		DeathTouch falling = Hazard("Falling", new Vector3(10, -3, 0));
+		falling.chaotic = falling.killOnlyWhenFalling = true;
+		Hazard("Water", new Vector3(15, 0, 0)).water = true;
+		Hazard("Chaotic", new Vector3(20, 1.5f, 0)).chaotic = true;
+		Hazard("Blank", new Vector3(25, 0, 0)).blankDeath = true;
+
+		Visit(body, 0, 0);
+		Assert.False(PlayerBehaviour.dead);
+		Visit(body, 5, 0);
+		Assert.True(PlayerBehaviour.dead && PlayerBehaviour.chaoticDeath);
+
+		PlayerBehaviour.dead = false;
+		Visit(body, 10, 0);
+		for (int k = 0; k < 120; k++) { falling.transform.position += new Vector3(0, k < 60 ? 0.1f : -0.1f, 0); Simulation.Step(); if (k == 59) Assert.False(PlayerBehaviour.dead); }
+		Assert.True(PlayerBehaviour.dead);
+
+		PlayerBehaviour.dead = PlayerBehaviour.chaoticDeath = false;
+		Visit(body, 15, 0, 0.05f);
+		Assert.True(body.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("To Drowning"));
+		Assert.True(PlayerBehaviour.drownDeath && !PlayerBehaviour.canPlyMove);
+		Run(0.1f);
+		Assert.Equal(0.25f, body.GetComponent<Rigidbody2D>().gravityScale);
+		Run(1.4f);
+		Assert.False(PlayerBehaviour.dead);
+		Run(0.1f);
+		Assert.True(PlayerBehaviour.dead);
+
+		PlayerBehaviour.dead = PlayerBehaviour.drownDeath = false;
+		Child(body, "Hands", new Vector3(0, 1.5f, 0), typeof(BoxCollider2D), typeof(LedgeCheckerDeath)).GetComponent<BoxCollider2D>().isTrigger = true;
+		body.GetComponentInChildren<LedgeCheckerDeath>().ply = body;
+		Visit(body, 20, 0);
+		Assert.True(PlayerBehaviour.dead && PlayerBehaviour.chaoticDeath);
+
+		Object.Destroy(body);
+		GameObject ply = Victim(new Vector3(25, 0, 0));
+		Run(0.1f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Equal(30, ply.GetComponent<PlayerBehaviour>().deathParticles.particleCount);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void DeathTouchKillsABoxDrownsAFluffballAndRespawnsAFallingRock()
+	{
+		GameObject water = Ground(Vector3.zero, new Vector2(10, 1));
+		water.name = "Water";
+		water.AddComponent<DeathTouch>().water = true;
+		GameObject crate = Box(new Vector3(-2, 3, 0));
+		FluffballBehaviour fluff = Fluffball(new Vector3(2, 3, 0));
+		Hazard("Rocks", new Vector3(10, 0, 0)).destroyFallingRocks = true;
+		GameObject rock = Make("Rock", new Vector3(10, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		rock.tag = "FallingRock";
+		Resources.Register("Falling Rock", Simulation.MakePrefab(Make("Falling Rock", Vector3.zero, typeof(Copies))));
+		Run(1.5f);
+		Assert.True(crate == null);
+		Assert.True(fluff.drowned);
+		Assert.Equal(0.05f, fluff.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.True(rock == null);
+		Assert.Equal(new Vector3(73.859f, 14.174f, 0), Copies.made.Single().transform.position);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static FluffballBehaviour Fluffball(Vector3 position)
+	{
+		GameObject f = Make("Fluffball", position, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource));
+		f.tag = "Fluffball";
+		return f.AddComponent<FluffballBehaviour>();
+	}
+
 	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
