@@ -431,6 +431,40 @@ public class HazardsTests : Host
 	}
 
 	[Fact]
+	public void TheHammerCyclesWithPausesCarriesARiderAndKillsWhenItFalls()
+	{
+		Ground(new Vector3(0, -0.5f, 0), new Vector2(10, 1));
+		MjolnirBehavior hammer = Make("Hammer", new Vector3(0, 1.5f, 0), typeof(AudioSource), typeof(BoxCollider2D)).AddComponent<MjolnirBehavior>();
+		hammer.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.2f);
+		hammer.GetComponents<BoxCollider2D>()[1].isTrigger = true;
+		hammer.GetComponent<AudioSource>().clip = Sound("Slam", 0.3f);
+		hammer.yOffset = 2; hammer.delay = 0.5f; hammer.upSpeed = 2; hammer.downSpeed = 4;
+		hammer.cogwheel1 = Make("Cog1", Vector3.zero); hammer.cogwheel2 = Make("Cog2", Vector3.zero);
+		GameObject rider = PlayerBody(new Vector3(0, 2.5f, 0));
+		Run(0.2f);
+		Assert.Equal(1.5f, hammer.transform.position.y);
+		Assert.True(hammer.GetComponent<AudioSource>().isPlaying);
+		Run(0.8f);
+		Assert.InRange(hammer.transform.position.y, 2f, 3f);
+		Assert.Equal(hammer.transform, rider.transform.parent);
+		Assert.Equal(1f, rider.transform.position.y - hammer.transform.position.y, 1);
+		Run(0.6f);
+		Assert.Equal(3.5f, hammer.transform.position.y);
+		Assert.False(hammer.GetComponent<AudioSource>().isPlaying);
+		PlayerBody(new Vector3(0, 0.5f, 0));
+		Run(0.6f);
+		Assert.InRange(hammer.transform.position.y, 1.6f, 3.4f);
+		Assert.False(PlayerBehaviour.dead);
+		Run(0.4f);
+		Assert.Equal(1.5f, hammer.transform.position.y);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.True(hammer.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1f, rider.transform.position.y - hammer.transform.position.y, 1);
+		Assert.NotEqual(0f, hammer.cogwheel1.transform.eulerAngles.z);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
 		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
