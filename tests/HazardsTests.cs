@@ -465,6 +465,30 @@ public class HazardsTests : Host
 	}
 
 	[Fact]
+	public void AZombieHandRisesAndADoorSlamsWhenThePlayerComes()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(10, 1));
+		GameObject hand = Trigger("Hand", new Vector3(3, 0, 0), Vector2.one, typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(ZombieHandBehavior));
+		ViolentlyShutDoor shut = Trigger("Shut", new Vector3(3, 0, 0), Vector2.one, typeof(AudioSource), typeof(ViolentlyShutDoor)).GetComponent<ViolentlyShutDoor>();
+		shut.door = Make("Door", new Vector3(3, 5, 0));
+		shut.yOffset = -3;
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		Run(0.5f);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(1.35f);
+		Assert.True(hand.transform.position.y > 0);
+		Assert.True(hand.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(2f, shut.door.transform.position.y, 2);
+		Assert.True(shut.GetComponent<AudioSource>().isPlaying);
+		Assert.True(shut != null);
+		Run(0.2f);
+		Assert.True(shut == null);
+		Run(3f);
+		Assert.Equal(0.75f, hand.transform.position.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
 		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
