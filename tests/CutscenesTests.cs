@@ -363,4 +363,149 @@ public class CutscenesTests : Host
 		Assert.True(PlayerBehaviour.canPlyMove);
 		Assert.Equal(0, PlayerPrefs.GetInt("FlowersBloomed"));
 	}
+
+	class Swarm : MonoBehaviour
+	{
+		public static int made;
+		void Start() { made++; }
+	}
+
+	[Fact]
+	public void G07_GiantFlowerHoldsThePlayerWhileSwarmsFlyOut()
+	{
+		Swarm.made = 0;
+		MainCamera(Vector3.zero);
+		BigAssFlowerBehavior flower = Trigger("Flower", Vector3.zero, new Vector2(1, 2), typeof(Animator), typeof(BigAssFlowerBehavior)).GetComponent<BigAssFlowerBehavior>();
+		flower.butterfly = Make("Butterfly", Vector3.zero, typeof(Animator));
+		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Make("Swarm", Vector3.zero, typeof(Swarm)));
+		flower.Naslov = Make("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
+		PlayerBehaviour.canPlyMove = true;
+		GameObject ply = PlayerBody(Vector3.zero);
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(0.1f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Run(0.5f);
+		Assert.Equal(1f, flower.butterfly.GetComponent<Animator>().GetFloat("speed"));
+		Assert.Equal(0f, flower.GetComponent<Animator>().GetFloat("speed"));
+		Run(1f);
+		Assert.Equal(1f, flower.GetComponent<Animator>().GetFloat("speed"));
+		Assert.Equal(0, Swarm.made);
+		Run(2f);                                     // 3.6 s: swarms since 3 s, title in
+		Assert.InRange(Swarm.made, 3, 5);
+		Assert.True(flower.Naslov.GetComponent<NaslovBehavior>().fadeIn);
+		Run(3.8f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Run(0.2f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		int made = Swarm.made;
+		Assert.InRange(made, 25, 31);
+		ply.transform.position = new Vector3(5, 0, 0);
+		Run(1f);
+		ply.transform.position = Vector3.zero;
+		Run(2f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.Equal(made, Swarm.made);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G08_HandsTearTheWingsOffAndLeaveThePlayerGrounded()
+	{
+		EndingBehaviour.wingsTornOff = EndTalkAct1.wingsTornOff = false;
+		Camera cam = MainCamera(new Vector3(276, 42, -10));
+		cam.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity = 0.2f;
+		cam.gameObject.AddComponent<VignetteBeat>();
+		Ground(new Vector3(276, 38.9f, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(268, 40, 0));
+		EndingBehaviour end = Trigger("Hands", new Vector3(272, 40, 0), new Vector2(1, 2), typeof(EndingBehaviour)).GetComponent<EndingBehaviour>();
+		end.ply = ply;
+		end.rightHand = Make("RightHand", Vector3.zero);
+		end.leftHand = Make("LeftHand", Vector3.zero);
+		end.eyes = Make("Eyes", new Vector3(276, 44, 0));
+		foreach (GameObject go in new[] { end.rightHand, end.leftHand, end.eyes }) go.SetActive(false);
+		end.featherParticles = Make("Feathers", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.featherParticles2 = Make("Feathers2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.portalParticles = Make("Portal", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.portalParticles2 = Make("Portal2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.blacksToFade = new[] { Make("Black", Vector3.zero, typeof(SpriteRenderer)) };
+		end.blacksToFade[0].GetComponent<SpriteRenderer>().color = Color.black;
+		end.rainSong = Faded("Rain");
+		end.bossShowsUp = Faded("Boss");
+		end.wingTorn = Faded("WingTorn");
+		Run(0.5f);
+		ply.transform.position = new Vector3(272, 40, 0);
+		Run(1f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(end.eyes.activeSelf && EndTalkAct1.wingsTornOff);
+		Run(6.5f);                                   // 7.5 s in: held up by the first hand
+		Assert.True(end.rightHand.activeSelf && end.leftHand.activeSelf);
+		Near(ply, 275.97f, 39.977f, 0.15f);
+		int beats = 0;
+		bool high = false;
+		for (int i = 0; i < 5 * 60; i++)
+		{
+			Simulation.Step();
+			if (!high && cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f) beats++;
+			high = cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f;
+		}
+		Assert.Equal(2, beats);
+		Assert.Equal(200, end.featherParticles.particleCount);
+		Assert.Equal(200, end.featherParticles2.particleCount);
+		Assert.True(ply.GetComponent<Animator>().GetBool("thrown"));
+		Run(8f);                                     // 20.5 s in
+		Assert.True(ply.transform.position.x < 275.9f);
+		Assert.Equal(39.9f, ply.transform.position.y, 1);
+		Assert.True(PlayerBehaviour.canPlyMove);     // (the grounded player turns canJump back on)
+		Assert.Equal(20, ply.GetComponent<PlayerBehaviour>().moveSpeed);
+		Assert.True(EndingBehaviour.wingsTornOff && CameraFollowPlayer.followPlayerStatic);
+		Assert.True(end.blacksToFade[0].GetComponent<SpriteRenderer>().color.a < 0.05f);
+		Assert.Empty(Simulation.Errors);
+		Run(2f);
+		Assert.True(end.blacksToFade[0] == null);   // (the fade then reads the destroyed blacks)
+
+		Trigger("NoWings", ply.transform.position, new Vector2(1, 2), typeof(DisableJumpAndGlide));
+		Run(0.1f);
+		PlayerBehaviour.canJump = PlayerBehaviour.canGlide = true;
+		Simulation.Step();
+		Assert.False(PlayerBehaviour.canJump || PlayerBehaviour.canGlide);
+	}
+
+	[Fact]
+	public void G09_ActOneMonologueFreesThePlayerWithANewObjective()
+	{
+		MainCamera(Vector3.zero);
+		Text subtitles = Subtitles().subsTextObj;
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
+		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
+		banner.objectiveText = UI<Text>("ObjectiveTitle", Vector3.zero);
+		banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		GameObject ply = Player(new Vector3(-3, 0, 0));
+		EndTalkAct1 talk = Trigger("EndTalk", Vector3.zero, new Vector2(1, 2), typeof(EndTalkAct1)).GetComponent<EndTalkAct1>();
+		talk.ply = ply;
+		talk.plyAnim = ply.GetComponent<Animator>();
+		Run(0.5f);
+		ply.transform.position = Vector3.zero;
+		Run(3.5f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic && HopeLightAppear.hopeLightShowUp);
+		var lines = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < 40 && !CutsceneDialog.doneTalking; i++)
+		{
+			if (!lines.Contains(subtitles.text)) lines.Add(subtitles.text);
+			Assert.False(PlayerBehaviour.canPlyMove);
+			Run(0.5f);
+			Tap(KeyCode.E);
+		}
+		Assert.Equal(9, lines.Count);
+		Assert.StartsWith("Now cheer up!", lines[8]);
+		Run(3f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.False(ply.GetComponent<Rigidbody2D>().isKinematic || PlayerBehaviour.canGlide || HopeLightAppear.hopeLightShowUp);
+		Assert.Equal(80f, ply.GetComponent<PlayerBehaviour>().moveSpeed);
+		Assert.Equal("Find your wings!", banner.changeableObjectiveText.text);
+		Assert.True(banner.background.color.a > 0.5f);
+		Assert.True(talk == null);
+		Assert.Empty(Simulation.Errors);
+	}
 }
