@@ -508,4 +508,132 @@ public class CutscenesTests : Host
 		Assert.True(talk == null);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	static ParticleSystem Particles(string name) { return Make(name, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }
+
+	[Fact]
+	public void G10_ActTwoFinaleStopsTheFallAndTheLightBurnsOut()
+	{
+		InBuild(6);
+		CanvasesController.currentCanvas = 0;
+		MainCamera(Vector3.zero);
+		GameObject[] canvases = { Make("Canvas0", Vector3.zero, typeof(SpriteRenderer)), Make("Canvas1", Vector3.zero, typeof(SpriteRenderer)) };
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = canvases;
+		CutsceneDialog box = Subtitles();
+		GameObject light = Make("HopeLight", new Vector3(2, 0, 0), typeof(LensFlare), typeof(MoveUpDown));
+		light.GetComponent<MoveUpDown>().amplitude = 0.5f;
+		light.GetComponent<MoveUpDown>().speed = 90;
+		box.hopeLight = light;
+		FallingFinalAnimations fin = Trigger("Finale", new Vector3(0, -3, 0), new Vector2(4, 1), typeof(FallingFinalAnimations)).GetComponent<FallingFinalAnimations>();
+		fin.hopelight = light;
+		fin.hopeBody = Make("HopeBody", Vector3.zero, typeof(Animator));
+		fin.trapDoor = Make("TrapDoor", Vector3.zero);
+		fin.trapDoor.SetActive(false);
+		fin.HopelightPowerParticles = Particles("P1");
+		fin.HopelightPowerParticles2 = Particles("P2");
+		fin.PlayerPowerUpParticles = Particles("P3");
+		fin.startMusic = Faded("StartMusic");
+		fin.startMusic.clip = Sound("start", 2);
+		fin.startMusic.Play();
+		fin.loopingPads = Faded("Pads");
+		fin.finalMusic = Faded("FinalMusic");
+		Run(1f);
+		GameObject ply = PlayerBody(new Vector3(-1, 0, 0));
+		ply.AddComponent<SetPlyFall>().fallSpeed = 5;
+		Rigidbody2D body = ply.GetComponent<Rigidbody2D>();
+		body.gravityScale = 0;
+		body.velocity = new Vector2(3, 0);
+		Run(0.2f);
+		Assert.Equal(new Vector2(3, -5), body.velocity);
+		Run(0.4f);
+		Assert.True(SetPlyFall.stop);
+		Assert.True(fin.HopelightPowerParticles.isPlaying);
+		Run(1.5f);
+		Assert.Equal(Vector2.zero, body.velocity);
+		Assert.True(canvases[1].activeSelf && CanvasesController.currentCanvas == 1);
+		float low = 99, high = -99;
+		for (int i = 0; i < 120; i++)
+		{
+			Simulation.Step();
+			low = Math.Min(low, light.transform.position.y);
+			high = Math.Max(high, light.transform.position.y);
+		}
+		Assert.True(high - low > 0.2f, "the light bobs while it talks");
+		Assert.False(fin.startMusic.isPlaying);
+		StepLines();
+		Assert.True(fin.PlayerPowerUpParticles.isPlaying);
+		Run(1.6f);
+		Assert.True(fin.trapDoor.activeSelf);
+		Assert.Equal(3f, fin.hopeBody.GetComponent<Animator>().GetFloat("startDeath"));
+		Run(3f);
+		Assert.Equal(0f, light.GetComponent<LensFlare>().brightness, 3);
+		Assert.Equal(0f, light.GetComponent<MoveUpDown>().speed, 3);
+		Assert.True(fin.loopingPads.isPlaying);
+		float y = light.transform.position.y;
+		Run(1f);
+		Assert.Equal(y, light.transform.position.y);
+		Run(3f);
+		Assert.Equal(-2.823206f, PlayerPrefs.GetFloat("checkpointX"));
+		Assert.Equal(-1.402618f, PlayerPrefs.GetFloat("checkpointY"));
+		Assert.Equal(8, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static PortalToOtherworld Portal(out GameObject ply, out AudioSource music)
+	{
+		InBuild(4);
+		Ground(new Vector3(0, -1, 0), new Vector2(30, 1));
+		ply = Player(new Vector3(-6, 0, 0));
+		music = Faded("PreOtherworld");
+		PreOtherworldMusic zone = Trigger("MusicZone", new Vector3(-3, 0, 0), new Vector2(1, 2), typeof(PreOtherworldMusic)).GetComponent<PreOtherworldMusic>();
+		zone.preOtherworldMusic = music;
+		zone.fadeIn = true;
+		PortalToOtherworld portal = Trigger("Portal", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(PortalToOtherworld)).GetComponent<PortalToOtherworld>();
+		portal.door = Make("Door", Vector3.zero, typeof(Animator));
+		portal.door.SetActive(false);
+		return portal;
+	}
+
+	[Fact]
+	public void G11_PortalLiftsThePlayerIntoTheOtherworld()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		PlayerPrefs.SetFloat("checkpointXOtherworld", 7);
+		GameObject ply;
+		AudioSource music;
+		PortalToOtherworld portal = Portal(out ply, out music);
+		Run(0.5f);
+		ply.transform.position = new Vector3(-3, 0, 0);
+		Run(1.5f);
+		Assert.True(music.isPlaying && music.volume > 0.9f);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(0.5f);
+		Assert.True(portal.door.activeSelf);
+		Assert.Equal(1.5f, portal.door.GetComponent<Animator>().speed);
+		Assert.False(PlayerBehaviour.canPlyMove || CameraFollowPlayer.followPlayerStatic);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(PlayerPrefs.HasKey("NePustajIntroAnimacijuOtherworldLevel1"));
+		float y = ply.transform.position.y;
+		Run(8.2f);
+		Assert.Equal(y + 4.5f, ply.transform.position.y, 2);
+		Assert.True(ply.GetComponent<Animator>().GetBool("jumping"));
+		Assert.False(PlayerPrefs.HasKey("checkpointXOtherworld"));
+		Assert.Equal(5, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G11_FinishedOtherworldRemovesPortalAndMusic()
+	{
+		PlayerPrefs.SetFloat("ACTI_otherworldComplete", 1);
+		GameObject ply;
+		AudioSource music;
+		PortalToOtherworld portal = Portal(out ply, out music);
+		Run(0.1f);
+		Assert.False(portal.gameObject.activeSelf || GameObject.Find("MusicZone") != null);
+	}
 }
