@@ -77,8 +77,8 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G02_CrowLeadsTheCameraThenZoomsOutAndIntoTheHouse()
 	{
-		FadeWall.silentRain = false;
-		CameraFollowPlayer.followPlayerStatic = false;
+		FadeWall.silentRain = CameraFollowPlayer.followPlayerStatic = false;
+		CanvasesController.currentCanvas = 0;
 		iTweenPath.Register("FireFlyPath", new[] { new Vector3(20, 5, 0), new Vector3(30, 2, 0), new Vector3(40, 2, 0) });
 		Camera cam = MainCamera(Vector3.zero);
 		cam.orthographicSize = 2.06f;
