@@ -106,7 +106,7 @@ public class FallingFinalAnimations : MonoBehaviour
 
     IEnumerator FinishUp() 
     {
-        // Float yields wait one frame each, so these steps follow in quick frames, not seconds.
+        // Under CoroutineManager a float yield waits that many seconds.
         yield return 1.5f;
         hopeBody.GetComponent<Animator>().SetFloat("startDeath", 3);
         trapDoor.SetActive(true) ;

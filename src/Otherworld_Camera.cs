@@ -13,7 +13,7 @@ public class Otherworld_Camera : MonoBehaviour {
     
     bool otherworld3;
 
-    void Start()
+    void Awake()
     {
         // Any of the three intro flags not set to 1 keeps the camera still, whatever the scene.
         if(PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel1") != 1)

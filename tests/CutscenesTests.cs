@@ -636,4 +636,86 @@ public class CutscenesTests : Host
 		Run(0.1f);
 		Assert.False(portal.gameObject.activeSelf || GameObject.Find("MusicZone") != null);
 	}
+
+	static T Add<T>(string name, Vector3 at) where T : Component { return Make(name, at, typeof(T)).GetComponent<T>(); }
+
+	[Fact]
+	public void G12_OtherworldRevisitChasesFromTheFirstKeyAndFreedHopeDropsTheKiller()
+	{
+		InBuild(5);
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		Otherworld_MainKiller.moveKiller = false;
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(Vector3.zero);
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		start.ply = ply;
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(-20, 0, 0));
+		killer.ply = ply;
+		GameObject piece = Trigger("HopePiece", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(FreeHopePiece), typeof(Otherworld_FreeHope));
+		piece.GetComponent<Otherworld_FreeHope>().killer = killer.gameObject;
+		Run(1f);
+		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.False(start.gameObject.activeSelf);
+		Assert.Equal(-3.5f, killer.transform.position.x, 3);
+		Assert.Equal(2f, killer.transform.position.y, 3);
+		Tap(KeyCode.D);
+		Run(1f);
+		Assert.InRange(killer.transform.position.x, -2.2f, -1.9f);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(1f);
+		Assert.Equal(3f, cam.transform.position.x, 1);
+		float x = killer.transform.position.x;
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.True(piece.GetComponent<FreeHopePiece>().freeLight);
+		Assert.Equal(-3f, killer.transform.position.y, 1);
+		Assert.True(killer.transform.position.x > x);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G12_FirstOtherworldVisitHoldsThePlayerUntilLanding()
+	{
+		InBuild(5);
+		Otherworld_MainKiller.moveKiller = false;
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(0, 4, 0));
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		start.ply = ply;
+		start.gradient = Add<SpriteRenderer>("Gradient", Vector3.zero);
+		start.gradient.color = new Color(0, 0, 0, 0);
+		start.gradient.gameObject.SetActive(false);
+		Run(0.3f);
+		Assert.False(PlayerBehaviour.canPlyMove || Otherworld_Camera.cameraMove);
+		Run(1.5f);
+		Assert.True(PlayerBehaviour.canPlyMove && Otherworld_MainKiller.moveKiller && Otherworld_Camera.cameraMove);
+		Assert.True(start.gradient.gameObject.activeSelf && start.gradient.color.a > 0.95f);
+		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
+	}
+
+	[Fact]
+	public void G12_ActTwoOtherworldLetsTheKillerOutOnLanding()
+	{
+		InBuild(7);
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(0, 1, 0));
+		MainCamera(new Vector3(0, 2, -10));
+		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(9, 0, 0));
+		killer.ply = ply;
+		Otherworld_Level2Start start = Add<Otherworld_Level2Start>("Start", Vector3.zero);
+		start.ply = ply;
+		start.killer = killer.gameObject;
+		Run(1.4f);
+		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
+		Run(0.3f);
+		Assert.True(PlayerBehaviour.canPlyMove && killer.gameObject.activeSelf && Otherworld_Camera.cameraMove);
+		Assert.Equal(-1, ply.GetComponent<PlayerBehaviour>().sideFacing);
+		Assert.Equal(7f, PlayerPrefs.GetFloat("levelToLoad"));
+	}
 }
