@@ -77,8 +77,8 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G02_CrowLeadsTheCameraThenZoomsOutAndIntoTheHouse()
 	{
-		FadeWall.silentRain = false;
-		CameraFollowPlayer.followPlayerStatic = false;
+		FadeWall.silentRain = CameraFollowPlayer.followPlayerStatic = false;
+		CanvasesController.currentCanvas = 0;
 		iTweenPath.Register("FireFlyPath", new[] { new Vector3(20, 5, 0), new Vector3(30, 2, 0), new Vector3(40, 2, 0) });
 		Camera cam = MainCamera(Vector3.zero);
 		cam.orthographicSize = 2.06f;
@@ -362,5 +362,360 @@ public class CutscenesTests : Host
 		Run(4f);
 		Assert.True(PlayerBehaviour.canPlyMove);
 		Assert.Equal(0, PlayerPrefs.GetInt("FlowersBloomed"));
+	}
+
+	class Swarm : MonoBehaviour
+	{
+		public static int made;
+		void Start() { made++; }
+	}
+
+	[Fact]
+	public void G07_GiantFlowerHoldsThePlayerWhileSwarmsFlyOut()
+	{
+		Swarm.made = 0;
+		MainCamera(Vector3.zero);
+		BigAssFlowerBehavior flower = Trigger("Flower", Vector3.zero, new Vector2(1, 2), typeof(Animator), typeof(BigAssFlowerBehavior)).GetComponent<BigAssFlowerBehavior>();
+		flower.butterfly = Make("Butterfly", Vector3.zero, typeof(Animator));
+		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Make("Swarm", Vector3.zero, typeof(Swarm)));
+		flower.Naslov = Make("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
+		PlayerBehaviour.canPlyMove = true;
+		GameObject ply = PlayerBody(Vector3.zero);
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(0.1f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Run(0.5f);
+		Assert.Equal(1f, flower.butterfly.GetComponent<Animator>().GetFloat("speed"));
+		Assert.Equal(0f, flower.GetComponent<Animator>().GetFloat("speed"));
+		Run(1f);
+		Assert.Equal(1f, flower.GetComponent<Animator>().GetFloat("speed"));
+		Assert.Equal(0, Swarm.made);
+		Run(2f);                                     // 3.6 s: swarms since 3 s, title in
+		Assert.InRange(Swarm.made, 3, 5);
+		Assert.True(flower.Naslov.GetComponent<NaslovBehavior>().fadeIn);
+		Run(3.8f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Run(0.2f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		int made = Swarm.made;
+		Assert.InRange(made, 25, 31);
+		ply.transform.position = new Vector3(5, 0, 0);
+		Run(1f);
+		ply.transform.position = Vector3.zero;
+		Run(2f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.Equal(made, Swarm.made);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G08_HandsTearTheWingsOffAndLeaveThePlayerGrounded()
+	{
+		EndingBehaviour.wingsTornOff = EndTalkAct1.wingsTornOff = false;
+		Camera cam = MainCamera(new Vector3(276, 42, -10));
+		cam.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity = 0.2f;
+		cam.gameObject.AddComponent<VignetteBeat>();
+		Ground(new Vector3(276, 38.9f, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(268, 40, 0));
+		EndingBehaviour end = Trigger("Hands", new Vector3(272, 40, 0), new Vector2(1, 2), typeof(EndingBehaviour)).GetComponent<EndingBehaviour>();
+		end.ply = ply;
+		end.rightHand = Make("RightHand", Vector3.zero);
+		end.leftHand = Make("LeftHand", Vector3.zero);
+		end.eyes = Make("Eyes", new Vector3(276, 44, 0));
+		foreach (GameObject go in new[] { end.rightHand, end.leftHand, end.eyes }) go.SetActive(false);
+		end.featherParticles = Make("Feathers", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.featherParticles2 = Make("Feathers2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.portalParticles = Make("Portal", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.portalParticles2 = Make("Portal2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		end.blacksToFade = new[] { Make("Black", Vector3.zero, typeof(SpriteRenderer)) };
+		end.blacksToFade[0].GetComponent<SpriteRenderer>().color = Color.black;
+		end.rainSong = Faded("Rain");
+		end.bossShowsUp = Faded("Boss");
+		end.wingTorn = Faded("WingTorn");
+		Run(0.5f);
+		ply.transform.position = new Vector3(272, 40, 0);
+		Run(1f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(end.eyes.activeSelf && EndTalkAct1.wingsTornOff);
+		Run(6.5f);                                   // 7.5 s in: held up by the first hand
+		Assert.True(end.rightHand.activeSelf && end.leftHand.activeSelf);
+		Near(ply, 275.97f, 39.977f, 0.15f);
+		int beats = 0;
+		bool high = false;
+		for (int i = 0; i < 5 * 60; i++)
+		{
+			Simulation.Step();
+			if (!high && cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f) beats++;
+			high = cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f;
+		}
+		Assert.Equal(2, beats);
+		Assert.Equal(200, end.featherParticles.particleCount);
+		Assert.Equal(200, end.featherParticles2.particleCount);
+		Assert.True(ply.GetComponent<Animator>().GetBool("thrown"));
+		Run(8f);                                     // 20.5 s in
+		Assert.True(ply.transform.position.x < 275.9f);
+		Assert.Equal(39.9f, ply.transform.position.y, 1);
+		Assert.True(PlayerBehaviour.canPlyMove);     // (the grounded player turns canJump back on)
+		Assert.Equal(20, ply.GetComponent<PlayerBehaviour>().moveSpeed);
+		Assert.True(EndingBehaviour.wingsTornOff && CameraFollowPlayer.followPlayerStatic);
+		Assert.True(end.blacksToFade[0].GetComponent<SpriteRenderer>().color.a < 0.05f);
+		Assert.Empty(Simulation.Errors);
+		Run(2f);
+		Assert.True(end.blacksToFade[0] == null);   // (the fade then reads the destroyed blacks)
+
+		Trigger("NoWings", ply.transform.position, new Vector2(1, 2), typeof(DisableJumpAndGlide));
+		Run(0.1f);
+		PlayerBehaviour.canJump = PlayerBehaviour.canGlide = true;
+		Simulation.Step();
+		Assert.False(PlayerBehaviour.canJump || PlayerBehaviour.canGlide);
+	}
+
+	[Fact]
+	public void G09_ActOneMonologueFreesThePlayerWithANewObjective()
+	{
+		MainCamera(Vector3.zero);
+		Text subtitles = Subtitles().subsTextObj;
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
+		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
+		banner.objectiveText = UI<Text>("ObjectiveTitle", Vector3.zero);
+		banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		GameObject ply = Player(new Vector3(-3, 0, 0));
+		EndTalkAct1 talk = Trigger("EndTalk", Vector3.zero, new Vector2(1, 2), typeof(EndTalkAct1)).GetComponent<EndTalkAct1>();
+		talk.ply = ply;
+		talk.plyAnim = ply.GetComponent<Animator>();
+		Run(0.5f);
+		ply.transform.position = Vector3.zero;
+		Run(3.5f);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic && HopeLightAppear.hopeLightShowUp);
+		var lines = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < 40 && !CutsceneDialog.doneTalking; i++)
+		{
+			if (!lines.Contains(subtitles.text)) lines.Add(subtitles.text);
+			Assert.False(PlayerBehaviour.canPlyMove);
+			Run(0.5f);
+			Tap(KeyCode.E);
+		}
+		Assert.Equal(9, lines.Count);
+		Assert.StartsWith("Now cheer up!", lines[8]);
+		Run(3f);
+		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.False(ply.GetComponent<Rigidbody2D>().isKinematic || PlayerBehaviour.canGlide || HopeLightAppear.hopeLightShowUp);
+		Assert.Equal(80f, ply.GetComponent<PlayerBehaviour>().moveSpeed);
+		Assert.Equal("Find your wings!", banner.changeableObjectiveText.text);
+		Assert.True(banner.background.color.a > 0.5f);
+		Assert.True(talk == null);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static ParticleSystem Particles(string name) { return Make(name, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }
+
+	[Fact]
+	public void G10_ActTwoFinaleStopsTheFallAndTheLightBurnsOut()
+	{
+		InBuild(6);
+		CanvasesController.currentCanvas = 0;
+		MainCamera(Vector3.zero);
+		GameObject[] canvases = { Make("Canvas0", Vector3.zero, typeof(SpriteRenderer)), Make("Canvas1", Vector3.zero, typeof(SpriteRenderer)) };
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = canvases;
+		CutsceneDialog box = Subtitles();
+		GameObject light = Make("HopeLight", new Vector3(2, 0, 0), typeof(LensFlare), typeof(MoveUpDown));
+		light.GetComponent<MoveUpDown>().amplitude = 0.5f;
+		light.GetComponent<MoveUpDown>().speed = 90;
+		box.hopeLight = light;
+		FallingFinalAnimations fin = Trigger("Finale", new Vector3(0, -3, 0), new Vector2(4, 1), typeof(FallingFinalAnimations)).GetComponent<FallingFinalAnimations>();
+		fin.hopelight = light;
+		fin.hopeBody = Make("HopeBody", Vector3.zero, typeof(Animator));
+		fin.trapDoor = Make("TrapDoor", Vector3.zero);
+		fin.trapDoor.SetActive(false);
+		fin.HopelightPowerParticles = Particles("P1");
+		fin.HopelightPowerParticles2 = Particles("P2");
+		fin.PlayerPowerUpParticles = Particles("P3");
+		fin.startMusic = Faded("StartMusic");
+		fin.startMusic.clip = Sound("start", 2);
+		fin.startMusic.Play();
+		fin.loopingPads = Faded("Pads");
+		fin.finalMusic = Faded("FinalMusic");
+		Run(1f);
+		GameObject ply = PlayerBody(new Vector3(-1, 0, 0));
+		ply.AddComponent<SetPlyFall>().fallSpeed = 5;
+		Rigidbody2D body = ply.GetComponent<Rigidbody2D>();
+		body.gravityScale = 0;
+		body.velocity = new Vector2(3, 0);
+		Run(0.2f);
+		Assert.Equal(new Vector2(3, -5), body.velocity);
+		Run(0.4f);
+		Assert.True(SetPlyFall.stop);
+		Assert.True(fin.HopelightPowerParticles.isPlaying);
+		Run(1.5f);
+		Assert.Equal(Vector2.zero, body.velocity);
+		Assert.True(canvases[1].activeSelf && CanvasesController.currentCanvas == 1);
+		float low = 99, high = -99;
+		for (int i = 0; i < 120; i++)
+		{
+			Simulation.Step();
+			low = Math.Min(low, light.transform.position.y);
+			high = Math.Max(high, light.transform.position.y);
+		}
+		Assert.True(high - low > 0.2f, "the light bobs while it talks");
+		Assert.False(fin.startMusic.isPlaying);
+		StepLines();
+		Assert.True(fin.PlayerPowerUpParticles.isPlaying);
+		Run(1.6f);
+		Assert.True(fin.trapDoor.activeSelf);
+		Assert.Equal(3f, fin.hopeBody.GetComponent<Animator>().GetFloat("startDeath"));
+		Run(3f);
+		Assert.Equal(0f, light.GetComponent<LensFlare>().brightness, 3);
+		Assert.Equal(0f, light.GetComponent<MoveUpDown>().speed, 3);
+		Assert.True(fin.loopingPads.isPlaying);
+		float y = light.transform.position.y;
+		Run(1f);
+		Assert.Equal(y, light.transform.position.y);
+		Run(3f);
+		Assert.Equal(-2.823206f, PlayerPrefs.GetFloat("checkpointX"));
+		Assert.Equal(-1.402618f, PlayerPrefs.GetFloat("checkpointY"));
+		Assert.Equal(8, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static PortalToOtherworld Portal(out GameObject ply, out AudioSource music)
+	{
+		InBuild(4);
+		Ground(new Vector3(0, -1, 0), new Vector2(30, 1));
+		ply = Player(new Vector3(-6, 0, 0));
+		music = Faded("PreOtherworld");
+		PreOtherworldMusic zone = Trigger("MusicZone", new Vector3(-3, 0, 0), new Vector2(1, 2), typeof(PreOtherworldMusic)).GetComponent<PreOtherworldMusic>();
+		zone.preOtherworldMusic = music;
+		zone.fadeIn = true;
+		PortalToOtherworld portal = Trigger("Portal", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(PortalToOtherworld)).GetComponent<PortalToOtherworld>();
+		portal.door = Make("Door", Vector3.zero, typeof(Animator));
+		portal.door.SetActive(false);
+		return portal;
+	}
+
+	[Fact]
+	public void G11_PortalLiftsThePlayerIntoTheOtherworld()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		PlayerPrefs.SetFloat("checkpointXOtherworld", 7);
+		GameObject ply;
+		AudioSource music;
+		PortalToOtherworld portal = Portal(out ply, out music);
+		Run(0.5f);
+		ply.transform.position = new Vector3(-3, 0, 0);
+		Run(1.5f);
+		Assert.True(music.isPlaying && music.volume > 0.9f);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(0.5f);
+		Assert.True(portal.door.activeSelf);
+		Assert.Equal(1.5f, portal.door.GetComponent<Animator>().speed);
+		Assert.False(PlayerBehaviour.canPlyMove || CameraFollowPlayer.followPlayerStatic);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(PlayerPrefs.HasKey("NePustajIntroAnimacijuOtherworldLevel1"));
+		float y = ply.transform.position.y;
+		Run(8.2f);
+		Assert.Equal(y + 4.5f, ply.transform.position.y, 2);
+		Assert.True(ply.GetComponent<Animator>().GetBool("jumping"));
+		Assert.False(PlayerPrefs.HasKey("checkpointXOtherworld"));
+		Assert.Equal(5, LevelLoader.indexToLoad);
+		Run(1.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G11_FinishedOtherworldRemovesPortalAndMusic()
+	{
+		PlayerPrefs.SetFloat("ACTI_otherworldComplete", 1);
+		GameObject ply;
+		AudioSource music;
+		PortalToOtherworld portal = Portal(out ply, out music);
+		Run(0.1f);
+		Assert.False(portal.gameObject.activeSelf || GameObject.Find("MusicZone") != null);
+	}
+
+	static T Add<T>(string name, Vector3 at) where T : Component { return Make(name, at, typeof(T)).GetComponent<T>(); }
+
+	[Fact]
+	public void G12_OtherworldRevisitChasesFromTheFirstKeyAndFreedHopeDropsTheKiller()
+	{
+		InBuild(5);
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
+		Otherworld_MainKiller.moveKiller = false;
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(Vector3.zero);
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		start.ply = ply;
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(-20, 0, 0));
+		killer.ply = ply;
+		GameObject piece = Trigger("HopePiece", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(FreeHopePiece), typeof(Otherworld_FreeHope));
+		piece.GetComponent<Otherworld_FreeHope>().killer = killer.gameObject;
+		Run(1f);
+		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.False(start.gameObject.activeSelf);
+		Assert.Equal(-3.5f, killer.transform.position.x, 3);
+		Assert.Equal(2f, killer.transform.position.y, 3);
+		Tap(KeyCode.D);
+		Run(1f);
+		Assert.InRange(killer.transform.position.x, -2.2f, -1.9f);
+		ply.transform.position = new Vector3(3, 0, 0);
+		Run(1f);
+		Assert.Equal(3f, cam.transform.position.x, 1);
+		float x = killer.transform.position.x;
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.True(piece.GetComponent<FreeHopePiece>().freeLight);
+		Assert.Equal(-3f, killer.transform.position.y, 1);
+		Assert.True(killer.transform.position.x > x);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G12_FirstOtherworldVisitHoldsThePlayerUntilLanding()
+	{
+		InBuild(5);
+		Otherworld_MainKiller.moveKiller = false;
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(0, 4, 0));
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		start.ply = ply;
+		start.gradient = Add<SpriteRenderer>("Gradient", Vector3.zero);
+		start.gradient.color = new Color(0, 0, 0, 0);
+		start.gradient.gameObject.SetActive(false);
+		Run(0.3f);
+		Assert.False(PlayerBehaviour.canPlyMove || Otherworld_Camera.cameraMove);
+		Run(1.5f);
+		Assert.True(PlayerBehaviour.canPlyMove && Otherworld_MainKiller.moveKiller && Otherworld_Camera.cameraMove);
+		Assert.True(start.gradient.gameObject.activeSelf && start.gradient.color.a > 0.95f);
+		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
+	}
+
+	[Fact]
+	public void G12_ActTwoOtherworldLetsTheKillerOutOnLanding()
+	{
+		InBuild(7);
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		GameObject ply = Player(new Vector3(0, 1, 0));
+		MainCamera(new Vector3(0, 2, -10));
+		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(9, 0, 0));
+		killer.ply = ply;
+		Otherworld_Level2Start start = Add<Otherworld_Level2Start>("Start", Vector3.zero);
+		start.ply = ply;
+		start.killer = killer.gameObject;
+		Run(1.4f);
+		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
+		Run(0.3f);
+		Assert.True(PlayerBehaviour.canPlyMove && killer.gameObject.activeSelf && Otherworld_Camera.cameraMove);
+		Assert.Equal(-1, ply.GetComponent<PlayerBehaviour>().sideFacing);
+		Assert.Equal(7f, PlayerPrefs.GetFloat("levelToLoad"));
 	}
 }
