@@ -9,6 +9,13 @@ using Xunit;
 // Area D: dialogue and localisation.
 public class DialogueTests : Host
 {
+	// Game statics outlive a test as they outlive a scene; these start as in a fresh game.
+	public DialogueTests()
+	{
+		DialogChangeLanguage.noOrdinaryText = false;
+		PlayerBehaviour.pickedUpObject = false;
+	}
+
 	// D.1: the subtitle box shows the queued talk line by line in the chosen language.
 	[Fact]
 	public void SubtitleBoxShowsEachLineInTheChosenLanguageThenEnds()
@@ -592,6 +599,29 @@ public class DialogueTests : Host
 			Assert.True(banner.background.color.a < 0.01f);
 			Assert.True(banner.changeableObjectiveText.color.a < 0.01f);
 		}
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// D.12: the level title fades in while it drifts to the camera's x, 2.5 up, at half scale;
+	// it fades out from 6.5 s and is gone at 11 s.
+	[Fact]
+	public void LevelTitleFadesInDriftsThenGoes()
+	{
+		MainCamera(new Vector3(5, 0, -10));
+		GameObject title = Make("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
+		title.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		title.GetComponent<NaslovBehavior>().fadeIn = true;
+		Run(6.4f);
+		float shown = title.GetComponent<SpriteRenderer>().color.a;
+		Assert.True(shown > 0.95f);
+		Assert.Equal(5f, title.transform.position.x, 0);
+		Assert.InRange(title.transform.position.y, 2.4f, 2.5f);
+		Assert.Equal(0.5f, title.transform.localScale.x, 1);
+		Run(4.4f);
+		Assert.True(title.GetComponent<SpriteRenderer>().color.a < shown - 0.5f);
+		Assert.True(title != null);
+		Run(0.4f);
+		Assert.True(title == null);
 		Assert.Empty(Simulation.Errors);
 	}
 }
