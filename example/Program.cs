@@ -1,4 +1,7 @@
+using System;
+
+/// <summary>The start: `dotnet run --project example`.</summary>
 public static class Program
 {
-	public static void Main() { }
+	public static void Main() { Scenes.Walk(Console.Out); }
 }

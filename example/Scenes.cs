@@ -1,6 +1,7 @@
 // The engine's part: the objects that the game's own scripts need in each scene the start reaches,
 // built by code with their fields set as the scene would set them. Tests use the same builders.
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -134,5 +135,41 @@ public static class Scenes
 		intro.quote1 = Obj("Quote1", null, 960, 600, typeof(Image)).GetComponent<Image>();
 		intro.quote2 = Obj("Quote2", null, 960, 400, typeof(Image)).GetComponent<Image>();
 		return intro;
+	}
+
+	/// <summary>The start: a player with an earlier save waits on the logo and the splash, moves
+	/// down the title list to New game, confirms, and lands in the first level. Prints each scene
+	/// reached and what each key did.</summary>
+	public static void Walk(TextWriter log)
+	{
+		PlayerPrefs.SetFloat("poceo", 1);
+		PlayerPrefs.SetFloat("levelToLoad", 6);
+		PlayerPrefs.SetString("Language", "German");
+		string prefs = Prefs();
+		log.WriteLine("saved by an earlier session: " + prefs);
+		SceneManager.sceneLoaded += (scene, mode) => log.WriteLine("scene " + scene.buildIndex + ": " + scene.name);
+		Hook();
+		SceneManager.LoadScene(0);
+		Simulation.Run(12f);
+		foreach (KeyCode key in new[] { KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.LeftArrow, KeyCode.Return })
+		{
+			Key(key);
+			string said = "";
+			foreach (Transform entry in GameObject.Find("Buttons").transform)
+				if (entry.GetComponent<ButtonControls>().selected) said += ", " + entry.name + " highlighted";
+			if (GameObject.Find("AreYouSure") != null) said += ", are-you-sure shown, " + (GameObject.Find("Yes").GetComponent<Image>().enabled ? "Yes" : "No") + " chosen";
+			if (Prefs() != prefs) said += ", prefs now " + (prefs = Prefs());
+			log.WriteLine("key " + key + said);
+		}
+		Simulation.Run(4f);
+		if (Prefs() != prefs) log.WriteLine("prefs now " + Prefs());
+	}
+
+	static string Prefs()
+	{
+		string text = "";
+		foreach (string key in new[] { "poceo", "levelToLoad" })
+			if (PlayerPrefs.HasKey(key)) text += key + "=" + PlayerPrefs.GetFloat(key) + " ";
+		return text + "Language=" + PlayerPrefs.GetString("Language");
 	}
 }

@@ -629,4 +629,16 @@ public class MenusTests : Host
 		Assert.True(omc.elements[2].GetComponent<OptionsMenuOneControl>().selected);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void TheStartWalksFromTheLogoThroughNewGameIntoTheFirstLevel()
+	{
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Scenes.Walk(log);
+		Assert.Contains("NewGame highlighted", log.ToString());
+		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+		Assert.Equal(new[] { 1f, 3f }, new[] { PlayerPrefs.GetFloat("poceo"), PlayerPrefs.GetFloat("levelToLoad") });
+		Assert.Equal("German", PlayerPrefs.GetString("Language"));
+		Assert.Empty(Simulation.Errors);
+	}
 }
