@@ -113,7 +113,7 @@ public class MenusTests : Host
 
 	// A level's pause menu: MainMenuControls and PauseGame on one object; entries Resume, Options,
 	// Reload, MainMenu under the hidden elements; an options screen of four rows.
-	static ButtonControls[] PauseMenu(out PauseGame pause)
+	static PauseGame PauseMenu()
 	{
 		GameObject go = Scenes.Obj("PauseMenu", null, 960, 540);
 		GameObject elements = Scenes.Obj("Elements", go, 960, 540);
@@ -137,11 +137,11 @@ public class MenusTests : Host
 		mmc.pauseMenu = true;
 		mmc.elements = entries;
 		mmc.optionsMenu = screen;
-		pause = go.AddComponent<PauseGame>();
+		PauseGame pause = go.AddComponent<PauseGame>();
 		pause.elements = elements;
 		pause.optionsMenu = screen;
 		Options(screen, true, elements, 4);	// updated after PauseGame, which leaves it Escape
-		return b;
+		return pause;
 	}
 
 	[Fact]
@@ -168,8 +168,7 @@ public class MenusTests : Host
 		Run(2.5f);
 		Assert.Equal("ACT II - Level I", loads[loads.Count - 1]);
 
-		PauseGame pause;
-		PauseMenu(out pause);
+		PauseMenu();
 		Run(0.1f);
 		Tap(KeyCode.Escape);
 		Scenes.Key(KeyCode.S);
@@ -179,7 +178,7 @@ public class MenusTests : Host
 		Run(2.5f);
 		Assert.Equal(new[] { "ACT II - Level I", "ACT II - Level I" }, loads.GetRange(loads.Count - 2, 2));
 
-		PauseMenu(out pause);
+		PauseMenu();
 		Run(0.1f);
 		Tap(KeyCode.Escape);
 		for (int i = 0; i < 3; i++) Scenes.Key(KeyCode.S);
@@ -233,8 +232,7 @@ public class MenusTests : Host
 	[Fact]
 	public void EscapePausesAndResumesButIsLeftToAnOpenOptionsScreen()
 	{
-		PauseGame pause;
-		ButtonControls[] b = PauseMenu(out pause);
+		PauseGame pause = PauseMenu();
 		Time.timeScale = 0.5f;
 		Run(0.1f);
 		Tap(KeyCode.Escape);
@@ -297,8 +295,7 @@ public class MenusTests : Host
 
 		SceneManager.LoadScene(6);
 		Simulation.Step();
-		PauseGame pause;
-		GameObject screen = PauseMenu(out pause)[1].optionsMenu;
+		GameObject screen = PauseMenu().optionsMenu;
 		label = Fullscreen(screen.GetComponent<OptionsMainController>().elements[0]);
 		Run(0.1f);
 		Tap(KeyCode.Escape);
