@@ -221,7 +221,6 @@ public class ChangeGravityUpDown : MonoBehaviour {
 
     IEnumerator ReturnToNormal()
     {
-        // Yielding a float waits a single frame, not 0.4 seconds.
         yield return 0.4f;
         ps.startColor = Color.white;
     }

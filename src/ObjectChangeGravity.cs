@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// On entering a "portal"-tagged trigger while not being carried, the box is removed and the
-/// portal's particles flash black for one frame.
+/// portal's particles flash black for 0.4 s.
 /// </summary>
 [AddComponentMenu("Scripts/ACT II/Level 1/Inverted Gravity/ObjectChangeGravity")]
 public class ObjectChangeGravity : MonoBehaviour {

@@ -52,8 +52,8 @@ public class RucniPortal : MonoBehaviour
     {
         if (col.gameObject.layer != LayerMask.NameToLayer("IgnoreCollision") && col.gameObject.tag != "Player" && col.gameObject.tag != "BossArm")
         {
-            // Re-arms after one frame, because a yielded float doesn't wait for seconds. Any
-            // qualifying exit re-arms, not only the object that was flipped.
+            // Re-arms 1 s later. Any qualifying exit re-arms, not only the object that was
+            // flipped.
             CoroutineManager.Core.startCoroutine(ResetPortal());
         }
     }

@@ -570,4 +570,38 @@ public class PlayerTests : Host
 		Assert.Equal(Color.white, glow.startColor);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C10_CarriedHandheldPortalFlipsFallingBoxesButNotThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		GameObject item = PortalItem(new Vector3(0.5f, 0, 0));
+		RucniPortal portal = item.GetComponentInChildren<RucniPortal>();
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(1.5f);
+		Assert.True(portal.activated);
+		Assert.False(item.GetComponent<BoxCollider2D>().enabled);
+
+		Rigidbody2D[] boxes = new Rigidbody2D[3];
+		float[] xs = { 0.7f, -0.9f, 0.7f };
+		for (int i = 0; i < 3; i++)
+		{
+			boxes[i] = Box(new Vector3(xs[i], 1.5f, 0), 1).GetComponent<Rigidbody2D>();
+			Child(boxes[i].gameObject, "Dust", Vector3.zero, typeof(ParticleSystem));
+			if (i == 0)
+			{
+				for (int f = 0; f < 60 && boxes[0].gravityScale > 0; f++) Simulation.Step();
+				Assert.Equal(100, boxes[0].GetComponentInChildren<ParticleSystem>().particleCount);
+				while (boxes[0].transform.position.y < 0.8f) Simulation.Step();
+			}
+			else Run(i == 1 ? 1.2f : 0.5f);
+		}
+		// Re-armed only 1 s after the first box left.
+		Assert.Equal(new[] { -1f, 1f, -1f }, System.Array.ConvertAll(boxes, b => b.gravityScale));
+		// Mistake: the player, inside the portal all along, keeps its gravity.
+		Assert.Equal(1f, pb.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.Empty(Simulation.Errors);
+	}
 }
