@@ -604,4 +604,71 @@ public class PlayerTests : Host
 		Assert.Equal(1f, pb.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	static PortalActivator ShownBy(float x, GameObject source)
+	{
+		GameObject shown = Trigger("Portal" + x, new Vector3(x, 3, 0), new Vector2(1, 1), typeof(SpriteRenderer));
+		PortalActivator pa = shown.AddComponent<PortalActivator>();
+		pa.particle = Child(shown, "Particles", Vector3.zero);
+		if (source.GetComponent<SwitchActivator>() != null) pa.switchHandle = source;
+		else if (source.GetComponent<PushGroundButton>() != null) pa.button = source;
+		else pa.rucniPortal = source;
+		return pa;
+	}
+
+	static bool Shown(PortalActivator pa)
+	{
+		bool on = pa.GetComponent<SpriteRenderer>().enabled;
+		Assert.Equal(on, pa.GetComponent<Collider2D>().enabled);
+		Assert.Equal(on, pa.particle.activeSelf);
+		return on;
+	}
+
+	[Fact]
+	public void C11_PortalsFollowTheirLeverButtonOrHandheldPortalAFrameLater()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		GameObject lever = Trigger("Lever", Vector3.zero, new Vector2(1, 1), typeof(AudioSource), typeof(SwitchActivator), typeof(pzl2_blackAndWhitePortal));
+		SwitchActivator sa = lever.GetComponent<SwitchActivator>();
+		sa.handle = Child(lever, "Handle", Vector3.zero).transform;
+		sa.leverOn = sa.leverOff = lever.GetComponent<AudioSource>();
+		pzl2_blackAndWhitePortal pair = lever.GetComponent<pzl2_blackAndWhitePortal>();
+		pair.blackPortal = Make("Black", new Vector3(0, 5, 0));
+		pair.whitePortal = Make("White", new Vector3(1, 5, 0));
+		GameObject button = Trigger("Button", new Vector3(2.5f, -0.4f, 0), new Vector2(1, 0.2f), typeof(SpriteRenderer), typeof(AudioSource), typeof(PushGroundButton));
+		GameObject item = PortalItem(new Vector3(5.5f, 0, 0));
+		PortalActivator byLever = ShownBy(0, lever), byButton = ShownBy(2.5f, button), byItem = ShownBy(5.5f, item);
+		Run(0.5f);
+		Assert.False(Shown(byLever) || Shown(byButton) || Shown(byItem));
+		Assert.True(pair.blackPortal.activeSelf && !pair.whitePortal.activeSelf);
+
+		Input.PressKey(KeyCode.E);
+		Simulation.Step();
+		Input.ReleaseKey(KeyCode.E);
+		Assert.True(sa.activated);
+		Assert.False(Shown(byLever));
+		Simulation.Step();
+		Assert.True(Shown(byLever));
+		Assert.True(!pair.blackPortal.activeSelf && pair.whitePortal.activeSelf);
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.False(Shown(byLever));
+		Assert.True(pair.blackPortal.activeSelf);
+
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 2.5f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		Assert.True(Shown(byButton));
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 4.8f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		Assert.False(Shown(byButton));
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.True(Shown(byItem));
+		Assert.Empty(Simulation.Errors);
+	}
 }
