@@ -671,4 +671,33 @@ public class PlayerTests : Host
 		Assert.True(Shown(byItem));
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C12_ForcefieldKicksAFallingBoxUpOnceButNeverThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Forcefield field = Trigger("Field", new Vector3(3, 1.5f, 0), new Vector2(2, 3), typeof(Forcefield)).GetComponent<Forcefield>();
+		field.direction = "up";
+		field.strength = 500;
+		Rigidbody2D crate = Make("Box", new Vector3(3, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).GetComponent<Rigidbody2D>();
+		float before = 0;
+		while (crate.velocity.y <= before)
+		{
+			before = crate.velocity.y;
+			Simulation.Step();
+		}
+		// One impulse of strength × the fixed step, less one step of gravity.
+		Assert.Equal(10f - 0.196f, crate.velocity.y - before, 2);
+
+		// Mistake: the player walks through untouched (its hands carry its tag, as the field's
+		// own check expects of every player collider).
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.GetComponentInChildren<LedgeChecker>().tag = "Player";
+		Input.SetAxis("Horizontal", 1);
+		Run(1f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(pb.transform.position.x > 4f);
+		Assert.Equal(0f, pb.transform.position.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
 }
