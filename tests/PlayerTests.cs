@@ -700,4 +700,54 @@ public class PlayerTests : Host
 		Assert.Equal(0f, pb.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	// The main camera following the player, with its edge and the CameraDestroyPlayer zone.
+	static CameraFollowPlayer FollowCamera(GameObject player)
+	{
+		ChangeCameraSettings.offsetY = 1;
+		ChangeCameraSettings.oSize = 0;
+		ChangeCameraSettings.xAxisStatic = ChangeCameraSettings.yAxisStatic = -1000;
+		CameraFollowPlayer.followPlayerStatic = true;
+		Camera cam = MainCamera(new Vector3(0, 0, -10));
+		cam.gameObject.AddComponent<EdgeCollider2D>();
+		CameraFollowPlayer follow = cam.gameObject.AddComponent<CameraFollowPlayer>();
+		follow.Player = player;
+		follow.followSpeed = 2;
+		BoxCollider2D edge = Child(cam.gameObject, "Edge", Vector3.zero, typeof(BoxCollider2D), typeof(CameraDestroyPlayer)).GetComponent<BoxCollider2D>();
+		edge.size = new Vector2(6, 20);
+		edge.isTrigger = true;
+		return follow;
+	}
+
+	[Fact]
+	public void C13_CameraFollowsThePlayerAboveOrBelowAndItsEdgeKillsWhenItStops()
+	{
+		Ground(new Vector3(10, 2, 0), new Vector2(40, 1));
+		Ground(new Vector3(10, 5, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(new Vector3(10, 3, 0));
+		pb.canInvertGravity = true;
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject);
+		Transform cam = follow.transform;
+		Run(4f);
+		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Equal(4f, cam.position.y, 2);
+
+		// Inverted, the player stands on the ceiling at y 4 and the camera settles below it.
+		pb.GetComponent<Rigidbody2D>().gravityScale = -1;
+		PlayerBehaviour.invertedGravity = true;
+		Run(8f);
+		Assert.Equal(4f, pb.transform.position.y, 2);
+		Assert.Equal(3f, cam.position.y, 2);
+
+		// Past the camera's limit it stops; walking out of its zone kills.
+		ChangeCameraSettings.xAxisStatic = 100;
+		Input.SetAxis("Horizontal", 1);
+		Run(0.3f);
+		Assert.False(PlayerBehaviour.dead);
+		Run(0.4f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Empty(Simulation.Errors);
+	}
 }
