@@ -570,4 +570,184 @@ public class PlayerTests : Host
 		Assert.Equal(Color.white, glow.startColor);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C10_CarriedHandheldPortalFlipsFallingBoxesButNotThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		GameObject item = PortalItem(new Vector3(0.5f, 0, 0));
+		RucniPortal portal = item.GetComponentInChildren<RucniPortal>();
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(1.5f);
+		Assert.True(portal.activated);
+		Assert.False(item.GetComponent<BoxCollider2D>().enabled);
+
+		Rigidbody2D[] boxes = new Rigidbody2D[3];
+		float[] xs = { 0.7f, -0.9f, 0.7f };
+		for (int i = 0; i < 3; i++)
+		{
+			boxes[i] = Box(new Vector3(xs[i], 1.5f, 0), 1).GetComponent<Rigidbody2D>();
+			Child(boxes[i].gameObject, "Dust", Vector3.zero, typeof(ParticleSystem));
+			if (i == 0)
+			{
+				for (int f = 0; f < 60 && boxes[0].gravityScale > 0; f++) Simulation.Step();
+				Assert.Equal(100, boxes[0].GetComponentInChildren<ParticleSystem>().particleCount);
+				while (boxes[0].transform.position.y < 0.8f) Simulation.Step();
+			}
+			else Run(i == 1 ? 1.2f : 0.5f);
+		}
+		// Re-armed only 1 s after the first box left.
+		Assert.Equal(new[] { -1f, 1f, -1f }, System.Array.ConvertAll(boxes, b => b.gravityScale));
+		// Mistake: the player, inside the portal all along, keeps its gravity.
+		Assert.Equal(1f, pb.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static PortalActivator ShownBy(float x, GameObject source)
+	{
+		GameObject shown = Trigger("Portal" + x, new Vector3(x, 3, 0), new Vector2(1, 1), typeof(SpriteRenderer));
+		PortalActivator pa = shown.AddComponent<PortalActivator>();
+		pa.particle = Child(shown, "Particles", Vector3.zero);
+		if (source.GetComponent<SwitchActivator>() != null) pa.switchHandle = source;
+		else if (source.GetComponent<PushGroundButton>() != null) pa.button = source;
+		else pa.rucniPortal = source;
+		return pa;
+	}
+
+	static bool Shown(PortalActivator pa)
+	{
+		bool on = pa.GetComponent<SpriteRenderer>().enabled;
+		Assert.Equal(on, pa.GetComponent<Collider2D>().enabled);
+		Assert.Equal(on, pa.particle.activeSelf);
+		return on;
+	}
+
+	[Fact]
+	public void C11_PortalsFollowTheirLeverButtonOrHandheldPortalAFrameLater()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		GameObject lever = Trigger("Lever", Vector3.zero, new Vector2(1, 1), typeof(AudioSource), typeof(SwitchActivator), typeof(pzl2_blackAndWhitePortal));
+		SwitchActivator sa = lever.GetComponent<SwitchActivator>();
+		sa.handle = Child(lever, "Handle", Vector3.zero).transform;
+		sa.leverOn = sa.leverOff = lever.GetComponent<AudioSource>();
+		pzl2_blackAndWhitePortal pair = lever.GetComponent<pzl2_blackAndWhitePortal>();
+		pair.blackPortal = Make("Black", new Vector3(0, 5, 0));
+		pair.whitePortal = Make("White", new Vector3(1, 5, 0));
+		GameObject button = Trigger("Button", new Vector3(2.5f, -0.4f, 0), new Vector2(1, 0.2f), typeof(SpriteRenderer), typeof(AudioSource), typeof(PushGroundButton));
+		GameObject item = PortalItem(new Vector3(5.5f, 0, 0));
+		PortalActivator byLever = ShownBy(0, lever), byButton = ShownBy(2.5f, button), byItem = ShownBy(5.5f, item);
+		Run(0.5f);
+		Assert.False(Shown(byLever) || Shown(byButton) || Shown(byItem));
+		Assert.True(pair.blackPortal.activeSelf && !pair.whitePortal.activeSelf);
+
+		Input.PressKey(KeyCode.E);
+		Simulation.Step();
+		Input.ReleaseKey(KeyCode.E);
+		Assert.True(sa.activated);
+		Assert.False(Shown(byLever));
+		Simulation.Step();
+		Assert.True(Shown(byLever));
+		Assert.True(!pair.blackPortal.activeSelf && pair.whitePortal.activeSelf);
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.False(Shown(byLever));
+		Assert.True(pair.blackPortal.activeSelf);
+
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 2.5f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		Assert.True(Shown(byButton));
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 4.8f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		Assert.False(Shown(byButton));
+		Tap(KeyCode.E);
+		Simulation.Step();
+		Assert.True(Shown(byItem));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C12_ForcefieldKicksAFallingBoxUpOnceButNeverThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Forcefield field = Trigger("Field", new Vector3(3, 1.5f, 0), new Vector2(2, 3), typeof(Forcefield)).GetComponent<Forcefield>();
+		field.direction = "up";
+		field.strength = 500;
+		Rigidbody2D crate = Make("Box", new Vector3(3, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).GetComponent<Rigidbody2D>();
+		float before = 0;
+		while (crate.velocity.y <= before)
+		{
+			before = crate.velocity.y;
+			Simulation.Step();
+		}
+		// One impulse of strength × the fixed step, less one step of gravity.
+		Assert.Equal(10f - 0.196f, crate.velocity.y - before, 2);
+
+		// Mistake: the player walks through untouched (its hands carry its tag, as the field's
+		// own check expects of every player collider).
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		pb.GetComponentInChildren<LedgeChecker>().tag = "Player";
+		Input.SetAxis("Horizontal", 1);
+		Run(1f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(pb.transform.position.x > 4f);
+		Assert.Equal(0f, pb.transform.position.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	// The main camera following the player, with its edge and the CameraDestroyPlayer zone.
+	static CameraFollowPlayer FollowCamera(GameObject player)
+	{
+		ChangeCameraSettings.offsetY = 1;
+		ChangeCameraSettings.oSize = 0;
+		ChangeCameraSettings.xAxisStatic = ChangeCameraSettings.yAxisStatic = -1000;
+		CameraFollowPlayer.followPlayerStatic = true;
+		Camera cam = MainCamera(new Vector3(0, 0, -10));
+		cam.gameObject.AddComponent<EdgeCollider2D>();
+		CameraFollowPlayer follow = cam.gameObject.AddComponent<CameraFollowPlayer>();
+		follow.Player = player;
+		follow.followSpeed = 2;
+		BoxCollider2D edge = Child(cam.gameObject, "Edge", Vector3.zero, typeof(BoxCollider2D), typeof(CameraDestroyPlayer)).GetComponent<BoxCollider2D>();
+		edge.size = new Vector2(6, 20);
+		edge.isTrigger = true;
+		return follow;
+	}
+
+	[Fact]
+	public void C13_CameraFollowsThePlayerAboveOrBelowAndItsEdgeKillsWhenItStops()
+	{
+		Ground(new Vector3(10, 2, 0), new Vector2(40, 1));
+		Ground(new Vector3(10, 5, 0), new Vector2(40, 1));
+		PlayerBehaviour pb = Walker(new Vector3(10, 3, 0));
+		pb.canInvertGravity = true;
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject);
+		Transform cam = follow.transform;
+		Run(4f);
+		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Equal(4f, cam.position.y, 2);
+
+		// Inverted, the player stands on the ceiling at y 4 and the camera settles below it.
+		pb.GetComponent<Rigidbody2D>().gravityScale = -1;
+		PlayerBehaviour.invertedGravity = true;
+		Run(8f);
+		Assert.Equal(4f, pb.transform.position.y, 2);
+		Assert.Equal(3f, cam.position.y, 2);
+
+		// Past the camera's limit it stops; walking out of its zone kills.
+		ChangeCameraSettings.xAxisStatic = 100;
+		Input.SetAxis("Horizontal", 1);
+		Run(0.3f);
+		Assert.False(PlayerBehaviour.dead);
+		Run(0.4f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Empty(Simulation.Errors);
+	}
 }
