@@ -73,14 +73,20 @@ public class PuzzlesTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
-	[Fact]
-	public void TogglerSpringsBackAfterASecondAndATimedLeverTurnsOffAtItsTime()
+	static SwitchToggler Toggler(Vector3 at)
 	{
-		GameObject go = Trigger("Toggler", Vector3.zero, new Vector2(2, 2), typeof(SwitchToggler));
+		GameObject go = Trigger("Toggler", at, new Vector2(2, 2), typeof(SwitchToggler));
 		SwitchToggler toggler = go.GetComponent<SwitchToggler>();
 		toggler.handle = Child(go, "Handle", Vector3.zero).transform;
 		toggler.leverOn = go.AddComponent<AudioSource>();
 		toggler.leverOff = Child(go, "LeverOff", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		return toggler;
+	}
+
+	[Fact]
+	public void TogglerSpringsBackAfterASecondAndATimedLeverTurnsOffAtItsTime()
+	{
+		SwitchToggler toggler = Toggler(Vector3.zero);
 		GameObject player = Standing(Vector3.zero);
 		Pull(player, toggler);
 		Run(0.9f);
@@ -733,6 +739,128 @@ public class PuzzlesTests : Host
 		Run(0.2f);
 		Assert.Equal(5f, trick.transform.position.y, 1);
 		Assert.True(trick.swa.activated);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void LeverPlatformRisesWithItsKillZoneAndTheResetZoneHoldsItsLeverOff()
+	{
+		SwitchActivator swa = Lever(Vector3.zero);
+		GameObject platform = Make("Platform", new Vector3(5, 0, 0), typeof(Rigidbody2D), typeof(UpPlatform), typeof(pzl1_activateDeathTouch));
+		platform.GetComponent<Rigidbody2D>().isKinematic = true;
+		UpPlatform up = platform.GetComponent<UpPlatform>();
+		up.swa = swa;
+		up.speed = 2;
+		up.howHigh = 3;
+		GameObject killer = Make("DeathTouch", Vector3.zero);
+		platform.GetComponent<pzl1_activateDeathTouch>().deathTouch = killer;
+		Trigger("ResetZone", new Vector3(10, 0, 0), new Vector2(2, 2), typeof(ResetPlatformUp)).GetComponent<ResetPlatformUp>().platform = platform;
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		Assert.False(killer.activeSelf);
+		Pull(player, swa);
+		Run(2f);
+		Assert.InRange(platform.transform.position.y, 3f, 3.1f);
+		Assert.True(killer.activeSelf);
+		Tap(KeyCode.E);
+		Run(2f);
+		Assert.InRange(platform.transform.position.y, -0.1f, 0f);
+		Assert.False(killer.activeSelf);
+
+		Pull(player, swa);
+		player.transform.position = new Vector3(10, 0, 0);
+		Run(0.5f);
+		Assert.False(swa.activated);
+		Pull(player, swa);
+		Run(0.5f);
+		Assert.True(swa.activated);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void PatrolBoatCarriesItsRiderThereAndBackAndTheRowingBoatGetsOnePushAPull()
+	{
+		SwitchToggler there = Toggler(new Vector3(-10, 0, 0)), back = Toggler(new Vector3(-20, 0, 0)), oar = Toggler(new Vector3(-30, 0, 0));
+		GameObject boat = Make("Boat", Vector3.zero, typeof(Rigidbody2D), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(PatrolOnSwitch));
+		boat.GetComponent<Rigidbody2D>().isKinematic = true;
+		boat.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
+		PatrolOnSwitch patrol = boat.GetComponent<PatrolOnSwitch>();
+		patrol.switch1 = there.gameObject;
+		patrol.switch2 = back.gameObject;
+		patrol.speed = 2;
+		patrol.offsetX = 5;
+		GameObject rider = PlayerBody(new Vector3(0, 1, 0));
+		RowingBoat rowing = Make("RowingBoat", new Vector3(0, 20, 0), typeof(Rigidbody2D), typeof(RowingBoat)).GetComponent<RowingBoat>();
+		rowing.GetComponent<Rigidbody2D>().gravityScale = 0;
+		rowing.swt = oar;
+		rowing.force = new Vector2(2, 0);
+		GameObject player = Standing(new Vector3(0, -10, 0));
+		Run(0.5f);
+		Pull(player, there);
+		Run(3f);
+		Assert.Equal(5f, boat.transform.position.x, 1);
+		Assert.Equal(5f, rider.transform.position.x, 1);
+		Pull(player, back);
+		Run(3f);
+		Assert.Equal(0f, boat.transform.position.x, 1);
+		Assert.Equal(0f, rider.transform.position.x, 1);
+
+		Pull(player, oar);
+		Run(1f);
+		Assert.Equal(2f, rowing.GetComponent<Rigidbody2D>().velocity.x);
+		Run(1f);
+		Tap(KeyCode.E);
+		Run(0.5f);
+		Assert.Equal(4f, rowing.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void AutonomousPlatformsShuttleAndTouchedOnesReachTheirTargets()
+	{
+		Rigidbody2D shuttle = Make("Shuttle", Vector3.zero, typeof(Rigidbody2D), typeof(PlatformRandomMovement)).GetComponent<Rigidbody2D>();
+		PlatformRandomMovement prm = shuttle.GetComponent<PlatformRandomMovement>();
+		prm.movingY = true;
+		prm.offset = 3;
+		prm.speed = 2;
+		Rigidbody2D updown = Make("UpDown", new Vector3(10, 0, 0), typeof(Rigidbody2D), typeof(UpDownPlatform)).GetComponent<Rigidbody2D>();
+		UpDownPlatform udp = updown.GetComponent<UpDownPlatform>();
+		udp.lowY = udp.speed = 2;
+		udp.waitForUp = udp.waitForDown = 1.5f;
+		udp.start = true;
+		shuttle.isKinematic = updown.isKinematic = true;
+		TwoWayPatrol patrol = Make("Patrol", new Vector3(20, 0, 0), typeof(TwoWayPatrol)).GetComponent<TwoWayPatrol>();
+		patrol.Spot1 = Make("Spot1", new Vector3(23, 0, 0));
+		patrol.Spot2 = Make("Spot2", new Vector3(20, 0, 0));
+		patrol.speed = 3;
+		GameObject next = Make("Next", new Vector3(40, -5, 0)), ramp = Make("Ramp", new Vector3(50, 0, 0));
+		RisingPlatform rising = Trigger("Rising", new Vector3(30, 0, 0), Vector2.one, typeof(RisingPlatform)).GetComponent<RisingPlatform>();
+		rising.nextPlatform = next;
+		rising.yOffset = 2;
+		RampUp rampUp = Trigger("RampUp", new Vector3(30, 0, 0), Vector2.one, typeof(RampUp)).GetComponent<RampUp>();
+		rampUp.ramp = ramp;
+		rampUp.pos = new Vector3(50, 4, 0);
+		rampUp.speed = 20;
+		GameObject player = Standing(new Vector3(30, 0, 0));
+		// Each end counts only once the other end has been reached.
+		float[] low = { 3, 0 }, high = { 0, -2 };
+		int spots = 0;
+		for (int i = 0; i < 600; i++)
+		{
+			Simulation.Step();
+			for (int p = 0; p < 2; p++)
+			{
+				float y = (p == 0 ? shuttle : updown).transform.position.y;
+				if (p == 1 || high[0] > 3) low[p] = Math.Min(low[p], y);
+				if (p == 0 || low[1] < -2) high[p] = Math.Max(high[p], y);
+			}
+			if (patrol.transform.position == patrol.Spot1.transform.position) spots |= 1;
+			if (spots == 1 && patrol.transform.position == patrol.Spot2.transform.position) spots |= 2;
+		}
+		Assert.Equal(new float[] { 0, -2, 3, 0 }, new[] { low[0], low[1], high[0], high[1] }, (a, b) => Math.Abs(a - b) < 0.1f);
+		Assert.Equal(3, spots);
+		Assert.Equal(2f, next.transform.position.y, 2);
+		Assert.Equal(4f, ramp.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
 }
