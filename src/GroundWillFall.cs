@@ -43,6 +43,7 @@ public class GroundWillFall : MonoBehaviour {
             lc = col.gameObject.GetComponentInChildren<LedgeChecker>();
 
             if (!once) {
+                once = true;
 
                 // For a player with negative gravity, the platform and its dust fall upward.
                 if (col.gameObject.GetComponent<Rigidbody2D>().gravityScale < 0) {

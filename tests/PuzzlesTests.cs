@@ -863,4 +863,121 @@ public class PuzzlesTests : Host
 		Assert.Equal(4f, ramp.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void SpikesSoundAsTheyComeUpAndATouchedPlatformMovesAfterItsTime()
+	{
+		GameObject spikes = Make("Spikes", Vector3.zero, typeof(AudioSource), typeof(OutOfGroundSpikesSoundEffect));
+		spikes.GetComponent<AudioSource>().clip = Sound("Spikes", 0.2f);
+		PlatformTweener spike = Tweened(Vector3.zero, Vector3.up);
+		spike.transform.parent = spikes.transform;
+		spike.timeOne = spike.timeTwo = 0.5f;
+		spike.shouldMove = true;
+		PlatformTweener pt = Tweened(new Vector3(10, 0, 0), Vector3.down);
+		BoxCollider2D box = pt.gameObject.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(3, 1);
+		box.isTrigger = true;
+		pt.gameObject.AddComponent<Otherworld_fallCombination>().time = 1;
+		GameObject killer = Make("Killer", Vector3.zero, typeof(AudioSource), typeof(KillerPlatformHitGround));
+		PlayerBody(new Vector3(10, 0.5f, 0));
+		Run(0.9f);
+		Assert.False(spikes.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(0f, pt.transform.position.y);
+		Run(0.2f);
+		Assert.True(spikes.GetComponent<AudioSource>().isPlaying);
+		Run(0.4f);
+		Assert.True(pt.transform.position.y < -0.1f);
+
+		killer.SendMessage("PlayAudio");
+		Assert.True(killer.GetComponent<AudioSource>().isPlaying);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void RingSlotsMoveOneSlotEveryFourSecondsRenamedAndCarryTheirRider()
+	{
+		GameObject ring = Make("Ring", Vector3.zero, typeof(CircleSvastikasBehaviour));
+		for (int i = 0; i < 8; i++)
+		{
+			double a = i * Math.PI / 4;
+			Child(ring, i.ToString(), new Vector3(4 * (float)Math.Cos(a), 4 * (float)Math.Sin(a), 0), typeof(CircleSvastikas)).AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.5f);
+		}
+		Transform first = ring.transform.GetChild(0), last = ring.transform.GetChild(7);
+		GameObject rider = PlayerBody(new Vector3(4, 0.75f, 0));
+		Run(0.45f);
+		Assert.Equal("0", first.name);
+		Run(0.1f);
+		Assert.Equal(new[] { "1", "0" }, new[] { first.name, last.name });
+		Run(4f);
+		Assert.Equal(new[] { "2", "1" }, new[] { first.name, last.name });
+		Assert.Equal(4f, last.position.x, 1);
+		Assert.Equal(2.83f, first.position.x, 1);
+		Assert.Equal(2.83f, rider.transform.position.x, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void CrumblingGroundShakesFallsOnceAndDropsThePlayerHangingFromIt()
+	{
+		GameObject ground = Make("Crumbling", Vector3.zero, typeof(Rigidbody2D), typeof(ParticleSystem), typeof(GroundWillFall));
+		ground.AddComponent<BoxCollider2D>().size = new Vector2(3, 0.5f);
+		ground.GetComponent<GroundWillFall>().fallDelay = 2;
+		BoxCollider2D ledge = Child(ground, "Climbable", new Vector3(1.7f, -0.2f, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+		ledge.size = new Vector2(0.2f, 0.2f);
+		ledge.isTrigger = true;
+		GameObject player = Player(new Vector3(0, 1, 0));
+		Run(0.5f);
+		Assert.True(ground.GetComponent<ParticleSystem>().isPlaying);
+
+		// A hop and a second landing, then the player hangs from the ledge.
+		Tap(KeyCode.Space);
+		Run(0.8f);
+		player.transform.position = ledge.transform.position - new Vector3(0.3f, 0.45f, 0);
+		Run(0.5f);
+		Assert.True(LedgeChecker.grabbedLedge);
+		Assert.True(ground.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.Equal(0f, ground.transform.position.y, 1);
+		Run(0.5f);
+		Assert.False(ground.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(ground.GetComponent<BoxCollider2D>().enabled);
+		Run(0.3f);
+		Assert.False(LedgeChecker.grabbedLedge);
+		Assert.True(player.GetComponent<Rigidbody2D>().velocity.y < 0);
+		Assert.True(ground.transform.position.y < -0.5f);
+		// The second landing queued no second fall.
+		Assert.False(CoroutineManager.Core.hasCoroutines());
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void TutorialShowsFreezesAndSilencesThePlayerUntilE()
+	{
+		Image image = UI<Image>("ShiftTutorial", Vector3.zero);
+		TutorialEventManager tutorial = image.gameObject.AddComponent<TutorialEventManager>();
+		tutorial.pauseObj = Make("Pause", Vector3.zero);
+		ACTITutorials zone = Trigger("Tutorials", new Vector3(5, 0, 0), new Vector2(2, 2), typeof(ACTITutorials)).GetComponent<ACTITutorials>();
+		zone.showShift = true;
+		zone.shift = tutorial;
+		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		GameObject player = Player(Vector3.zero);
+		Run(0.5f);
+		Assert.False(image.enabled);
+		player.transform.position = zone.transform.position;
+		Run(0.2f);
+		Assert.True(image.enabled);
+		Assert.False(tutorial.pauseObj.activeSelf);
+		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.False(player.GetComponent<AudioSource>().enabled);
+		Input.SetAxis("Horizontal", 1);
+		Run(0.5f);
+		Assert.Equal(5f, player.transform.position.x, 2);
+
+		Tap(KeyCode.E);
+		Assert.False(tutorial.gameObject.activeSelf);
+		Assert.True(tutorial.pauseObj.activeSelf);
+		Assert.True(player.GetComponent<AudioSource>().enabled);
+		Run(0.5f);
+		Assert.True(player.transform.position.x > 5.5f);
+		Assert.Empty(Simulation.Errors);
+	}
 }
