@@ -7,26 +7,50 @@ using Xunit;
 // E. Puzzles, switches and machines, run through the game's own scripts.
 public class PuzzlesTests : Host
 {
-	/// <summary>A lever: a trigger with SwitchActivator, its handle and its two sounds.</summary>
+	static Vector3 V(float x, float y = 0) { return new Vector3(x, y, 0); }
+
+	// An object with the given components, then T (returned).
+	static T Add<T>(string name, Vector3 at, params Type[] before) where T : Component
+	{
+		return Make(name, at, before).AddComponent<T>();
+	}
+
+	// A 2x2 trigger with the given components, then T (returned).
+	static T Zone<T>(string name, Vector3 at, params Type[] before) where T : Component
+	{
+		return Trigger(name, at, new Vector2(2, 2), before).AddComponent<T>();
+	}
+
+	// A tagged body with a box, that stays where the host puts it.
+	static GameObject Held(string tag, Vector3 at, bool trigger = false)
+	{
+		GameObject go = Make(tag, at, typeof(Rigidbody2D));
+		go.tag = tag;
+		go.GetComponent<Rigidbody2D>().isKinematic = true;
+		go.AddComponent<BoxCollider2D>().isTrigger = trigger;
+		return go;
+	}
+
+	// A lever with its handle and its two sounds.
 	static SwitchActivator Lever(Vector3 at)
 	{
-		GameObject go = Trigger("Lever", at, new Vector2(2, 2), typeof(SwitchActivator));
-		SwitchActivator swa = go.GetComponent<SwitchActivator>();
-		swa.handle = Child(go, "Handle", Vector3.zero).transform;
-		swa.leverOn = Child(go, "LeverOn", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
-		swa.leverOff = Child(go, "LeverOff", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		SwitchActivator swa = Zone<SwitchActivator>("Lever", at);
+		swa.handle = Child(swa.gameObject, "Handle", Vector3.zero).transform;
+		swa.leverOn = Add<AudioSource>("LeverOn", at);
+		swa.leverOff = Add<AudioSource>("LeverOff", at);
 		return swa;
 	}
 
-	/// <summary>A player body that stays where the host puts it.</summary>
-	static GameObject Standing(Vector3 at)
+	static SwitchToggler Toggler(Vector3 at)
 	{
-		GameObject player = PlayerBody(at);
-		player.GetComponent<Rigidbody2D>().isKinematic = true;
-		return player;
+		SwitchToggler toggler = Zone<SwitchToggler>("Toggler", at);
+		toggler.handle = Child(toggler.gameObject, "Handle", Vector3.zero).transform;
+		toggler.leverOn = Add<AudioSource>("LeverOn", at);
+		toggler.leverOff = Add<AudioSource>("LeverOff", at);
+		return toggler;
 	}
 
-	/// <summary>Moves the player onto a lever and pulls it with E.</summary>
+	// Moves the player onto a lever and pulls it with E.
 	static void Pull(GameObject player, Component lever)
 	{
 		player.transform.position = lever.transform.position;
@@ -35,21 +59,20 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void LeverTogglesWithEWithOneSoundAndEventEachAndAOneTimeLeverLocks()
+	public void LeverTogglesOnEAndOneTimeLeverLocks()
 	{
 		SwitchActivator swa = Lever(Vector3.zero);
 		Transform icon = Child(swa.gameObject, "E", Vector3.up, typeof(SpriteRenderer), typeof(PickableE)).transform;
 		int on = 0, off = 0;
 		swa.SwitchActivated += () => on++;
 		swa.SwitchDisabled += () => off++;
-		GameObject player = Standing(new Vector3(5, 0, 0));
+		GameObject player = Held("Player", V(5));
 		Run(0.5f);
 		Assert.Equal(0f, icon.localScale.x, 2);
 
 		Pull(player, swa);
 		Run(3f);
-		Assert.True(swa.activated);
-		Assert.True(swa.leverOn.isPlaying);
+		Assert.True(swa.activated && swa.leverOn.isPlaying);
 		Assert.Equal(0.7f, swa.handle.localPosition.x, 1);
 		Assert.Equal(1f, icon.localScale.x, 2);
 		Tap(KeyCode.E);
@@ -60,7 +83,7 @@ public class PuzzlesTests : Host
 		Assert.Equal(new[] { 1, 1 }, new[] { on, off });
 
 		// A one-time lever locks after its first pull and hides its icon; E does nothing more.
-		SwitchActivator once = Lever(new Vector3(10, 0, 0));
+		SwitchActivator once = Lever(V(10));
 		once.oneTimeLever = true;
 		icon = Child(once.gameObject, "E", Vector3.up, typeof(SpriteRenderer), typeof(PickableE)).transform;
 		Pull(player, once);
@@ -73,21 +96,11 @@ public class PuzzlesTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
-	static SwitchToggler Toggler(Vector3 at)
-	{
-		GameObject go = Trigger("Toggler", at, new Vector2(2, 2), typeof(SwitchToggler));
-		SwitchToggler toggler = go.GetComponent<SwitchToggler>();
-		toggler.handle = Child(go, "Handle", Vector3.zero).transform;
-		toggler.leverOn = go.AddComponent<AudioSource>();
-		toggler.leverOff = Child(go, "LeverOff", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
-		return toggler;
-	}
-
 	[Fact]
-	public void TogglerSpringsBackAfterASecondAndATimedLeverTurnsOffAtItsTime()
+	public void TogglerSpringsBackAndTimedLeverTurnsOff()
 	{
 		SwitchToggler toggler = Toggler(Vector3.zero);
-		GameObject player = Standing(Vector3.zero);
+		GameObject player = Held("Player", Vector3.zero);
 		Pull(player, toggler);
 		Run(0.9f);
 		Assert.True(toggler.activated);
@@ -95,122 +108,106 @@ public class PuzzlesTests : Host
 		Assert.False(toggler.activated);
 		Assert.True(toggler.leverOff.isPlaying);
 
-		SwitchActivator timed = Lever(new Vector3(10, 0, 0));
+		SwitchActivator timed = Lever(V(10));
 		SwitchOnTimer timer = timed.gameObject.AddComponent<SwitchOnTimer>();
 		timer.finishTime = 2;
 		timer.timerAudio = timed.gameObject.AddComponent<AudioSource>();
 		Pull(player, timed);
 		Run(1.8f);
-		Assert.True(timed.activated);
-		Assert.True(timer.timerAudio.isPlaying);
+		Assert.True(timed.activated && timer.timerAudio.isPlaying);
 		Run(0.4f);
-		Assert.False(timed.activated);
-		Assert.False(timer.timerAudio.isPlaying);
+		Assert.False(timed.activated || timer.timerAudio.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
 
-	/// <summary>A floor button: a trigger with PushGroundButton, its sprite and its two clicks.</summary>
+	// A floor button with its sprite and its clicks.
 	static PushGroundButton Button(Vector3 at)
 	{
-		GameObject go = Trigger("Button", at, new Vector2(1, 0.5f), typeof(SpriteRenderer), typeof(AudioSource), typeof(PushGroundButton));
-		PushGroundButton pgb = go.GetComponent<PushGroundButton>();
+		PushGroundButton pgb = Trigger("Button", at, new Vector2(1, 0.5f), typeof(SpriteRenderer), typeof(AudioSource)).AddComponent<PushGroundButton>();
 		pgb.activated = Sound("Click", 0.2f);
 		pgb.deactivated = Sound("Unclick", 0.2f);
 		return pgb;
 	}
 
-	/// <summary>A body that stays where the host puts it, with a tag.</summary>
-	static GameObject Held(string tag, Vector3 at, bool trigger = false)
-	{
-		GameObject go = Make(tag, at, typeof(Rigidbody2D));
-		go.tag = tag;
-		go.GetComponent<Rigidbody2D>().isKinematic = true;
-		go.AddComponent<BoxCollider2D>().isTrigger = trigger;
-		return go;
-	}
-
 	[Fact]
-	public void FloorButtonsOpenDoorsWhileABodyRestsOnThemAndTheDestroyerCarriesThePlayer()
+	public void FloorButtonOpensDoorAndWallWhileABodyRestsOnIt()
 	{
 		PushGroundButton pgb = Button(Vector3.zero);
-		ButtonDoor door = Make("Door", new Vector3(3, 0, 0), typeof(ButtonDoor)).GetComponent<ButtonDoor>();
+		ButtonDoor door = Add<ButtonDoor>("Door", V(3));
 		door.groundSwitch = pgb.gameObject;
-		door.offset = new Vector3(0, 3, 0);
+		door.offset = V(0, 3);
 		door.upSpeed = door.downSpeed = 10;
-		GameObject wall = Make("Wall", new Vector3(6, 0, 0), typeof(EdgeCollider2D), typeof(ACTIISecretRoomDoorway));
+		EdgeCollider2D wall = Add<ACTIISecretRoomDoorway>("Wall", V(6), typeof(EdgeCollider2D)).GetComponent<EdgeCollider2D>();
 		wall.GetComponent<ACTIISecretRoomDoorway>().pressurePad = pgb;
 		AudioSource click = pgb.GetComponent<AudioSource>();
+		SpriteRenderer sr = pgb.GetComponent<SpriteRenderer>();
 
 		// Neither a trigger nor a Fluffball presses it.
-		GameObject fluffball = Held("Fluffball", new Vector3(0, 5, 0));
-		GameObject sensor = Held("Box", new Vector3(0, 5, 0), true);
+		GameObject fluffball = Held("Fluffball", V(0, 5)), sensor = Held("Box", V(0, 5), true);
 		Run(0.2f);
 		fluffball.transform.position = sensor.transform.position = Vector3.zero;
 		Run(1f);
-		Assert.False(pgb.pushed);
-		Assert.False(click.isPlaying);
+		Assert.False(pgb.pushed || click.isPlaying);
 
-		GameObject box = Held("Box", new Vector3(0, 5, 0));
+		GameObject box = Held("Box", V(0, 5));
 		Run(0.2f);
 		box.transform.position = Vector3.zero;
 		Run(2f);
 		Assert.True(pgb.pushed);
 		Assert.Equal(pgb.activated, click.clip);
-		Assert.Equal(new Color(0, 1, 107 / 255f), pgb.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(new Color(0, 1, 107 / 255f), sr.color);
 		Assert.Equal(3f, door.transform.position.y, 1);
-		Assert.False(wall.GetComponent<EdgeCollider2D>().enabled);
+		Assert.False(wall.enabled);
 
-		box.transform.position = new Vector3(0, 5, 0);
+		box.transform.position = V(0, 5);
 		Run(2f);
 		Assert.False(pgb.pushed);
 		Assert.Equal(pgb.deactivated, click.clip);
-		Assert.Equal(Color.white, pgb.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(Color.white, sr.color);
 		Assert.Equal(0f, door.transform.position.y, 1);
-		Assert.True(wall.GetComponent<EdgeCollider2D>().enabled);
+		Assert.True(wall.enabled);
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void LeverDoorFollowsItsLeverAndTheDestroyerCarriesThePlayerWithItsGrindOnlyWhileMoving()
+	public void DestroyerDoorFollowsItsLeverAndCarriesThePlayer()
 	{
 		// The level's CoroutineManager is there before the door, so ButtonDoorOnSwitch's Update
 		// runs after the door's own end/start timer and has the last word on toEnd.
 		Assert.NotNull(CoroutineManager.Core);
 		SwitchActivator swa = Lever(Vector3.zero);
-		GameObject go = Make("Destroyer", new Vector3(5, 0, 0), typeof(ButtonDoor), typeof(ButtonDoorOnSwitch));
-		go.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
-		ButtonDoor door = go.GetComponent<ButtonDoor>();
+		ButtonDoor door = Add<ButtonDoor>("Destroyer", V(5), typeof(ButtonDoorOnSwitch));
+		door.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
 		door.noNeedForButton = true;
-		door.offset = new Vector3(4, 0, 0);
+		door.offset = V(4);
 		door.upSpeed = door.downSpeed = 50;
-		go.GetComponent<ButtonDoorOnSwitch>().swa = swa;
-		DestroyerPlatformingSound grind = Make("Grind", Vector3.zero, typeof(AudioSource), typeof(DestroyerPlatformingSound)).GetComponent<DestroyerPlatformingSound>();
-		grind.buttonDoor = go;
+		door.GetComponent<ButtonDoorOnSwitch>().swa = swa;
+		DestroyerPlatformingSound grind = Add<DestroyerPlatformingSound>("Grind", Vector3.zero, typeof(AudioSource));
+		grind.buttonDoor = door.gameObject;
 		AudioSource sound = grind.GetComponent<AudioSource>();
-		GameObject rider = PlayerBody(new Vector3(5, 1.5f, 0));
-		GameObject player = Standing(new Vector3(0, 5, 0));
+		GameObject rider = PlayerBody(V(5, 1.5f)), player = Held("Player", V(0, 5));
 		Run(1f);
 		Assert.False(sound.isPlaying);
 
 		Pull(player, swa);
 		Run(0.5f);
 		Assert.True(sound.isPlaying);
-		Assert.Equal(go.transform, rider.transform.parent);
+		Assert.Equal(door.transform, rider.transform.parent);
 		Run(4f);
-		Assert.Equal(9f, go.transform.position.x, 1);
+		Assert.Equal(9f, door.transform.position.x, 1);
 		Assert.Equal(9f, rider.transform.position.x, 1);
 		Assert.False(sound.isPlaying);
 
 		Tap(KeyCode.E);
 		Run(4f);
-		Assert.Equal(5f, go.transform.position.x, 1);
+		Assert.Equal(5f, door.transform.position.x, 1);
 		Assert.Empty(Simulation.Errors);
 	}
 
-	/// <summary>A platform that PlatformTweener moves by offset and back, one second a leg.</summary>
+	// A platform tweened by offset and back, one second a leg.
 	static PlatformTweener Tweened(Vector3 at, Vector3 offset)
 	{
-		PlatformTweener pt = Make("Platform", at, typeof(PlatformTweener)).GetComponent<PlatformTweener>();
+		PlatformTweener pt = Add<PlatformTweener>("Platform", at);
 		pt.offset = offset;
 		pt.timeOne = pt.timeTwo = 1;
 		pt.koristiEasing = true;
@@ -219,23 +216,22 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void LeverShuttlesAPlatformAndTurnsACogThatStopWhenOffAndGoOnWhenOnAgain()
+	public void LeverShuttlesAPlatformAndTurnsACog()
 	{
 		SwitchActivator swa = Lever(Vector3.zero);
-		PlatformTweener pt = Tweened(new Vector3(5, 0, 0), new Vector3(0, 2, 0));
+		PlatformTweener pt = Tweened(V(5), V(0, 2));
 		int gone = 0;
 		pt.GoneDown += () => gone++;
 		pt.GoneUp += () => gone += 10;
-		ConstantlyRotate cog = Make("Cog", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
-		ConstantlyRotate gear = Make("Gear", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
+		ConstantlyRotate cog = Add<ConstantlyRotate>("Cog", Vector3.zero), gear = Add<ConstantlyRotate>("Gear", Vector3.zero);
 		cog.speed = gear.speed = 90;
 		gear.enabled = false;
-		ActivateOnSwitch aos = Make("Activator", Vector3.zero, typeof(ActivateOnSwitch)).GetComponent<ActivateOnSwitch>();
+		ActivateOnSwitch aos = Add<ActivateOnSwitch>("Activator", Vector3.zero);
 		aos.platformTween = pt;
 		aos.rotate = cog;
 		aos.rotateArray = new[] { gear };
 		aos.swa = swa;
-		GameObject player = Standing(new Vector3(0, 5, 0));
+		GameObject player = Held("Player", V(0, 5));
 		Run(1f);
 		Assert.Equal(0f, pt.transform.position.y);
 		Assert.Equal(0f, cog.transform.eulerAngles.z);
@@ -264,43 +260,40 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void EnteringAZoneStartsItsPlatformsRotatorsAndSound()
+	public void ZoneStartsPlatformsRotatorsAndSound()
 	{
-		PlatformTweener pt = Tweened(new Vector3(5, 0, 0), new Vector3(2, 0, 0));
-		ConstantlyRotate cog = Make("Cog", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
-		cog.speed = 90;
+		PlatformTweener pt = Tweened(V(5), V(2));
+		ConstantlyRotate cog = Add<ConstantlyRotate>("Cog", Vector3.zero);
 		cog.enabled = false;
-		ActivateOnTrigger zone = Trigger("Zone", Vector3.zero, new Vector2(2, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(ActivateOnTrigger)).GetComponent<ActivateOnTrigger>();
+		ActivateOnTrigger zone = Zone<ActivateOnTrigger>("Zone", Vector3.zero, typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
 		zone.pt = pt;
 		zone.cr = new[] { cog };
 		zone.audio = zone.GetComponent<AudioSource>();
-		GameObject player = Standing(new Vector3(0, 5, 0));
+		GameObject player = Held("Player", V(0, 5));
 		Run(1f);
 		Assert.Equal(5f, pt.transform.position.x);
 		Assert.False(zone.audio.isPlaying);
 
 		player.transform.position = Vector3.zero;
 		Run(0.6f);
-		Assert.True(cog.enabled);
+		Assert.True(cog.enabled && zone.audio.isPlaying);
 		Assert.InRange(pt.transform.position.x, 5.8f, 6.5f);
-		Assert.True(zone.audio.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void SwitchDoorRisesWithItsSoundAndTheDroppedObjectGoes()
+	public void SwitchDoorRisesAndDroppedObjectGoes()
 	{
 		SwitchActivator swa = Lever(Vector3.zero);
-		GameObject door = Make("Door", new Vector3(5, 0, 0));
-		DoorAndLanterns dal = Make("DoorAndLanterns", Vector3.zero, typeof(AudioSource), typeof(DoorAndLanterns)).GetComponent<DoorAndLanterns>();
+		GameObject door = Make("Door", V(5));
+		DoorAndLanterns dal = Add<DoorAndLanterns>("DoorAndLanterns", Vector3.zero, typeof(AudioSource));
 		dal.door = door;
 		dal.switchMechanic = swa.gameObject;
 		dal.GetComponent<AudioSource>().clip = Sound("Door", 4f);
-		GameObject dropped = Make("Dropped", Vector3.zero, typeof(DropOnSwitch));
+		GameObject dropped = Add<DropOnSwitch>("Dropped", Vector3.zero).gameObject;
 		dropped.GetComponent<DropOnSwitch>().lever = swa;
-		GameObject player = Standing(new Vector3(0, 5, 0));
 		Run(0.5f);
-		Pull(player, swa);
+		Pull(Held("Player", V(0, 5)), swa);
 		Run(1f);
 		Assert.False(dropped.activeSelf);
 		Assert.True(dal.GetComponent<AudioSource>().isPlaying);
@@ -315,7 +308,7 @@ public class PuzzlesTests : Host
 
 	static JapaneseGate Gate(Vector3 at, SwitchActivator swa, bool invert)
 	{
-		JapaneseGate gate = Make("Gate", at, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(JapaneseGate)).GetComponent<JapaneseGate>();
+		JapaneseGate gate = Add<JapaneseGate>("Gate", at, typeof(SpriteRenderer), typeof(BoxCollider2D));
 		gate.swa = swa;
 		gate.speed = 5;
 		gate.invertUsage = invert;
@@ -324,22 +317,22 @@ public class PuzzlesTests : Host
 
 	static MoveOnSwitch Wall(SwitchActivator trueLever, SwitchActivator fakeLever)
 	{
-		MoveOnSwitch wall = Make("Wall", new Vector3(15, 0, 0), typeof(MoveOnSwitch)).GetComponent<MoveOnSwitch>();
+		MoveOnSwitch wall = Add<MoveOnSwitch>("Wall", V(15));
 		wall.trueSwitch = trueLever.gameObject;
 		wall.fakeSwitch = fakeLever.gameObject;
-		wall.trueOffset = new Vector3(0, 3, 0);
-		wall.fakeOffset = new Vector3(0, -3, 0);
+		wall.trueOffset = V(0, 3);
+		wall.fakeOffset = V(0, -3);
 		wall.moveTime = 1;
 		return wall;
 	}
 
 	[Fact]
-	public void GatesClearOrCloseAndTheWallGoesToTheTrueOrFakeOffsetAndStartsAtTheTrueOneWhenSaved()
+	public void GatesAndMovingWalls()
 	{
-		SwitchActivator gateLever = Lever(Vector3.zero), trueLever = Lever(new Vector3(10, 0, 0)), fakeLever = Lever(new Vector3(20, 0, 0));
-		JapaneseGate gate = Gate(new Vector3(3, 0, 0), gateLever, false), inverted = Gate(new Vector3(4, 0, 0), gateLever, true);
+		SwitchActivator gateLever = Lever(Vector3.zero), trueLever = Lever(V(10)), fakeLever = Lever(V(20));
+		JapaneseGate gate = Gate(V(3), gateLever, false), inverted = Gate(V(4), gateLever, true);
 		MoveOnSwitch wall = Wall(trueLever, fakeLever);
-		GameObject player = Standing(new Vector3(0, 5, 0));
+		GameObject player = Held("Player", V(0, 5));
 		Run(1f);
 		Assert.True(gate.GetComponent<BoxCollider2D>().enabled);
 		Assert.False(inverted.GetComponent<BoxCollider2D>().enabled);
@@ -358,8 +351,8 @@ public class PuzzlesTests : Host
 		Assert.Equal(3f, wall.transform.position.y, 2);
 
 		// The special checkpoint snaps an idle platform to its end and locks the lever.
-		PlatformTweener pt = Tweened(new Vector3(30, 0, 0), new Vector3(0, 4, 0));
-		Otherworld3_specialCheckpoint1 cp = Trigger("Checkpoint", new Vector3(40, 0, 0), new Vector2(2, 2), typeof(Otherworld3_specialCheckpoint1)).GetComponent<Otherworld3_specialCheckpoint1>();
+		PlatformTweener pt = Tweened(V(30), V(0, 4));
+		Otherworld3_specialCheckpoint1 cp = Zone<Otherworld3_specialCheckpoint1>("Checkpoint", V(40));
 		cp.pt = pt;
 		cp.swa = trueLever;
 		Run(0.5f);
@@ -369,21 +362,20 @@ public class PuzzlesTests : Host
 		Assert.False(trueLever.canUseSwitch);
 
 		PlayerPrefs.SetFloat("PomeriMovingWall", 1);
-		wall = Wall(Lever(new Vector3(50, 0, 0)), Lever(new Vector3(60, 0, 0)));
+		wall = Wall(Lever(V(50)), Lever(V(60)));
 		Run(0.5f);
 		Assert.Equal(3f, wall.transform.position.y);
 		Assert.Empty(Simulation.Errors);
 	}
 
-	/// <summary>The colour puzzle: balls 1-6, red, blue and yellow buttons, the three checkers,
-	/// the lights and the door. Returns the buttons; the lights and door come back through out.</summary>
-	static PushGroundButton[] ColourPuzzle(out ColorPuzzleCompleted lights, out Transform door, out SpriteRenderer firstBall)
+	// Balls 1-6, the three checkers, the lights, the door; returns the red, blue, yellow buttons.
+	static PushGroundButton[] ColourPuzzle(out ColorPuzzleCompleted lights, out Transform door)
 	{
 		GameObject listener = Make("Balls", Vector3.zero, typeof(ColorBallsListener));
 		ColorBallBehaviour[] balls = new ColorBallBehaviour[7];
 		for (int i = 1; i <= 6; i++)
 		{
-			balls[i] = Child(listener, "Ball" + i, new Vector3(i, 5, 0), typeof(SpriteRenderer), typeof(ColorBallBehaviour)).GetComponent<ColorBallBehaviour>();
+			balls[i] = Child(listener, "Ball" + i, V(i, 5), typeof(SpriteRenderer), typeof(ColorBallBehaviour)).GetComponent<ColorBallBehaviour>();
 			balls[i].index = i;
 		}
 		for (int i = 0; i < 3; i++)
@@ -393,44 +385,44 @@ public class PuzzlesTests : Host
 			checker.colorBallOne = balls[2 * i + 1];
 			checker.colorBallTwo = balls[2 * i + 2];
 		}
-		lights = Make("Lights", Vector3.zero, typeof(ColorPuzzleCompleted)).GetComponent<ColorPuzzleCompleted>();
+		lights = Add<ColorPuzzleCompleted>("Lights", Vector3.zero);
 		Child(lights.gameObject, "Light", Vector3.zero, typeof(SpriteRenderer));
-		door = Make("Door", new Vector3(20, 0, 0), typeof(ColorPuzzleDoor)).transform;
-		door.GetComponent<ColorPuzzleDoor>().cpc = lights;
-		door.GetComponent<ColorPuzzleDoor>().yOffset = 2;
-		firstBall = balls[1].GetComponent<SpriteRenderer>();
+		ColorPuzzleDoor cpd = Add<ColorPuzzleDoor>("Door", V(20));
+		cpd.cpc = lights;
+		cpd.yOffset = 2;
+		door = cpd.transform;
 		Color[] colours = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 0) };
 		PushGroundButton[] buttons = new PushGroundButton[3];
 		for (int i = 0; i < 3; i++)
 		{
-			buttons[i] = Button(new Vector3(-10 - 3 * i, 0, 0));
+			buttons[i] = Button(V(-10 - 3 * i));
 			buttons[i].overrideColor = colours[i];
 			buttons[i].gameObject.AddComponent<ColorButtonSwitch>();
 		}
 		return buttons;
 	}
 
-	/// <summary>Steps on the buttons in the order given (0 red, 1 blue, 2 yellow), then waits.</summary>
+	// Steps on the buttons in the order given, then waits.
 	static void StepOn(GameObject player, PushGroundButton[] buttons, params int[] order)
 	{
 		foreach (int b in order)
 		{
 			player.transform.position = buttons[b].transform.position;
 			Run(0.1f);
-			player.transform.position = new Vector3(0, -10, 0);
+			player.transform.position = V(0, -10);
 			Run(0.1f);
 		}
 		Run(2f);
 	}
 
 	[Fact]
-	public void ColourPuzzlePaintsABallAStepAndOpensOnTheRightMixesOnlyAlsoAfterAReload()
+	public void ColourPuzzleOpensOnRightMixesOnlyAlsoAfterAReload()
 	{
 		ColorPuzzleCompleted lights;
 		Transform door;
-		SpriteRenderer ball;
-		PushGroundButton[] buttons = ColourPuzzle(out lights, out door, out ball);
-		GameObject player = Standing(new Vector3(0, -10, 0));
+		PushGroundButton[] buttons = ColourPuzzle(out lights, out door);
+		SpriteRenderer ball = GameObject.Find("Ball1").GetComponent<SpriteRenderer>();
+		GameObject player = Held("Player", V(0, -10));
 		Run(0.5f);
 		StepOn(player, buttons, 0, 1, 0);
 		Assert.Equal(Color.red, ball.color);
@@ -450,8 +442,8 @@ public class PuzzlesTests : Host
 		// After a reload, a wrong answer is still wrong and the right one still opens.
 		SceneManager.LoadScene(4);
 		Simulation.Step();
-		buttons = ColourPuzzle(out lights, out door, out ball);
-		player = Standing(new Vector3(0, -10, 0));
+		buttons = ColourPuzzle(out lights, out door);
+		player = Held("Player", V(0, -10));
 		Run(0.5f);
 		StepOn(player, buttons, 0, 0, 1, 1, 2, 2);
 		Assert.False(lights.completedPuzzle);
@@ -463,41 +455,42 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void ComboOpensOnTheRightLettersAndAWrongLetterClearsIt()
+	public void ComboOpensOnRightLettersAndWrongOneClearsIt()
 	{
-		ComboPuzzleController combo = Make("Combo", Vector3.zero, typeof(AudioSource), typeof(ComboPuzzleController)).GetComponent<ComboPuzzleController>();
+		ComboPuzzleController combo = Add<ComboPuzzleController>("Combo", Vector3.zero, typeof(AudioSource));
 		combo.desiredCombo = "ABC";
-		combo.lamp = Make("Lamp", Vector3.zero, typeof(SpriteRenderer));
-		combo.door = Make("Door", new Vector3(20, 0, 0));
-		GameObject box = Held("Box", new Vector3(30, 0, 0));
+		SpriteRenderer lamp = Add<SpriteRenderer>("Lamp", Vector3.zero);
+		combo.lamp = lamp.gameObject;
+		combo.door = Make("Door", V(20));
+		GameObject box = Held("Box", V(30));
 		box.AddComponent<SpriteRenderer>();
 		combo.boxDestroy = box.AddComponent<PickableObject>().gameObject;
 		ComboPuzzleSwitches[] switches = new ComboPuzzleSwitches[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject go = Trigger("Switch", new Vector3(3 * i - 10, 0, 0), new Vector2(1, 1), typeof(SpriteRenderer), typeof(AudioSource), typeof(ComboPuzzleSwitches));
-			go.transform.parent = combo.transform;
-			go.GetComponent<SpriteRenderer>().color = Color.green;
-			switches[i] = go.GetComponent<ComboPuzzleSwitches>();
+			switches[i] = Zone<ComboPuzzleSwitches>("Switch", V(3 * i - 10), typeof(SpriteRenderer), typeof(AudioSource));
+			switches[i].transform.parent = combo.transform;
+			switches[i].GetComponent<SpriteRenderer>().color = Color.green;
 			switches[i].comboAdd = "ABC"[i];
 			switches[i].puzzleController = combo.gameObject;
 			switches[i].activate = Sound("On", 0.5f);
 		}
-		GameObject player = Standing(new Vector3(0, -10, 0));
+		GameObject player = Held("Player", V(0, -10));
 		Run(0.5f);
-		Action<int> step = i => { player.transform.position = switches[i].transform.position; Run(0.2f); player.transform.position = new Vector3(0, -10, 0); Run(0.2f); };
+		Action<int> step = i => { player.transform.position = switches[i].transform.position; Run(0.2f); player.transform.position = V(0, -10); Run(0.2f); };
 		step(0);
 		step(2);
-		Assert.Equal(new Color(1, 0, 0), combo.lamp.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(new Color(1, 0, 0), lamp.color);
 		Assert.Equal("", ComboPuzzleController.comboString);
 		Assert.False(switches[0].lerpColor);
 
-		step(0); step(1);
+		step(0);
+		step(1);
 		Assert.True(switches[1].lerpColor);
 		Assert.Equal(switches[1].activate, switches[1].GetComponent<AudioSource>().clip);
 		step(2);
 		Run(3f);
-		Assert.Equal(Color.green, combo.lamp.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(Color.green, lamp.color);
 		Assert.True(combo.GetComponent<AudioSource>().isPlaying);
 		Assert.InRange(combo.door.transform.position.y, 0.9f, 1f);
 		Assert.True(box == null);
@@ -506,20 +499,20 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void SequencedLasersFireInTurnEveryHalfSecondEachLitForItsDuration()
+	public void SequencedLasersFireInTurn()
 	{
 		LaserController[] lasers = new LaserController[3];
 		Transform[] beams = new Transform[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject laser = Make("Laser", new Vector3(i, 0, 0));
+			GameObject laser = Make("Laser", V(i));
 			GameObject body = Child(laser, "Body", Vector3.zero, typeof(SpriteRenderer));
 			beams[i] = Child(body, "Beam", Vector3.zero, typeof(SpriteRenderer)).transform;
 			Child(body, "Ball", Vector3.zero, typeof(SpriteRenderer));
 			lasers[i] = laser.AddComponent<LaserController>();
 			lasers[i].duration = 1;
 		}
-		SequenceLasers sequence = Make("Sequence", Vector3.zero, typeof(SequenceLasers)).GetComponent<SequenceLasers>();
+		SequenceLasers sequence = Add<SequenceLasers>("Sequence", Vector3.zero);
 		sequence.lasers = lasers;
 		sequence.delayBetween = 0.5f;
 		string lit = "";
@@ -534,81 +527,75 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void ABlockedBeamLightsTheReceiverThatOpensTheLaserDoorUntilTheBlockerLeaves()
+	public void BlockedBeamOpensTheLaserDoorUntilTheBlockerLeaves()
 	{
-		GameObject beam = Trigger("Beam", Vector3.zero, new Vector2(4, 0.2f), typeof(SpriteRenderer), typeof(ChangeLaserBeam));
-		SpriteRenderer final = Make("FinalBeam", new Vector3(0, 3, 0), typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		SpriteRenderer beam = Trigger("Beam", Vector3.zero, new Vector2(4, 0.2f), typeof(SpriteRenderer), typeof(ChangeLaserBeam)).GetComponent<SpriteRenderer>();
+		SpriteRenderer final = Add<SpriteRenderer>("FinalBeam", V(0, 3));
 		final.enabled = false;
 		beam.GetComponent<ChangeLaserBeam>().changeLaser = final;
-		FinalLaserLit receiver = Make("Receiver", new Vector3(5, 3, 0), typeof(SpriteRenderer), typeof(FinalLaserLit)).GetComponent<FinalLaserLit>();
+		FinalLaserLit receiver = Add<FinalLaserLit>("Receiver", V(5, 3), typeof(SpriteRenderer));
 		receiver.finalLaser = final;
-		LazerDoor door = Make("Door", new Vector3(10, 0, 0), typeof(LazerDoor)).GetComponent<LazerDoor>();
+		LazerDoor door = Add<LazerDoor>("Door", V(10));
 		door.fll = receiver;
 		door.yOffset = 2;
-		GameObject blocker = Held("LaserBlocker", new Vector3(0, 5, 0));
+		GameObject blocker = Held("LaserBlocker", V(0, 5));
 		Run(0.5f);
 		blocker.transform.position = Vector3.zero;
 		Run(0.25f);
-		Assert.True(beam.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(beam.enabled);
 		Run(0.1f);
-		Assert.False(beam.GetComponent<SpriteRenderer>().enabled);
+		Assert.False(beam.enabled);
 		Assert.True(final.enabled);
 		Run(3f);
 		Assert.InRange(receiver.GetComponent<SpriteRenderer>().color.r, 0f, 0.01f);
 		Assert.Equal(2f, door.transform.position.y, 1);
 
-		blocker.transform.position = new Vector3(0, 5, 0);
+		blocker.transform.position = V(0, 5);
 		Run(3f);
-		Assert.True(beam.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(beam.enabled);
 		Assert.False(final.enabled);
 		Assert.Equal(0f, door.transform.position.y, 1);
 		Assert.Empty(Simulation.Errors);
 	}
 
-	/// <summary>WoodenElevatorUpdated (offset (0,5), 2 s) on a trigger, with its motor sound, a
-	/// cog and its lever as children.</summary>
-	static WoodenElevatorUpdated Elevator(Vector3 at, params Type[] more)
+	// WoodenElevatorUpdated (offset (0,5), 2 s) with its sound, and a cog and lever as children.
+	static WoodenElevatorUpdated Elevator(Vector3 at)
 	{
-		GameObject go = Trigger("Elevator", at, new Vector2(4, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WoodenElevatorUpdated));
-		Lever(at).transform.parent = go.transform;
-		Child(go, "Cog", Vector3.zero, typeof(ConstantlyRotate));
-		WoodenElevatorUpdated weu = go.GetComponent<WoodenElevatorUpdated>();
-		weu.offset = new Vector3(0, 5, 0);
+		WoodenElevatorUpdated weu = Trigger("Elevator", at, new Vector2(4, 2), typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).AddComponent<WoodenElevatorUpdated>();
+		Lever(at).transform.parent = weu.transform;
+		Child(weu.gameObject, "Cog", Vector3.zero, typeof(ConstantlyRotate));
+		weu.offset = V(0, 5);
 		weu.timeTakenDuringLerp = 2;
-		foreach (Type t in more) go.AddComponent(t);
 		return weu;
 	}
 
 	[Fact]
-	public void UnpoweredElevatorLeverFlashesTheGeneratorAndResetsAndAPoweredOneRuns()
+	public void UnpoweredElevatorFlashesGeneratorAndPoweredOneRuns()
 	{
-		PushGroundButton pgb = Button(new Vector3(-10, 0, 0));
-		ElectricGeneratorController egc = Make("Generator", new Vector3(-20, 0, 0), typeof(SpriteRenderer), typeof(AudioSource), typeof(ElectricGeneratorController)).GetComponent<ElectricGeneratorController>();
+		PushGroundButton pgb = Button(V(-10));
+		ElectricGeneratorController egc = Add<ElectricGeneratorController>("Generator", V(-20), typeof(SpriteRenderer), typeof(AudioSource));
 		egc.pgb = pgb;
 		LineRenderer lightning = Child(egc.gameObject, "Lightning", Vector3.zero, typeof(LineRenderer), typeof(ProceduralLightning)).GetComponent<LineRenderer>();
-		WoodenElevatorUpdated weu = Elevator(Vector3.zero, typeof(NeedForElectricPower));
-		NeedForElectricPower power = weu.GetComponent<NeedForElectricPower>();
+		WoodenElevatorUpdated weu = Elevator(Vector3.zero);
+		NeedForElectricPower power = weu.gameObject.AddComponent<NeedForElectricPower>();
 		power.egc = egc;
 		power.elevator = true;
-		GameObject player = Standing(new Vector3(0, -10, 0));
+		GameObject player = Held("Player", V(0, -10));
 		Run(0.5f);
 		Pull(player, weu);
 		Run(0.15f);
-		Assert.True(egc.tryPower);
-		Assert.True(lightning.enabled);
+		Assert.True(egc.tryPower && lightning.enabled);
 		Assert.True(egc.GetComponent<SpriteRenderer>().color.b < 0.95f);
 		Run(0.3f);
-		Assert.False(egc.tryPower);
-		Assert.False(lightning.enabled);
+		Assert.False(egc.tryPower || lightning.enabled);
 		Assert.True(weu.swa.activated);
 		Run(0.3f);
 		Assert.False(weu.swa.activated);
 		Assert.Equal(0f, weu.transform.position.y);
 
-		GameObject box = Held("Box", pgb.transform.position);
+		Held("Box", pgb.transform.position);
 		Run(3f);
-		Assert.True(lightning.enabled);
-		Assert.True(egc.GetComponent<AudioSource>().isPlaying);
+		Assert.True(lightning.enabled && egc.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(0.5f, egc.GetComponent<SpriteRenderer>().color.r, 1);
 		Tap(KeyCode.E);
 		Run(2.5f);
@@ -617,7 +604,7 @@ public class PuzzlesTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
-	/// <summary>A wind turbine 6 wide, with its propeller, leaves, wind and kill zone.</summary>
+	// A turbine 6 wide, with its propeller, leaves, wind and kill zone.
 	static WindTurbine Turbine(Vector3 at, SwitchActivator lever)
 	{
 		GameObject go = Trigger("Turbine", at, Vector2.one, typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WindTurbine));
@@ -631,44 +618,41 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void TurbineBlowsThePlayerWhileItsLeverIsOnAndShutsDownWhenOff()
+	public void TurbineBlowsWhileItsLeverIsOnAndShutsDownWhenOff()
 	{
-		SwitchActivator lever = Lever(new Vector3(-10, 0, 0));
+		SwitchActivator lever = Lever(V(-10));
 		WindTurbine turbine = Turbine(Vector3.zero, lever);
-		Ground(new Vector3(0, -1.5f, 0), new Vector2(30, 1));
-		GameObject puller = Standing(new Vector3(-10, 5, 0));
-		GameObject player = Player(new Vector3(-2, 0, 0));
+		Transform parts = turbine.transform;
+		Ground(V(0, -1.5f), new Vector2(30, 1));
+		GameObject puller = Held("Player", V(-10, 5)), player = Player(V(-2));
 		Run(3f);
-		Assert.False(turbine.enabled);
-		Assert.False(turbine.transform.GetChild(1).gameObject.activeSelf);
+		Assert.False(turbine.enabled || parts.GetChild(1).gameObject.activeSelf);
 		Assert.Equal(-2f, player.transform.position.x, 1);
 		Pull(puller, lever);
 		Run(1f);
 		Assert.True(WindTurbine.insideTurbine);
 		Assert.True(player.transform.position.x > -1.98f && player.GetComponent<Rigidbody2D>().velocity.x > 0);
-		player.transform.position = new Vector3(6, 0, 0);
+		player.transform.position = V(6);
 		Run(0.2f);
 		Assert.False(WindTurbine.insideTurbine);
 
 		Tap(KeyCode.E);
-		GameObject leaves = turbine.transform.GetChild(1).gameObject;
-		Assert.Equal(0f, turbine.GetComponentInChildren<Rotate3D>().speed);
-		Assert.False(turbine.transform.GetChild(2).gameObject.activeSelf);
-		Assert.False(turbine.transform.GetChild(3).gameObject.activeSelf);
+		Assert.Equal(0f, parts.GetComponentInChildren<Rotate3D>().speed);
+		Assert.False(parts.GetChild(2).gameObject.activeSelf || parts.GetChild(3).gameObject.activeSelf);
 		Run(2f);
-		Assert.True(leaves.activeSelf);
+		Assert.True(parts.GetChild(1).gameObject.activeSelf);
 		Run(1f);
-		Assert.False(leaves.activeSelf);
+		Assert.False(parts.GetChild(1).gameObject.activeSelf);
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void TimedTurbineFlipsEverySecondAndLiftsItsPlatformWhileOn()
+	public void TimedTurbineFlipsAndLiftsItsPlatformWhileOn()
 	{
 		WindTurbine turbine = Turbine(Vector3.zero, null);
 		TurbinesOnOff onOff = turbine.gameObject.AddComponent<TurbinesOnOff>();
 		onOff.turnOnDelay = onOff.turnOffDelay = 1;
-		LiftablePlatform lift = Make("Lift", new Vector3(0, 2, 0), typeof(Rigidbody2D), typeof(LiftablePlatform)).GetComponent<LiftablePlatform>();
+		LiftablePlatform lift = Add<LiftablePlatform>("Lift", V(0, 2), typeof(Rigidbody2D));
 		lift.propeller = turbine.gameObject;
 		lift.offset = 3;
 		lift.speed = 4;
@@ -685,24 +669,24 @@ public class PuzzlesTests : Host
 
 	static WoodenElevator OldElevator(string name, Vector3 at)
 	{
-		GameObject go = Make(name, at, typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(WoodenElevator));
-		Lever(at).transform.parent = go.transform;
-		Child(go, "Cog", Vector3.zero, typeof(ConstantlyRotate));
-		go.GetComponent<WoodenElevator>().offset = new Vector3(0, 5, 0);
-		go.GetComponent<WoodenElevator>().upSpeed = go.GetComponent<WoodenElevator>().downSpeed = 20;
-		return go.GetComponent<WoodenElevator>();
+		WoodenElevator we = Add<WoodenElevator>(name, at, typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
+		Lever(at).transform.parent = we.transform;
+		Child(we.gameObject, "Cog", Vector3.zero, typeof(ConstantlyRotate));
+		we.offset = V(0, 5);
+		we.upSpeed = we.downSpeed = 20;
+		return we;
 	}
 
 	[Fact]
-	public void WoodenElevatorsRiseOnTheirLeverAndTheUpdatedOneIsSentHomeSmoothlyAndPushedOnce()
+	public void WoodenElevatorsRiseAndResetGoesHomeOverItsTime()
 	{
-		WoodenElevator old = OldElevator("WoodenElevator", new Vector3(-20, 0, 0));
+		WoodenElevator old = OldElevator("WoodenElevator", V(-20));
 		WoodenElevatorUpdated weu = Elevator(Vector3.zero);
-		ResetWoodenElevator reset = Trigger("Reset", new Vector3(10, 0, 0), new Vector2(2, 2), typeof(ResetWoodenElevator)).GetComponent<ResetWoodenElevator>();
+		ResetWoodenElevator reset = Zone<ResetWoodenElevator>("Reset", V(10));
 		reset.weu = weu;
-		GameObject pzl2 = Trigger("AfterFakeSwitch", new Vector3(20, 0, 0), new Vector2(2, 2), typeof(pzl2_afterFakeSwitch));
-		pzl2.GetComponent<pzl2_afterFakeSwitch>().woodenElevetaor = weu.gameObject;
-		GameObject player = Standing(new Vector3(0, -10, 0));
+		pzl2_afterFakeSwitch pzl2 = Zone<pzl2_afterFakeSwitch>("AfterFakeSwitch", V(20));
+		pzl2.woodenElevetaor = weu.gameObject;
+		GameObject player = Held("Player", V(0, -10));
 		Run(0.5f);
 		Pull(player, old);
 		Run(2f);
@@ -735,7 +719,7 @@ public class PuzzlesTests : Host
 		Assert.False(weu.enabled);
 
 		// The trick elevator starts raised, its lever on, once the wall has been moved.
-		WoodenElevator trick = OldElevator("WoodenElevatorTrickSwitch", new Vector3(-40, 0, 0));
+		WoodenElevator trick = OldElevator("WoodenElevatorTrickSwitch", V(-40));
 		Run(0.2f);
 		Assert.Equal(5f, trick.transform.position.y, 1);
 		Assert.True(trick.swa.activated);
@@ -743,32 +727,31 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void LeverPlatformRisesWithItsKillZoneAndTheResetZoneHoldsItsLeverOff()
+	public void LeverPlatformRisesAndResetZoneHoldsItsLeverOff()
 	{
 		SwitchActivator swa = Lever(Vector3.zero);
-		GameObject platform = Make("Platform", new Vector3(5, 0, 0), typeof(Rigidbody2D), typeof(UpPlatform), typeof(pzl1_activateDeathTouch));
-		platform.GetComponent<Rigidbody2D>().isKinematic = true;
-		UpPlatform up = platform.GetComponent<UpPlatform>();
+		UpPlatform up = Add<UpPlatform>("Platform", V(5), typeof(Rigidbody2D));
+		up.GetComponent<Rigidbody2D>().isKinematic = true;
 		up.swa = swa;
 		up.speed = 2;
 		up.howHigh = 3;
 		GameObject killer = Make("DeathTouch", Vector3.zero);
-		platform.GetComponent<pzl1_activateDeathTouch>().deathTouch = killer;
-		Trigger("ResetZone", new Vector3(10, 0, 0), new Vector2(2, 2), typeof(ResetPlatformUp)).GetComponent<ResetPlatformUp>().platform = platform;
-		GameObject player = Standing(new Vector3(0, -10, 0));
+		up.gameObject.AddComponent<pzl1_activateDeathTouch>().deathTouch = killer;
+		Zone<ResetPlatformUp>("ResetZone", V(10)).platform = up.gameObject;
+		GameObject player = Held("Player", V(0, -10));
 		Run(0.5f);
 		Assert.False(killer.activeSelf);
 		Pull(player, swa);
 		Run(2f);
-		Assert.InRange(platform.transform.position.y, 3f, 3.1f);
+		Assert.InRange(up.transform.position.y, 3f, 3.1f);
 		Assert.True(killer.activeSelf);
 		Tap(KeyCode.E);
 		Run(2f);
-		Assert.InRange(platform.transform.position.y, -0.1f, 0f);
+		Assert.InRange(up.transform.position.y, -0.1f, 0f);
 		Assert.False(killer.activeSelf);
 
 		Pull(player, swa);
-		player.transform.position = new Vector3(10, 0, 0);
+		player.transform.position = V(10);
 		Run(0.5f);
 		Assert.False(swa.activated);
 		Pull(player, swa);
@@ -778,23 +761,22 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void PatrolBoatCarriesItsRiderThereAndBackAndTheRowingBoatGetsOnePushAPull()
+	public void BoatsCarryTheirRiderAndPushOnceAPull()
 	{
-		SwitchToggler there = Toggler(new Vector3(-10, 0, 0)), back = Toggler(new Vector3(-20, 0, 0)), oar = Toggler(new Vector3(-30, 0, 0));
-		GameObject boat = Make("Boat", Vector3.zero, typeof(Rigidbody2D), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(PatrolOnSwitch));
+		SwitchToggler there = Toggler(V(-10)), back = Toggler(V(-20)), oar = Toggler(V(-30));
+		PatrolOnSwitch boat = Add<PatrolOnSwitch>("Boat", Vector3.zero, typeof(Rigidbody2D), typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
 		boat.GetComponent<Rigidbody2D>().isKinematic = true;
-		boat.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
-		PatrolOnSwitch patrol = boat.GetComponent<PatrolOnSwitch>();
-		patrol.switch1 = there.gameObject;
-		patrol.switch2 = back.gameObject;
-		patrol.speed = 2;
-		patrol.offsetX = 5;
-		GameObject rider = PlayerBody(new Vector3(0, 1, 0));
-		RowingBoat rowing = Make("RowingBoat", new Vector3(0, 20, 0), typeof(Rigidbody2D), typeof(RowingBoat)).GetComponent<RowingBoat>();
-		rowing.GetComponent<Rigidbody2D>().gravityScale = 0;
+		boat.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
+		boat.switch1 = there.gameObject;
+		boat.switch2 = back.gameObject;
+		boat.speed = 2;
+		boat.offsetX = 5;
+		GameObject rider = PlayerBody(V(0, 1)), player = Held("Player", V(0, -10));
+		RowingBoat rowing = Add<RowingBoat>("RowingBoat", V(0, 20), typeof(Rigidbody2D));
+		Rigidbody2D rb = rowing.GetComponent<Rigidbody2D>();
+		rb.gravityScale = 0;
 		rowing.swt = oar;
 		rowing.force = new Vector2(2, 0);
-		GameObject player = Standing(new Vector3(0, -10, 0));
 		Run(0.5f);
 		Pull(player, there);
 		Run(3f);
@@ -807,41 +789,40 @@ public class PuzzlesTests : Host
 
 		Pull(player, oar);
 		Run(1f);
-		Assert.Equal(2f, rowing.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Equal(2f, rb.velocity.x);
 		Run(1f);
 		Tap(KeyCode.E);
 		Run(0.5f);
-		Assert.Equal(4f, rowing.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Equal(4f, rb.velocity.x);
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void AutonomousPlatformsShuttleAndTouchedOnesReachTheirTargets()
+	public void AutonomousPlatformsShuttleAndTouchedOnesArrive()
 	{
-		Rigidbody2D shuttle = Make("Shuttle", Vector3.zero, typeof(Rigidbody2D), typeof(PlatformRandomMovement)).GetComponent<Rigidbody2D>();
-		PlatformRandomMovement prm = shuttle.GetComponent<PlatformRandomMovement>();
+		PlatformRandomMovement prm = Add<PlatformRandomMovement>("Shuttle", Vector3.zero, typeof(Rigidbody2D));
 		prm.movingY = true;
 		prm.offset = 3;
 		prm.speed = 2;
-		Rigidbody2D updown = Make("UpDown", new Vector3(10, 0, 0), typeof(Rigidbody2D), typeof(UpDownPlatform)).GetComponent<Rigidbody2D>();
-		UpDownPlatform udp = updown.GetComponent<UpDownPlatform>();
+		UpDownPlatform udp = Add<UpDownPlatform>("UpDown", V(10), typeof(Rigidbody2D));
 		udp.lowY = udp.speed = 2;
 		udp.waitForUp = udp.waitForDown = 1.5f;
 		udp.start = true;
-		shuttle.isKinematic = updown.isKinematic = true;
-		TwoWayPatrol patrol = Make("Patrol", new Vector3(20, 0, 0), typeof(TwoWayPatrol)).GetComponent<TwoWayPatrol>();
-		patrol.Spot1 = Make("Spot1", new Vector3(23, 0, 0));
-		patrol.Spot2 = Make("Spot2", new Vector3(20, 0, 0));
+		Transform[] moving = { prm.transform, udp.transform };
+		foreach (Transform t in moving) t.GetComponent<Rigidbody2D>().isKinematic = true;
+		TwoWayPatrol patrol = Add<TwoWayPatrol>("Patrol", V(20));
+		patrol.Spot1 = Make("Spot1", V(23));
+		patrol.Spot2 = Make("Spot2", V(20));
 		patrol.speed = 3;
-		GameObject next = Make("Next", new Vector3(40, -5, 0)), ramp = Make("Ramp", new Vector3(50, 0, 0));
-		RisingPlatform rising = Trigger("Rising", new Vector3(30, 0, 0), Vector2.one, typeof(RisingPlatform)).GetComponent<RisingPlatform>();
+		GameObject next = Make("Next", V(40, -5)), ramp = Make("Ramp", V(50));
+		RisingPlatform rising = Zone<RisingPlatform>("Rising", V(30));
 		rising.nextPlatform = next;
 		rising.yOffset = 2;
-		RampUp rampUp = Trigger("RampUp", new Vector3(30, 0, 0), Vector2.one, typeof(RampUp)).GetComponent<RampUp>();
+		RampUp rampUp = Zone<RampUp>("RampUp", V(30));
 		rampUp.ramp = ramp;
-		rampUp.pos = new Vector3(50, 4, 0);
+		rampUp.pos = V(50, 4);
 		rampUp.speed = 20;
-		GameObject player = Standing(new Vector3(30, 0, 0));
+		Held("Player", V(30));
 		// Each end counts only once the other end has been reached.
 		float[] low = { 3, 0 }, high = { 0, -2 };
 		int spots = 0;
@@ -850,7 +831,7 @@ public class PuzzlesTests : Host
 			Simulation.Step();
 			for (int p = 0; p < 2; p++)
 			{
-				float y = (p == 0 ? shuttle : updown).transform.position.y;
+				float y = moving[p].position.y;
 				if (p == 1 || high[0] > 3) low[p] = Math.Min(low[p], y);
 				if (p == 0 || low[1] < -2) high[p] = Math.Max(high[p], y);
 			}
@@ -865,45 +846,46 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void SpikesSoundAsTheyComeUpAndATouchedPlatformMovesAfterItsTime()
+	public void SpikesSoundAndTouchedPlatformMovesAfterItsTime()
 	{
-		GameObject spikes = Make("Spikes", Vector3.zero, typeof(AudioSource), typeof(OutOfGroundSpikesSoundEffect));
-		spikes.GetComponent<AudioSource>().clip = Sound("Spikes", 0.2f);
+		AudioSource sound = Add<AudioSource>("Spikes", Vector3.zero);
+		sound.clip = Sound("Spikes", 0.2f);
+		sound.gameObject.AddComponent<OutOfGroundSpikesSoundEffect>();
 		PlatformTweener spike = Tweened(Vector3.zero, Vector3.up);
-		spike.transform.parent = spikes.transform;
+		spike.transform.parent = sound.transform;
 		spike.timeOne = spike.timeTwo = 0.5f;
 		spike.shouldMove = true;
-		PlatformTweener pt = Tweened(new Vector3(10, 0, 0), Vector3.down);
+		PlatformTweener pt = Tweened(V(10), Vector3.down);
 		BoxCollider2D box = pt.gameObject.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(3, 1);
 		box.isTrigger = true;
 		pt.gameObject.AddComponent<Otherworld_fallCombination>().time = 1;
-		GameObject killer = Make("Killer", Vector3.zero, typeof(AudioSource), typeof(KillerPlatformHitGround));
-		PlayerBody(new Vector3(10, 0.5f, 0));
+		AudioSource killer = Add<KillerPlatformHitGround>("Killer", Vector3.zero, typeof(AudioSource)).GetComponent<AudioSource>();
+		PlayerBody(V(10, 0.5f));
 		Run(0.9f);
-		Assert.False(spikes.GetComponent<AudioSource>().isPlaying);
+		Assert.False(sound.isPlaying);
 		Assert.Equal(0f, pt.transform.position.y);
 		Run(0.2f);
-		Assert.True(spikes.GetComponent<AudioSource>().isPlaying);
+		Assert.True(sound.isPlaying);
 		Run(0.4f);
 		Assert.True(pt.transform.position.y < -0.1f);
 
-		killer.SendMessage("PlayAudio");
-		Assert.True(killer.GetComponent<AudioSource>().isPlaying);
+		killer.gameObject.SendMessage("PlayAudio");
+		Assert.True(killer.isPlaying);
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void RingSlotsMoveOneSlotEveryFourSecondsRenamedAndCarryTheirRider()
+	public void RingSlotsMoveRenamedAndCarryTheirRider()
 	{
 		GameObject ring = Make("Ring", Vector3.zero, typeof(CircleSvastikasBehaviour));
 		for (int i = 0; i < 8; i++)
 		{
 			double a = i * Math.PI / 4;
-			Child(ring, i.ToString(), new Vector3(4 * (float)Math.Cos(a), 4 * (float)Math.Sin(a), 0), typeof(CircleSvastikas)).AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.5f);
+			Child(ring, i.ToString(), V(4 * (float)Math.Cos(a), 4 * (float)Math.Sin(a)), typeof(CircleSvastikas)).AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.5f);
 		}
 		Transform first = ring.transform.GetChild(0), last = ring.transform.GetChild(7);
-		GameObject rider = PlayerBody(new Vector3(4, 0.75f, 0));
+		GameObject rider = PlayerBody(V(4, 0.75f));
 		Run(0.45f);
 		Assert.Equal("0", first.name);
 		Run(0.1f);
@@ -917,65 +899,62 @@ public class PuzzlesTests : Host
 	}
 
 	[Fact]
-	public void CrumblingGroundShakesFallsOnceAndDropsThePlayerHangingFromIt()
+	public void CrumblingGroundFallsOnceAndDropsAHangingPlayer()
 	{
-		GameObject ground = Make("Crumbling", Vector3.zero, typeof(Rigidbody2D), typeof(ParticleSystem), typeof(GroundWillFall));
-		ground.AddComponent<BoxCollider2D>().size = new Vector2(3, 0.5f);
-		ground.GetComponent<GroundWillFall>().fallDelay = 2;
-		BoxCollider2D ledge = Child(ground, "Climbable", new Vector3(1.7f, -0.2f, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+		GroundWillFall gwf = Add<GroundWillFall>("Crumbling", Vector3.zero, typeof(Rigidbody2D), typeof(ParticleSystem), typeof(BoxCollider2D));
+		gwf.GetComponent<BoxCollider2D>().size = new Vector2(3, 0.5f);
+		gwf.fallDelay = 2;
+		Rigidbody2D rb = gwf.GetComponent<Rigidbody2D>();
+		BoxCollider2D ledge = Child(gwf.gameObject, "Climbable", V(1.7f, -0.2f), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
 		ledge.size = new Vector2(0.2f, 0.2f);
 		ledge.isTrigger = true;
-		GameObject player = Player(new Vector3(0, 1, 0));
+		GameObject player = Player(V(0, 1));
 		Run(0.5f);
-		Assert.True(ground.GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(gwf.GetComponent<ParticleSystem>().isPlaying);
 
 		// A hop and a second landing, then the player hangs from the ledge.
 		Tap(KeyCode.Space);
 		Run(0.8f);
-		player.transform.position = ledge.transform.position - new Vector3(0.3f, 0.45f, 0);
+		player.transform.position = ledge.transform.position - V(0.3f, 0.45f);
 		Run(0.5f);
-		Assert.True(LedgeChecker.grabbedLedge);
-		Assert.True(ground.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(0f, ground.transform.position.y, 1);
+		Assert.True(LedgeChecker.grabbedLedge && rb.isKinematic);
+		Assert.Equal(0f, gwf.transform.position.y, 1);
 		Run(0.5f);
-		Assert.False(ground.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.False(ground.GetComponent<BoxCollider2D>().enabled);
+		Assert.False(rb.isKinematic || gwf.GetComponent<BoxCollider2D>().enabled);
 		Run(0.3f);
 		Assert.False(LedgeChecker.grabbedLedge);
 		Assert.True(player.GetComponent<Rigidbody2D>().velocity.y < 0);
-		Assert.True(ground.transform.position.y < -0.5f);
+		Assert.True(gwf.transform.position.y < -0.5f);
 		// The second landing queued no second fall.
 		Assert.False(CoroutineManager.Core.hasCoroutines());
 		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
-	public void TutorialShowsFreezesAndSilencesThePlayerUntilE()
+	public void TutorialFreezesAndSilencesThePlayerUntilE()
 	{
 		Image image = UI<Image>("ShiftTutorial", Vector3.zero);
 		TutorialEventManager tutorial = image.gameObject.AddComponent<TutorialEventManager>();
 		tutorial.pauseObj = Make("Pause", Vector3.zero);
-		ACTITutorials zone = Trigger("Tutorials", new Vector3(5, 0, 0), new Vector2(2, 2), typeof(ACTITutorials)).GetComponent<ACTITutorials>();
+		ACTITutorials zone = Zone<ACTITutorials>("Tutorials", V(5));
 		zone.showShift = true;
 		zone.shift = tutorial;
-		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		Ground(V(0, -1), new Vector2(20, 1));
 		GameObject player = Player(Vector3.zero);
+		AudioSource voice = player.GetComponent<AudioSource>();
 		Run(0.5f);
 		Assert.False(image.enabled);
 		player.transform.position = zone.transform.position;
 		Run(0.2f);
 		Assert.True(image.enabled);
-		Assert.False(tutorial.pauseObj.activeSelf);
-		Assert.False(PlayerBehaviour.canPlyMove);
-		Assert.False(player.GetComponent<AudioSource>().enabled);
+		Assert.False(tutorial.pauseObj.activeSelf || PlayerBehaviour.canPlyMove || voice.enabled);
 		Input.SetAxis("Horizontal", 1);
 		Run(0.5f);
 		Assert.Equal(5f, player.transform.position.x, 2);
 
 		Tap(KeyCode.E);
 		Assert.False(tutorial.gameObject.activeSelf);
-		Assert.True(tutorial.pauseObj.activeSelf);
-		Assert.True(player.GetComponent<AudioSource>().enabled);
+		Assert.True(tutorial.pauseObj.activeSelf && voice.enabled);
 		Run(0.5f);
 		Assert.True(player.transform.position.x > 5.5f);
 		Assert.Empty(Simulation.Errors);
