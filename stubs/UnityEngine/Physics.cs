@@ -12,8 +12,11 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
-		public bool isKinematic;
 		public float mass = 1f;
+		bool kinematic;
+
+		/// <summary>Taken out of physics control: as in the engine of that time, turning it on stops the body.</summary>
+		public bool isKinematic { get { return kinematic; } set { if (value && !kinematic) velocity = Vector2.zero; kinematic = value; } }
 		public float drag;
 		internal Vector2? moveTarget;
 		internal Vector2 force;
@@ -38,17 +41,18 @@ namespace UnityEngine
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
 		internal virtual Vector2 LocalSize { get { return Vector2.one; } }
+		internal virtual Vector2 LocalCenter { get { return Vector2.zero; } }
 
 		/// <summary>The world box: the local box turned and scaled with the transform.</summary>
 		public Bounds bounds
 		{
 			get
 			{
-				Vector2 h = LocalSize * 0.5f;
+				Vector2 h = LocalSize * 0.5f, c = offset + LocalCenter;
 				Vector3 min = new Vector3(float.MaxValue, float.MaxValue), max = new Vector3(float.MinValue, float.MinValue);
 				for (int i = 0; i < 4; i++)
 				{
-					Vector3 p = transform.TransformPoint(new Vector3(offset.x + (i % 2 == 0 ? -h.x : h.x), offset.y + (i < 2 ? -h.y : h.y), 0));
+					Vector3 p = transform.TransformPoint(new Vector3(c.x + (i % 2 == 0 ? -h.x : h.x), c.y + (i < 2 ? -h.y : h.y), 0));
 					min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y));
 					max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y));
 				}
@@ -75,19 +79,19 @@ namespace UnityEngine
 	{
 		public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
 
-		// The line is given a little thickness so that bodies can stand on it.
-		internal override Vector2 LocalSize
+		// The line's box, given a little thickness so that bodies can stand on it.
+		internal override Vector2 LocalSize { get { Bounds b = Box(); return new Vector2(Math.Max(b.size.x, 0.05f), Math.Max(b.size.y, 0.05f)); } }
+		internal override Vector2 LocalCenter { get { return Box().center; } }
+
+		Bounds Box()
 		{
-			get
+			float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
+			foreach (Vector2 p in points)
 			{
-				float minX = float.MaxValue, maxX = float.MinValue, minY = float.MaxValue, maxY = float.MinValue;
-				foreach (Vector2 p in points)
-				{
-					minX = Math.Min(minX, p.x); maxX = Math.Max(maxX, p.x);
-					minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y);
-				}
-				return new Vector2(Math.Max(maxX - minX, 0.05f), Math.Max(maxY - minY, 0.05f));
+				minX = Math.Min(minX, p.x); maxX = Math.Max(maxX, p.x);
+				minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y);
 			}
+			return points.Length == 0 ? new Bounds() : new Bounds(new Vector3((minX + maxX) / 2, (minY + maxY) / 2), new Vector3(maxX - minX, maxY - minY));
 		}
 	}
 
@@ -211,6 +215,9 @@ namespace UnityEngine
 			{
 				if (rb.destroyed || !rb.go.activeInHierarchy) continue;
 				previous[rb] = BodyBounds(rb);
+				// A hinge to no other body holds the body at its anchor in the world (its swing is left out).
+				HingeJoint2D hinge = rb.GetComponent<HingeJoint2D>();
+				if (hinge != null && hinge.enabled && hinge.connectedBody == null) { rb.velocity = rb.force = Vector2.zero; continue; }
 				if (rb.moveTarget != null)
 				{
 					rb.transform.position = new Vector3(rb.moveTarget.Value.x, rb.moveTarget.Value.y, rb.transform.position.z);
