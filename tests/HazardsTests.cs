@@ -489,6 +489,35 @@ public class HazardsTests : Host
 	}
 
 	[Fact]
+	public void ACobwebSagsUnderThePlayerSpringsBackAndTearsUnderARock()
+	{
+		GameObject holder = Make("Web", Vector3.zero);
+		GameObject web = Child(holder, "Cobweb", Vector3.zero, typeof(BoxCollider2D), typeof(CobwebBehaviour));
+		web.GetComponent<BoxCollider2D>().size = new Vector2(4, 0.2f);
+		CobwebBehaviour cb = web.GetComponent<CobwebBehaviour>();
+		cb.other = Child(holder, "Strands", Vector3.zero).transform;
+		cb.webParticles = Simulation.MakePrefab(Make("Tear", Vector3.zero, typeof(ParticleSystem), typeof(Copies)));
+		GameObject ply = PlayerBody(new Vector3(0, 0.7f, 0));
+		Run(2f);
+		Assert.InRange(web.transform.position.y, -0.1f, -0.04f);
+		float sagged = web.transform.localScale.x;
+		Assert.InRange(sagged, 0.91f, 0.99f);
+		Assert.Equal(sagged, cb.other.localScale.x, 2);
+		ply.transform.position = new Vector3(10, 0, 0);
+		Run(2f);
+		Assert.InRange(web.transform.position.y, -0.005f, 0f);
+		Assert.True(web.transform.localScale.x > sagged);
+		Make("Rock", new Vector3(1, 2, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).tag = "FallingRock";
+		Run(1.3f);
+		Assert.True(holder != null);
+		Assert.Empty(Copies.made);
+		Run(0.5f);
+		Assert.True(holder == null);
+		Assert.Single(Copies.made);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
 		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
