@@ -518,6 +518,37 @@ public class HazardsTests : Host
 	}
 
 	[Fact]
+	public void AFluffballIdlesDriftsIsScaredByThePlayerAndDrowns()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(10, 1));
+		FluffballBehaviour fluff = Fluffball(Vector3.zero);
+		fluff.moves = true;
+		Animator anim = fluff.GetComponent<Animator>();
+		Run(10f);
+		Assert.True(anim.GetBool("lookup") || anim.GetBool("blink"));
+		Assert.NotEqual(0f, fluff.transform.position.x);
+		GameObject ply = PlayerBody(fluff.transform.position + new Vector3(0.7f, 0, 0));
+		Run(0.1f);
+		Assert.True(anim.GetBool("scared"));
+		ply.transform.position = new Vector3(20, 0, 0);
+		for (int k = 0; k < 10 && anim.GetFloat("scaredTransition") != -1; k++) Simulation.Step();
+		Time.timeScale = 0;
+		Run(0.15f);
+		Assert.True(anim.GetBool("scared"));
+		Run(0.1f);
+		Assert.False(anim.GetBool("scared"));
+		Time.timeScale = 1;
+
+		GameObject water = Ground(new Vector3(30, -1, 0), new Vector2(4, 1));
+		water.AddComponent<DeathTouch>().water = true;
+		fluff.transform.position = new Vector3(30, 1, 0);
+		Run(2f);
+		Assert.Equal(0.05f, fluff.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.True(fluff.GetComponent<SpriteRenderer>().color.r < 0.05f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
 		GameObject arrow = Make("Arrow", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(ArrowMovement), typeof(Copies));
