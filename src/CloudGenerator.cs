@@ -20,8 +20,7 @@ public class CloudGenerator : MonoBehaviour {
     {
         yield return Random.Range(10f, 15f);
 
-        // The integer upper bound is exclusive, so the last entry in clouds is never picked.
-        Instantiate(clouds[Random.Range(0, clouds.Length - 1)], transform.position, Quaternion.identity);
+        Instantiate(clouds[Random.Range(0, clouds.Length)], transform.position, Quaternion.identity);
 
         CoroutineManager.Core.startCoroutine(GenerateCloud());
     }

@@ -548,6 +548,41 @@ public class HazardsTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
+	static GameObject Cloud(bool dim)
+	{
+		GameObject c = Make("Cloud", Vector3.zero, typeof(SpriteRenderer), typeof(MovingCloudBehaviour), typeof(Copies));
+		c.GetComponent<MovingCloudBehaviour>().dim = dim;
+		return Simulation.MakePrefab(c);
+	}
+
+	[Fact]
+	public void CrowsAndCloudsComeAndGoInTheBackground()
+	{
+		CrowSpawner crows = Make("Crows", new Vector3(-30, 5, 0), typeof(CrowSpawner)).GetComponent<CrowSpawner>();
+		crows.side = 1;
+		crows.crowPrefab = Simulation.MakePrefab(Make("Crow", Vector3.zero, typeof(BackgroundCrowBehavior), typeof(Copies)));
+		Make("Clouds", new Vector3(27, 5, 0), typeof(CloudGenerator)).GetComponent<CloudGenerator>().clouds = new[] { Cloud(false), Cloud(false), Cloud(true) };
+		bool dimSeen = false;
+		for (int k = 0; k < 12; k++)
+		{
+			Run(5f);
+			foreach (GameObject c in Made("Cloud").Where(c => c != null))
+			{
+				bool dim = c.GetComponent<MovingCloudBehaviour>().dim;
+				dimSeen |= dim;
+				float a = c.GetComponent<SpriteRenderer>().color.a * 255;
+				Assert.InRange(a, dim ? 19.5f : 49.5f, dim ? 49.5f : 149.5f);
+				Assert.InRange(c.transform.position.x, 27f, 31f);
+			}
+		}
+		Assert.True(dimSeen);
+		Spaced("Cloud", 10, 15);
+		Assert.Contains(Made("Cloud"), c => c == null);
+		Spaced("Crow", 5, 10);
+		Assert.All(Made("Crow"), c => Assert.True(c == null == (Time.time - Copies.born[c] >= 45)));
+		Assert.Empty(Simulation.Errors);
+	}
+
 	[Fact]
 	public void ArrowsGrowInFlyFacingTheirVelocityStickInWallsAndKillThePlayer()
 	{
