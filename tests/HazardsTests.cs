@@ -127,7 +127,7 @@ public class HazardsTests : Host
 		ClaymoreBlast cb = Mine(new Vector3(3, 0.25f, 0));
 		GameObject blast = cb.gameObject, particles = blast.transform.GetChild(0).gameObject;
 		Ground(new Vector3(0, -0.5f, 0), new Vector2(10, 1));
-		GameObject ply = Victim(new Vector3(0, 0.5f, 0));
+		Victim(new Vector3(0, 0.5f, 0));
 		Input.SetAxis("Horizontal", 1);
 		for (int k = 0; k < 120 && !blast.GetComponent<CircleCollider2D>().enabled; k++) Simulation.Step();
 		Assert.False(blast.GetComponent<SpriteRenderer>().enabled);
