@@ -127,7 +127,7 @@ public class HazardsTests : Host
 		ClaymoreBlast cb = Mine(new Vector3(3, 0.25f, 0));
 		GameObject blast = cb.gameObject, particles = blast.transform.GetChild(0).gameObject;
 		Ground(new Vector3(0, -0.5f, 0), new Vector2(10, 1));
-		GameObject ply = Victim(new Vector3(0, 0.5f, 0));
+		Victim(new Vector3(0, 0.5f, 0));
 		Input.SetAxis("Horizontal", 1);
 		for (int k = 0; k < 120 && !blast.GetComponent<CircleCollider2D>().enabled; k++) Simulation.Step();
 		Assert.False(blast.GetComponent<SpriteRenderer>().enabled);
@@ -485,6 +485,101 @@ public class HazardsTests : Host
 		Assert.True(shut == null);
 		Run(3f);
 		Assert.Equal(0.75f, hand.transform.position.y, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void ACobwebSagsUnderThePlayerSpringsBackAndTearsUnderARock()
+	{
+		GameObject holder = Make("Web", Vector3.zero);
+		GameObject web = Child(holder, "Cobweb", Vector3.zero, typeof(BoxCollider2D), typeof(CobwebBehaviour));
+		web.GetComponent<BoxCollider2D>().size = new Vector2(4, 0.2f);
+		CobwebBehaviour cb = web.GetComponent<CobwebBehaviour>();
+		cb.other = Child(holder, "Strands", Vector3.zero).transform;
+		cb.webParticles = Simulation.MakePrefab(Make("Tear", Vector3.zero, typeof(ParticleSystem), typeof(Copies)));
+		GameObject ply = PlayerBody(new Vector3(0, 0.7f, 0));
+		Run(2f);
+		Assert.InRange(web.transform.position.y, -0.1f, -0.04f);
+		float sagged = web.transform.localScale.x;
+		Assert.InRange(sagged, 0.91f, 0.99f);
+		Assert.Equal(sagged, cb.other.localScale.x, 2);
+		ply.transform.position = new Vector3(10, 0, 0);
+		Run(2f);
+		Assert.InRange(web.transform.position.y, -0.005f, 0f);
+		Assert.True(web.transform.localScale.x > sagged);
+		Make("Rock", new Vector3(1, 2, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).tag = "FallingRock";
+		Run(1.3f);
+		Assert.True(holder != null);
+		Assert.Empty(Copies.made);
+		Run(0.5f);
+		Assert.True(holder == null);
+		Assert.Single(Copies.made);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void AFluffballIdlesDriftsIsScaredByThePlayerAndDrowns()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(10, 1));
+		FluffballBehaviour fluff = Fluffball(Vector3.zero);
+		fluff.moves = true;
+		Animator anim = fluff.GetComponent<Animator>();
+		Run(10f);
+		Assert.True(anim.GetBool("lookup") || anim.GetBool("blink"));
+		Assert.NotEqual(0f, fluff.transform.position.x);
+		GameObject ply = PlayerBody(fluff.transform.position + new Vector3(0.7f, 0, 0));
+		Run(0.1f);
+		Assert.True(anim.GetBool("scared"));
+		ply.transform.position = new Vector3(20, 0, 0);
+		for (int k = 0; k < 10 && anim.GetFloat("scaredTransition") != -1; k++) Simulation.Step();
+		Time.timeScale = 0;
+		Run(0.15f);
+		Assert.True(anim.GetBool("scared"));
+		Run(0.1f);
+		Assert.False(anim.GetBool("scared"));
+		Time.timeScale = 1;
+
+		GameObject water = Ground(new Vector3(30, -1, 0), new Vector2(4, 1));
+		water.AddComponent<DeathTouch>().water = true;
+		fluff.transform.position = new Vector3(30, 1, 0);
+		Run(2f);
+		Assert.Equal(0.05f, fluff.GetComponent<Rigidbody2D>().gravityScale);
+		Assert.True(fluff.GetComponent<SpriteRenderer>().color.r < 0.05f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static GameObject Cloud(bool dim)
+	{
+		GameObject c = Make("Cloud", Vector3.zero, typeof(SpriteRenderer), typeof(MovingCloudBehaviour), typeof(Copies));
+		c.GetComponent<MovingCloudBehaviour>().dim = dim;
+		return Simulation.MakePrefab(c);
+	}
+
+	[Fact]
+	public void CrowsAndCloudsComeAndGoInTheBackground()
+	{
+		CrowSpawner crows = Make("Crows", new Vector3(-30, 5, 0), typeof(CrowSpawner)).GetComponent<CrowSpawner>();
+		crows.side = 1;
+		crows.crowPrefab = Simulation.MakePrefab(Make("Crow", Vector3.zero, typeof(BackgroundCrowBehavior), typeof(Copies)));
+		Make("Clouds", new Vector3(27, 5, 0), typeof(CloudGenerator)).GetComponent<CloudGenerator>().clouds = new[] { Cloud(false), Cloud(false), Cloud(true) };
+		bool dimSeen = false;
+		for (int k = 0; k < 12; k++)
+		{
+			Run(5f);
+			foreach (GameObject c in Made("Cloud").Where(c => c != null))
+			{
+				bool dim = c.GetComponent<MovingCloudBehaviour>().dim;
+				dimSeen |= dim;
+				float a = c.GetComponent<SpriteRenderer>().color.a * 255;
+				Assert.InRange(a, dim ? 19.5f : 49.5f, dim ? 49.5f : 149.5f);
+				Assert.InRange(c.transform.position.x, 27f, 31f);
+			}
+		}
+		Assert.True(dimSeen);
+		Spaced("Cloud", 10, 15);
+		Assert.Contains(Made("Cloud"), c => c == null);
+		Spaced("Crow", 5, 10);
+		Assert.All(Made("Crow"), c => Assert.True(c == null == (Time.time - Copies.born[c] >= 45)));
 		Assert.Empty(Simulation.Errors);
 	}
 
