@@ -12,15 +12,6 @@ public class Otherworld3_Killer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Killer is used only when the intro has already been skipped; otherwise it disables
-		// itself.
-		if(PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel3") != 1)
-		{
-			gameObject.SetActive(false);
-			return;
-		}
-
-
 		// Speed is added per physics step, not per second; 0.03 at 50 steps per second is 1.5
 		// units per second.
 		if(speed == 0)
@@ -30,7 +21,12 @@ public class Otherworld3_Killer : MonoBehaviour {
 		transform.position = ply.transform.position - new Vector3(0,5,0);
 		moveKiller = false;
 
-	
+		// Killer is used only when the intro has already been skipped; otherwise it disables
+		// itself, placed, until Otherworld_Level3Start turns it on.
+		if(PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel3") != 1)
+		{
+			gameObject.SetActive(false);
+		}
 	}
 	
 	// Update is called once per frame

@@ -21,11 +21,11 @@ public class Otherworld_ChangeCamera : MonoBehaviour {
         {
             if(Camera.main.transform.position.y != yPos)
             {
-                // The sign comes from yPos, not from the direction of travel. For example, the
-                // camera at y=5 with yPos=2 moves +3.
+                // The sign comes from yPos against the camera's y. For example, the camera at
+                // y=5 with yPos=2 moves -3.
                 howMuchToAdd = Mathf.Abs(yPos - Camera.main.transform.position.y);
 
-                if(yPos < 0)
+                if(yPos < Camera.main.transform.position.y)
                 {
                     howMuchToAdd *= -1;
                 }

@@ -63,7 +63,7 @@ public class Otherworld_Level3Start : MonoBehaviour {
 		PlayerBehaviour.canPlyMove = true;
 		PlayerBehaviour.notMovingButAnimating = false;
 		PlayerBehaviour.canGlide = true;
-		Otherworld_MainKiller.moveKiller = true;
+		Otherworld3_Killer.moveKiller = true;
 		Otherworld_Camera.cameraMove = true;
 
 		NewObjective.ShowNewObjective("Escape Otherworld!");

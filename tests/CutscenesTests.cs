@@ -718,4 +718,67 @@ public class CutscenesTests : Host
 		Assert.Equal(-1, ply.GetComponent<PlayerBehaviour>().sideFacing);
 		Assert.Equal(7f, PlayerPrefs.GetFloat("levelToLoad"));
 	}
+
+	static Otherworld3_Killer ActThreeOtherworld(out GameObject ply)
+	{
+		InBuild(9);
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		ply = Player(new Vector3(-3, 0, 0));
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 6, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld3_Killer killer = Add<Otherworld3_Killer>("Killer", new Vector3(9, 9, 0));
+		killer.ply = ply;
+		Trigger("Start", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level3Start)).GetComponent<Otherworld_Level3Start>().killer = killer.gameObject;
+		return killer;
+	}
+
+	[Fact]
+	public void G13_ActThreeOtherworldStartsTheRisingKiller()
+	{
+		GameObject ply;
+		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
+		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
+		banner.objectiveText = banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		Run(0.5f);
+		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
+		ply.transform.position = Vector3.zero;
+		Run(0.4f);
+		Assert.False(killer.gameObject.activeSelf);
+		Run(0.2f);
+		Assert.Equal("Escape Otherworld!", banner.changeableObjectiveText.text);
+		Assert.True(killer.gameObject.activeSelf && PlayerBehaviour.canPlyMove);
+		Assert.InRange(killer.transform.position.y, -5f, -4.8f);
+		Run(2f);
+		Assert.InRange(killer.transform.position.y, -2f, -1.7f);
+		Assert.Equal(2f, Camera.main.transform.position.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G13_SeenIntroLeavesTheKillerWaitingForAKey()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel3", 1);
+		GameObject ply;
+		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
+		Run(1f);
+		Assert.False(GameObject.Find("Start") != null);
+		Assert.Equal(-5f, killer.transform.position.y, 2);
+		Tap(KeyCode.D);
+		Run(1f);
+		Assert.InRange(killer.transform.position.y, -3.6f, -3.3f);
+	}
+
+	[Fact]
+	public void G13_CameraZoneMovesTheCameraTowardItsHeight()
+	{
+		Camera cam = MainCamera(new Vector3(0, 10, -10));
+		Otherworld_ChangeCamera zone = Trigger("Zone", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_ChangeCamera)).GetComponent<Otherworld_ChangeCamera>();
+		zone.yPos = 4;
+		zone.time = 1;
+		PlayerBody(Vector3.zero).GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(1.5f);
+		Assert.Equal(4f, cam.transform.position.y, 2);
+	}
 }
