@@ -781,4 +781,81 @@ public class CutscenesTests : Host
 		Run(1.5f);
 		Assert.Equal(4f, cam.transform.position.y, 2);
 	}
+
+	[Fact]
+	public void G14_LeavingTheOtherworldSavesAndReturnsToActOne()
+	{
+		InBuild(5);
+		Trigger("End", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level1End));
+		PlayerBody(new Vector3(0, 1.5f, 0));
+		Run(0.5f);
+		Assert.Equal(200f, PlayerPrefs.GetFloat("checkpointX"));
+		Assert.Equal(40.53f, PlayerPrefs.GetFloat("checkpointY"));
+		foreach (string flag in new[] { "ACTI_otherworldComplete", "NePustajIskakanjeVise", "NePustajIntroAnimaciju" })
+			Assert.Equal(1f, PlayerPrefs.GetFloat(flag));
+		Assert.Equal(4, LevelLoader.indexToLoad);
+		Run(1f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void G15_HotelElevatorRidesOneFloorPerVisit()
+	{
+		GameObject lift = Trigger("Elevator", Vector3.zero, new Vector2(2, 3), typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
+		Clip<GAF.Core.GAFMovieClip>(lift, "Moving", 0, 10, "Stopping", 11, 20);
+		HotelElevator he = lift.AddComponent<HotelElevator>();
+		he.canGoToNextFloor = true;
+		he.floors = new[] { Make("F0", Vector3.zero), Make("F1", new Vector3(0, 5, 0)), Make("F2", new Vector3(0, 10, 0)) };
+		he.elevatorDoors = Make("Doors", Vector3.zero);
+		he.text = new[] { Child(lift, "Prompt", Vector3.up, typeof(AnimalsShowText)).transform };
+		RoomFade room = Trigger("RoomFade", new Vector3(5, 5, 0), new Vector2(1, 3), typeof(RoomFade)).GetComponent<RoomFade>();
+		room.elevator = room.playPrideMusic = true;
+		room.roomIntoBlacks = new[] { Add<SpriteRenderer>("Into", Vector3.zero).gameObject };
+		room.roomFromBlacks = new[] { Add<SpriteRenderer>("From", Vector3.zero).gameObject };
+		room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		room.hotelMusic = Faded("HotelMusic");
+		room.hotelMusic.Play();
+		room.prideMusic = Faded("PrideMusic");
+		GameObject ply = PlayerBody(Vector3.zero);
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(0.5f);
+		Assert.True(he.text[0].GetComponent<AnimalsShowText>().showText);
+		Tap(KeyCode.E);
+		Tap(KeyCode.E);
+		Assert.True(he.elevatorDoors.activeSelf && lift.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("Moving", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		Run(7.5f);
+		Assert.Equal(5f, lift.transform.position.y, 3);
+		Assert.False(he.elevatorDoors.activeSelf);
+		Assert.Equal("Stopping", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		ply.transform.position = new Vector3(0, 5, 0);
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.Equal(5f, lift.transform.position.y, 3);
+		ply.transform.position = new Vector3(5, 5, 0);
+		Run(0.2f);
+		ply.transform.position = new Vector3(8, 5, 0);
+		Run(3.2f);
+		Assert.Equal(1f, room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.Equal(0f, room.roomFromBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.True(room.prideMusic.isPlaying && !room.hotelMusic.isPlaying);
+		ply.transform.position = new Vector3(0, 5, 0);
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Run(7.5f);
+		Assert.Equal(10f, lift.transform.position.y, 3);
+
+		EndHotel end = Trigger("EndHotel", new Vector3(0, 20, 0), new Vector2(1, 2), typeof(EndHotel)).GetComponent<EndHotel>();
+		end.he = he;
+		end.sr = new[] { Add<SpriteRenderer>("Sign", Vector3.zero) };
+		GameObject npc = Make("Pride", Vector3.zero);
+		npc.SetActive(false);
+		end.pt = npc.AddComponent<PrideTest>();
+		ply.transform.position = new Vector3(0, 20, 0);
+		Run(0.1f);
+		Assert.False(end.pt.enabled || he.enabled || end.sr[0].enabled);
+		Assert.Equal(-106f, lift.transform.position.y);
+		Assert.Empty(Simulation.Errors);
+	}
 }
