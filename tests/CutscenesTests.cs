@@ -858,4 +858,72 @@ public class CutscenesTests : Host
 		Assert.Equal(-106f, lift.transform.position.y);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void G16_AirBalloonIsUntiedFlownAndShotDown()
+	{
+		InBuild(8);
+		PlayerBehaviour.dead = false;
+		GameObject rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
+		Child(rope, "RopeIcon", Vector3.up);
+		Clip<GAF.Core.GAFBakedMovieClip>(rope, "untied", 0, 10);
+		GameObject air = Trigger("Balloon", Vector3.zero, new Vector2(2, 2), typeof(Rigidbody2D), typeof(AudioSource));
+		air.tag = "Balloon";
+		Child(air, "UseIcon", Vector3.up);
+		GameObject head = Child(air, "Head", new Vector3(0, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		head.tag = "BalloonHead";
+		head.GetComponent<Rigidbody2D>().isKinematic = true;
+		AirBalloonControls ab = air.AddComponent<AirBalloonControls>();
+		ab.moveSpeed = 100;
+		ab.balloon = head;
+		ab.basket = Make("Basket", Vector3.zero);
+		Clip<GAF.Core.GAFBakedMovieClip>(ab.basket, "death", 0, 10);
+		ab.fire = Make("Fire", Vector3.zero, typeof(ParticleSystem));
+		ab.fire.SetActive(false);
+		ab.destroyBalloon = Add<AudioSource>("Pop", Vector3.zero);
+		ab.ply = PlayerBody(new Vector3(-3, 0, 0));
+		ab.ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		RopeBalloon tie = rope.AddComponent<RopeBalloon>();
+		tie.balloon = air;
+		tie.flightSong = Faded("FlightSong");
+		Run(0.5f);
+		Assert.Equal(0f, air.transform.position.x);
+		Tap(KeyCode.E);
+		Assert.Equal("untied", rope.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.True(tie.flightSong.isPlaying && !ab.tied);
+		Run(0.5f);
+		Assert.True(air.transform.position.x > 0);
+		ab.ply.transform.position = air.transform.position;
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Assert.True(ab.ply.transform.parent == air.transform && ab.fire.activeSelf && !PlayerBehaviour.canPlyMove);
+		Vector3 from = air.transform.position;
+		Input.SetAxis("Horizontal", 1);
+		Input.PressKey(KeyCode.Space);
+		Run(1f);
+		Assert.InRange(air.transform.position.x - from.x, 1.9f, 2.05f);
+		Assert.InRange(air.transform.position.y - from.y, 2.85f, 3.05f);
+		Assert.Equal(350f, air.transform.eulerAngles.z, 0);
+		Input.SetAxis("Horizontal", 0);
+		Input.ReleaseKey(KeyCode.Space);
+		Run(0.5f);
+		Assert.Equal(new Vector2(0.5f, 0), air.GetComponent<Rigidbody2D>().velocity);
+		Trigger("ActivateOnTriggerEnableControls", air.transform.position, new Vector2(1, 1), typeof(ActivateOnTrigger));
+		Run(0.5f);
+		Assert.Equal(new Vector2(0, -0.5f), air.GetComponent<Rigidbody2D>().velocity);
+
+		int loads = 0;
+		UnityEngine.Events.UnityAction<Scene, LoadSceneMode> count = (sc, m) => loads++;
+		SceneManager.sceneLoaded += count;
+		Trigger("Arrow", head.transform.position, new Vector2(0.3f, 0.3f), typeof(ArrowCollision));
+		Run(0.5f);
+		Assert.Equal("death", ab.basket.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.True(head.transform.parent == null && ab.destroyBalloon.isPlaying);
+		Run(1.3f);
+		Assert.Equal(0, loads);
+		Run(1f);
+		SceneManager.sceneLoaded -= count;
+		Assert.Equal(1, loads);
+		Assert.Equal(8, SceneManager.GetActiveScene().buildIndex);
+	}
 }
