@@ -718,4 +718,212 @@ public class CutscenesTests : Host
 		Assert.Equal(-1, ply.GetComponent<PlayerBehaviour>().sideFacing);
 		Assert.Equal(7f, PlayerPrefs.GetFloat("levelToLoad"));
 	}
+
+	static Otherworld3_Killer ActThreeOtherworld(out GameObject ply)
+	{
+		InBuild(9);
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		ply = Player(new Vector3(-3, 0, 0));
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 6, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		Otherworld3_Killer killer = Add<Otherworld3_Killer>("Killer", new Vector3(9, 9, 0));
+		killer.ply = ply;
+		Trigger("Start", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level3Start)).GetComponent<Otherworld_Level3Start>().killer = killer.gameObject;
+		return killer;
+	}
+
+	[Fact]
+	public void G13_ActThreeOtherworldStartsTheRisingKiller()
+	{
+		GameObject ply;
+		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
+		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
+		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
+		banner.objectiveText = banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		Run(0.5f);
+		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
+		ply.transform.position = Vector3.zero;
+		Run(0.4f);
+		Assert.False(killer.gameObject.activeSelf);
+		Run(0.2f);
+		Assert.Equal("Escape Otherworld!", banner.changeableObjectiveText.text);
+		Assert.True(killer.gameObject.activeSelf && PlayerBehaviour.canPlyMove);
+		Assert.InRange(killer.transform.position.y, -5f, -4.8f);
+		Run(2f);
+		Assert.InRange(killer.transform.position.y, -2f, -1.7f);
+		Assert.Equal(2f, Camera.main.transform.position.y, 1);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G13_SeenIntroLeavesTheKillerWaitingForAKey()
+	{
+		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel3", 1);
+		GameObject ply;
+		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
+		Run(1f);
+		Assert.False(GameObject.Find("Start") != null);
+		Assert.Equal(-5f, killer.transform.position.y, 2);
+		Tap(KeyCode.D);
+		Run(1f);
+		Assert.InRange(killer.transform.position.y, -3.6f, -3.3f);
+	}
+
+	[Fact]
+	public void G13_CameraZoneMovesTheCameraTowardItsHeight()
+	{
+		Camera cam = MainCamera(new Vector3(0, 10, -10));
+		Otherworld_ChangeCamera zone = Trigger("Zone", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_ChangeCamera)).GetComponent<Otherworld_ChangeCamera>();
+		zone.yPos = 4;
+		zone.time = 1;
+		PlayerBody(Vector3.zero).GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(1.5f);
+		Assert.Equal(4f, cam.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void G14_LeavingTheOtherworldSavesAndReturnsToActOne()
+	{
+		InBuild(5);
+		Trigger("End", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level1End));
+		PlayerBody(new Vector3(0, 1.5f, 0));
+		Run(0.5f);
+		Assert.Equal(200f, PlayerPrefs.GetFloat("checkpointX"));
+		Assert.Equal(40.53f, PlayerPrefs.GetFloat("checkpointY"));
+		foreach (string flag in new[] { "ACTI_otherworldComplete", "NePustajIskakanjeVise", "NePustajIntroAnimaciju" })
+			Assert.Equal(1f, PlayerPrefs.GetFloat(flag));
+		Assert.Equal(4, LevelLoader.indexToLoad);
+		Run(1f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void G15_HotelElevatorRidesOneFloorPerVisit()
+	{
+		GameObject lift = Trigger("Elevator", Vector3.zero, new Vector2(2, 3), typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
+		Clip<GAF.Core.GAFMovieClip>(lift, "Moving", 0, 10, "Stopping", 11, 20);
+		HotelElevator he = lift.AddComponent<HotelElevator>();
+		he.canGoToNextFloor = true;
+		he.floors = new[] { Make("F0", Vector3.zero), Make("F1", new Vector3(0, 5, 0)), Make("F2", new Vector3(0, 10, 0)) };
+		he.elevatorDoors = Make("Doors", Vector3.zero);
+		he.text = new[] { Child(lift, "Prompt", Vector3.up, typeof(AnimalsShowText)).transform };
+		RoomFade room = Trigger("RoomFade", new Vector3(5, 5, 0), new Vector2(1, 3), typeof(RoomFade)).GetComponent<RoomFade>();
+		room.elevator = room.playPrideMusic = true;
+		room.roomIntoBlacks = new[] { Add<SpriteRenderer>("Into", Vector3.zero).gameObject };
+		room.roomFromBlacks = new[] { Add<SpriteRenderer>("From", Vector3.zero).gameObject };
+		room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		room.hotelMusic = Faded("HotelMusic");
+		room.hotelMusic.Play();
+		room.prideMusic = Faded("PrideMusic");
+		GameObject ply = PlayerBody(Vector3.zero);
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(0.5f);
+		Assert.True(he.text[0].GetComponent<AnimalsShowText>().showText);
+		Tap(KeyCode.E);
+		Tap(KeyCode.E);
+		Assert.True(he.elevatorDoors.activeSelf && lift.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("Moving", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		Run(7.5f);
+		Assert.Equal(5f, lift.transform.position.y, 3);
+		Assert.False(he.elevatorDoors.activeSelf);
+		Assert.Equal("Stopping", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		ply.transform.position = new Vector3(0, 5, 0);
+		Run(0.5f);
+		Tap(KeyCode.E);
+		Run(1f);
+		Assert.Equal(5f, lift.transform.position.y, 3);
+		ply.transform.position = new Vector3(5, 5, 0);
+		Run(0.2f);
+		ply.transform.position = new Vector3(8, 5, 0);
+		Run(3.2f);
+		Assert.Equal(1f, room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.Equal(0f, room.roomFromBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.True(room.prideMusic.isPlaying && !room.hotelMusic.isPlaying);
+		ply.transform.position = new Vector3(0, 5, 0);
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Run(7.5f);
+		Assert.Equal(10f, lift.transform.position.y, 3);
+
+		EndHotel end = Trigger("EndHotel", new Vector3(0, 20, 0), new Vector2(1, 2), typeof(EndHotel)).GetComponent<EndHotel>();
+		end.he = he;
+		end.sr = new[] { Add<SpriteRenderer>("Sign", Vector3.zero) };
+		GameObject npc = Make("Pride", Vector3.zero);
+		npc.SetActive(false);
+		end.pt = npc.AddComponent<PrideTest>();
+		ply.transform.position = new Vector3(0, 20, 0);
+		Run(0.1f);
+		Assert.False(end.pt.enabled || he.enabled || end.sr[0].enabled);
+		Assert.Equal(-106f, lift.transform.position.y);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G16_AirBalloonIsUntiedFlownAndShotDown()
+	{
+		InBuild(8);
+		PlayerBehaviour.dead = false;
+		GameObject rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
+		Child(rope, "RopeIcon", Vector3.up);
+		Clip<GAF.Core.GAFBakedMovieClip>(rope, "untied", 0, 10);
+		GameObject air = Trigger("Balloon", Vector3.zero, new Vector2(2, 2), typeof(Rigidbody2D), typeof(AudioSource));
+		air.tag = "Balloon";
+		Child(air, "UseIcon", Vector3.up);
+		GameObject head = Child(air, "Head", new Vector3(0, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		head.tag = "BalloonHead";
+		head.GetComponent<Rigidbody2D>().isKinematic = true;
+		AirBalloonControls ab = air.AddComponent<AirBalloonControls>();
+		ab.moveSpeed = 100;
+		ab.balloon = head;
+		ab.basket = Make("Basket", Vector3.zero);
+		Clip<GAF.Core.GAFBakedMovieClip>(ab.basket, "death", 0, 10);
+		ab.fire = Make("Fire", Vector3.zero, typeof(ParticleSystem));
+		ab.fire.SetActive(false);
+		ab.destroyBalloon = Add<AudioSource>("Pop", Vector3.zero);
+		ab.ply = PlayerBody(new Vector3(-3, 0, 0));
+		ab.ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		RopeBalloon tie = rope.AddComponent<RopeBalloon>();
+		tie.balloon = air;
+		tie.flightSong = Faded("FlightSong");
+		Run(0.5f);
+		Assert.Equal(0f, air.transform.position.x);
+		Tap(KeyCode.E);
+		Assert.Equal("untied", rope.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.True(tie.flightSong.isPlaying && !ab.tied);
+		Run(0.5f);
+		Assert.True(air.transform.position.x > 0);
+		ab.ply.transform.position = air.transform.position;
+		Run(0.2f);
+		Tap(KeyCode.E);
+		Assert.True(ab.ply.transform.parent == air.transform && ab.fire.activeSelf && !PlayerBehaviour.canPlyMove);
+		Vector3 from = air.transform.position;
+		Input.SetAxis("Horizontal", 1);
+		Input.PressKey(KeyCode.Space);
+		Run(1f);
+		Assert.InRange(air.transform.position.x - from.x, 1.9f, 2.05f);
+		Assert.InRange(air.transform.position.y - from.y, 2.85f, 3.05f);
+		Assert.Equal(350f, air.transform.eulerAngles.z, 0);
+		Input.SetAxis("Horizontal", 0);
+		Input.ReleaseKey(KeyCode.Space);
+		Run(0.5f);
+		Assert.Equal(new Vector2(0.5f, 0), air.GetComponent<Rigidbody2D>().velocity);
+		Trigger("ActivateOnTriggerEnableControls", air.transform.position, new Vector2(1, 1), typeof(ActivateOnTrigger));
+		Run(0.5f);
+		Assert.Equal(new Vector2(0, -0.5f), air.GetComponent<Rigidbody2D>().velocity);
+
+		int loads = 0;
+		UnityEngine.Events.UnityAction<Scene, LoadSceneMode> count = (sc, m) => loads++;
+		SceneManager.sceneLoaded += count;
+		Trigger("Arrow", head.transform.position, new Vector2(0.3f, 0.3f), typeof(ArrowCollision));
+		Run(0.5f);
+		Assert.Equal("death", ab.basket.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.True(head.transform.parent == null && ab.destroyBalloon.isPlaying);
+		Run(1.3f);
+		Assert.Equal(0, loads);
+		Run(1f);
+		SceneManager.sceneLoaded -= count;
+		Assert.Equal(1, loads);
+		Assert.Equal(8, SceneManager.GetActiveScene().buildIndex);
+	}
 }
