@@ -19,6 +19,7 @@ public class CanvasesController : MonoBehaviour {
 	void Start () {
         thisObject = gameObject;
         staticCanvases = canvases;
+        currentCanvas = 0;
 
         // Every canvas but index 0 starts inactive. Index 0 keeps its scene state.
         for (int i = 1; i < staticCanvases.Length; i++) {
@@ -48,7 +49,7 @@ public class CanvasesController : MonoBehaviour {
             scaleTo = canLocalScale * (newCameraSize / 2.06f);
         }
 
-        iTween.ScaleTo(staticCanvases[currentCanvas], iTween.Hash("scale", scaleTo, "speed", zoomSpeed, "easingtype", iTween.EaseType.easeInOutQuad));
+        iTween.ScaleTo(staticCanvases[currentCanvas], iTween.Hash("scale", scaleTo, "speed", zoomSpeed, "easetype", iTween.EaseType.easeInOutQuad));
     }
     public static void ScaleCurrentCanvas(float newCameraSize, float zoomSpeed, iTween.EaseType easingtype) {
         Vector3 canLocalScale = staticCanvases[currentCanvas].transform.localScale;
@@ -61,7 +62,7 @@ public class CanvasesController : MonoBehaviour {
             scaleTo = canLocalScale * (newCameraSize / 2.06f);
         }
 
-        iTween.ScaleTo(staticCanvases[currentCanvas], iTween.Hash("scale", scaleTo, "speed", zoomSpeed, "easingtype", easingtype));
+        iTween.ScaleTo(staticCanvases[currentCanvas], iTween.Hash("scale", scaleTo, "speed", zoomSpeed, "easetype", easingtype));
     }
     
     public static void NextCanvas() {

@@ -19,11 +19,13 @@ public class CustomLerp : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Adds a new CustomLerp to target, which eases its sprite colour toward targetColor every
-    /// frame. The instance this is called on is not changed. Once started, the lerp does not stop.
+    /// Sets the target's CustomLerp (added on first use) to ease its sprite colour toward
+    /// targetColor every frame. The instance this is called on is not changed.
     /// </summary>
     public void LerpColor(GameObject target, Color32 targetColor, float animSpeed) {
-        CustomLerp customLerp = target.AddComponent<CustomLerp>();
+        CustomLerp customLerp = target.GetComponent<CustomLerp>();
+        if (customLerp == null)
+            customLerp = target.AddComponent<CustomLerp>();
 
         customLerp.targetSprite = target.GetComponent<SpriteRenderer>();
         customLerp.color = targetColor;

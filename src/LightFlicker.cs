@@ -39,6 +39,7 @@ public class LightFlicker : MonoBehaviour
     {
         yield return Random.Range(timeDelayMin, timeDelayMax);
         flickering = true;
+        CoroutineManager.Core.startCoroutine(smoothFlicker ? SmoothFlickCoroutine() : NormalFlickerCoroutine());
     }
     /// <summary>
     /// Each pass swaps the fade direction, then restarts itself, so the toggling never ends.
@@ -84,7 +85,6 @@ public class LightFlicker : MonoBehaviour
     /// </summary>
     void FlickerSmooth()
     {
-        CoroutineManager.Core.startCoroutine(SmoothFlickCoroutine());
         if (transToAlpha)
         {
             spriteRenderer.color = Color.Lerp(GetComponent<SpriteRenderer>().color, new Color(GetComponent<SpriteRenderer>().color.r, GetComponent<SpriteRenderer>().color.g, GetComponent<SpriteRenderer>().color.b, alphaTo), Time.deltaTime * smoothSpeed);
@@ -99,7 +99,6 @@ public class LightFlicker : MonoBehaviour
     /// </summary>
     void FlickerNormal()
     {
-        CoroutineManager.Core.startCoroutine(NormalFlickerCoroutine());
         if (transToAlpha)
         {
             spriteRenderer.color = new Color(GetComponent<SpriteRenderer>().color.r, GetComponent<SpriteRenderer>().color.g, GetComponent<SpriteRenderer>().color.b, alphaTo);

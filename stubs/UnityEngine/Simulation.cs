@@ -298,7 +298,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Messages are found by name on the script, private ones too; a script that throws is logged
+	// Messages are found by name on the script, private and static ones too; a script that throws is logged
 	// and the frame goes on.
 	static class Messages
 	{
@@ -312,7 +312,7 @@ namespace UnityEngine
 			if (byName.TryGetValue(name, out m)) return m;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
-				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.IsGenericMethodDefinition) { m = mi; break; }
 				}
