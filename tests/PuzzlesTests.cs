@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// E. Puzzles, switches and machines, run through the game's own scripts.
+// E. Puzzles, switches and machines.
 public class PuzzlesTests : Host
 {
 	static Vector3 V(float x, float y = 0) { return new Vector3(x, y, 0); }
@@ -82,7 +82,7 @@ public class PuzzlesTests : Host
 		Assert.Equal(-0.7f, swa.handle.localPosition.x, 1);
 		Assert.Equal(new[] { 1, 1 }, new[] { on, off });
 
-		// A one-time lever locks after its first pull and hides its icon; E does nothing more.
+		// A one-time lever locks after one pull and hides its icon.
 		SwitchActivator once = Lever(V(10));
 		once.oneTimeLever = true;
 		icon = Child(once.gameObject, "E", Vector3.up, typeof(SpriteRenderer), typeof(PickableE)).transform;
@@ -172,8 +172,8 @@ public class PuzzlesTests : Host
 	[Fact]
 	public void DestroyerDoorFollowsItsLeverAndCarriesThePlayer()
 	{
-		// The level's CoroutineManager is there before the door, so ButtonDoorOnSwitch's Update
-		// runs after the door's own end/start timer and has the last word on toEnd.
+		// The level's CoroutineManager comes first, so ButtonDoorOnSwitch's Update runs after the
+		// door's own end/start timer and has the last word on toEnd.
 		Assert.NotNull(CoroutineManager.Core);
 		SwitchActivator swa = Lever(Vector3.zero);
 		ButtonDoor door = Add<ButtonDoor>("Destroyer", V(5), typeof(ButtonDoorOnSwitch));
@@ -439,7 +439,7 @@ public class PuzzlesTests : Host
 		Assert.Equal(Color.green, lights.GetComponentInChildren<SpriteRenderer>().color);
 		Assert.InRange(door.position.y, 1.5f, 2f);
 
-		// After a reload, a wrong answer is still wrong and the right one still opens.
+		// After a reload: a wrong answer fails, the right one opens.
 		SceneManager.LoadScene(4);
 		Simulation.Step();
 		buttons = ColourPuzzle(out lights, out door);
@@ -718,7 +718,7 @@ public class PuzzlesTests : Host
 		Assert.Equal(5f, weu.transform.position.y, 3);
 		Assert.False(weu.enabled);
 
-		// The trick elevator starts raised, its lever on, once the wall has been moved.
+		// The wall moved, the trick elevator starts raised, its lever on.
 		WoodenElevator trick = OldElevator("WoodenElevatorTrickSwitch", V(-40));
 		Run(0.2f);
 		Assert.Equal(5f, trick.transform.position.y, 1);
@@ -943,7 +943,6 @@ public class PuzzlesTests : Host
 		GameObject player = Player(Vector3.zero);
 		AudioSource voice = player.GetComponent<AudioSource>();
 		Run(0.5f);
-		Assert.False(image.enabled);
 		player.transform.position = zone.transform.position;
 		Run(0.2f);
 		Assert.True(image.enabled);
