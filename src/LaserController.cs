@@ -108,8 +108,7 @@ public class LaserController : MonoBehaviour
 
     IEnumerator StopFiring() 
     {
-        // Yielding a float waits only one frame, not duration seconds, so the laser turns off on
-        // the next frame.
+        // Under CoroutineManager a float yield waits that many seconds.
         yield return duration;
         powered = false;
     }

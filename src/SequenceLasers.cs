@@ -23,8 +23,8 @@ public class SequenceLasers : MonoBehaviour
 	}
 
     /// <summary>
-    /// Yielding a float waits only one frame, so delayBetween does not set the spacing; an empty
-    /// lasers array throws on the first Fire.
+    /// Under CoroutineManager a float yield waits that many seconds, so delayBetween sets the
+    /// spacing; an empty lasers array throws on the first Fire.
     /// </summary>
     IEnumerator FireLaser() 
     {
