@@ -364,7 +364,7 @@ public class CutscenesTests : Host
 		Assert.Equal(0, PlayerPrefs.GetInt("FlowersBloomed"));
 	}
 
-	class Swarm : MonoBehaviour
+	class Spawned : MonoBehaviour
 	{
 		public static int made;
 		void Start() { made++; }
@@ -373,11 +373,11 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G07_GiantFlowerHoldsThePlayerWhileSwarmsFlyOut()
 	{
-		Swarm.made = 0;
+		Spawned.made = 0;
 		MainCamera(Vector3.zero);
 		BigAssFlowerBehavior flower = Trigger("Flower", Vector3.zero, new Vector2(1, 2), typeof(Animator), typeof(BigAssFlowerBehavior)).GetComponent<BigAssFlowerBehavior>();
 		flower.butterfly = Make("Butterfly", Vector3.zero, typeof(Animator));
-		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Make("Swarm", Vector3.zero, typeof(Swarm)));
+		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Make("Spawned", Vector3.zero, typeof(Spawned)));
 		flower.Naslov = Make("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
 		PlayerBehaviour.canPlyMove = true;
 		GameObject ply = PlayerBody(Vector3.zero);
@@ -389,22 +389,22 @@ public class CutscenesTests : Host
 		Assert.Equal(0f, flower.GetComponent<Animator>().GetFloat("speed"));
 		Run(1f);
 		Assert.Equal(1f, flower.GetComponent<Animator>().GetFloat("speed"));
-		Assert.Equal(0, Swarm.made);
+		Assert.Equal(0, Spawned.made);
 		Run(2f);                                     // 3.6 s: swarms since 3 s, title in
-		Assert.InRange(Swarm.made, 3, 5);
+		Assert.InRange(Spawned.made, 3, 5);
 		Assert.True(flower.Naslov.GetComponent<NaslovBehavior>().fadeIn);
 		Run(3.8f);
 		Assert.False(PlayerBehaviour.canPlyMove);
 		Run(0.2f);
 		Assert.True(PlayerBehaviour.canPlyMove);
-		int made = Swarm.made;
+		int made = Spawned.made;
 		Assert.InRange(made, 25, 31);
 		ply.transform.position = new Vector3(5, 0, 0);
 		Run(1f);
 		ply.transform.position = Vector3.zero;
 		Run(2f);
 		Assert.True(PlayerBehaviour.canPlyMove);
-		Assert.Equal(made, Swarm.made);
+		Assert.Equal(made, Spawned.made);
 		Assert.Empty(Simulation.Errors);
 	}
 
@@ -925,5 +925,164 @@ public class CutscenesTests : Host
 		SceneManager.sceneLoaded -= count;
 		Assert.Equal(1, loads);
 		Assert.Equal(8, SceneManager.GetActiveScene().buildIndex);
+	}
+
+	static SetEnding Ending(out GameObject ply)
+	{
+		Spawned.made = 0;
+		CanvasesController.currentCanvas = 0;
+		PlayerBehaviour.canMoveLeft = PlayerBehaviour.crawlCanMove = true;
+		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		ply = Player(new Vector3(-3, 0, 0));
+		Camera cam = MainCamera(new Vector3(0, 2, -10));
+		cam.gameObject.AddComponent<EdgeCollider2D>();
+		cam.gameObject.AddComponent<CameraFollowPlayer>().Player = ply;
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { Make("Canvas", Vector3.zero) };
+		SetEnding end = Trigger("Ending", Vector3.zero, new Vector2(1, 2), typeof(SetEnding)).GetComponent<SetEnding>();
+		end.ply = ply;
+		end.targetCamPosInTheEnd = Make("CamTarget", new Vector3(20, 2, -10));
+		end.phaseOneBlacks = new[] { Add<SpriteRenderer>("Black1", Vector3.zero).gameObject };
+		end.phaseTwoBlacks = new[] { Add<SpriteRenderer>("Black2", Vector3.zero).gameObject };
+		end.phaseThreeBlacks = new[] { Add<SpriteRenderer>("Black3", Vector3.zero).gameObject };
+		end.fallingRockGenerators = new[] { Add<FallingRockGenerator>("Rocks", new Vector3(0, 10, 0)).gameObject };
+		end.fallingRockGenerators[0].SetActive(false);
+		end.fallingRockGenerators[0].GetComponent<FallingRockGenerator>().rock = Simulation.MakePrefab(Make("Rock", Vector3.zero, typeof(Spawned)));
+		end.fallingRockGenerators[0].GetComponent<FallingRockGenerator>().maxDelay = 1;
+		end.fire = Make("Fire", Vector3.zero);
+		end.cameraParticles = Particles("CamParticles");
+		end.endSong = Add<AudioSource>("EndSong", Vector3.zero);
+		end.goodEndingSong = Add<AudioSource>("GoodSong", Vector3.zero);
+		end.credits = Add<RollCredits>("Credits", Vector3.zero).gameObject;
+		end.levelFade = Add<SpriteRenderer>("LevelFade", Vector3.zero).gameObject;
+		end.levelFade.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		return end;
+	}
+
+	static bool Achieved(string id) { bool got; SteamUserStats.GetAchievement(id, out got); return got; }
+
+	static void Enter(GameObject ply) { Run(0.5f); ply.transform.position = Vector3.zero; Run(0.1f); }
+
+	[Fact]
+	public void G17_FailedTestsEndInTheRockfall()
+	{
+		PlayerPrefs.SetInt("failedTests", 1);
+		GameObject ply;
+		SetEnding end = Ending(out ply);
+		Enter(ply);
+		Assert.True(ply.GetComponent<Animator>().GetBool("theEnd"));
+		Assert.False(ply.GetComponent<PlayerBehaviour>().enabled);
+		Assert.True(end.endSong.isPlaying && Achieved("END_OF_THE_LINE") && !Achieved("BREW_FOR_THE_LOYAL"));
+		Run(3f);
+		Assert.True(Spawned.made >= 3);
+		Assert.Equal(0.25f, ply.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G17_KillingElinPansToBlackAndRollsTheCredits()
+	{
+		PlayerPrefs.SetInt("failedTests", 1);
+		GameObject ply;
+		SetEnding end = Ending(out ply);
+		end.killElin = true;
+		Enter(ply);
+		Assert.True(ply.GetComponent<Animator>().GetBool("finalTry"));
+		Assert.False(ply.GetComponent<PlayerBehaviour>().enabled || PlayerBehaviour.canPlyMove);
+		Run(12.5f);
+		Assert.True(Camera.main.transform.position.x > 0.1f);
+		Run(5f);                                     // 17.5 s: the first blacks close in
+		Assert.True(end.phaseOneBlacks[0].GetComponent<SpriteRenderer>().color.r < 0.9f);
+		Assert.False(end.fire.activeSelf);
+		Run(12.4f);
+		Assert.False(end.credits.GetComponent<RollCredits>().scroll);
+		Assert.Equal(0f, end.phaseThreeBlacks[0].GetComponent<SpriteRenderer>().color.r);
+		Run(0.7f);
+		Assert.Equal(1f, end.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Assert.True(end.credits.GetComponent<RollCredits>().scroll);
+		Run(1f);
+		Assert.True(end.credits.transform.position.y > 0.5f, "the credits scroll");
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void G17_GoodEndingZoomsInAndRollsTheCredits()
+	{
+		SteamUserStats.SetAchievement("END_OF_THE_LINE");
+		SteamUserStats.SetAchievement("EASY_WAY_OUT");
+		GameObject ply;
+		SetEnding end = Ending(out ply);
+		end.goodEnding = true;
+		Enter(ply);
+		Assert.True(ply.GetComponent<Animator>().GetBool("goodEnd") && end.goodEndingSong.isPlaying);
+		Assert.True(Achieved("A_JOURNEY_OF_HOPE") && Achieved("BREW_FOR_THE_LOYAL"));
+		Run(6.8f);
+		Assert.False(end.credits.GetComponent<RollCredits>().scroll);
+		Run(0.3f);
+		Assert.True(end.credits.GetComponent<RollCredits>().scroll);
+		Assert.Equal(1f, end.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Run(14f);
+		Assert.Equal(2f, Camera.main.orthographicSize, 2);
+		Assert.True(end.credits.transform.position.y > 10f, "the credits scroll");
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void G18_FireEndingRevealsTheFriendAndRollsTheCredits(bool bothEndingsSeen)
+	{
+		SteamUserStats.SetAchievement("END_OF_THE_LINE");
+		if (bothEndingsSeen) SteamUserStats.SetAchievement("A_JOURNEY_OF_HOPE");
+		Camera cam = MainCamera(new Vector3(0, 2, -10));
+		FoulDeath foul = Trigger("Fire", Vector3.zero, new Vector2(1, 2), typeof(FoulDeath)).GetComponent<FoulDeath>();
+		foul.levelFade = Add<SpriteRenderer>("LevelFade", Vector3.zero).gameObject;
+		foul.levelFade.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		foul.credits = Add<RollCredits>("Credits", Vector3.zero).gameObject;
+		foul.prideSong = Faded("PrideSong");
+		foul.prideSong.Play();
+		foul.endSong = Faded("EndSong");
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Enter(ply);
+		Run(0.5f);
+		Assert.Equal(1f, foul.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Assert.False(CameraFollowPlayer.followPlayerStatic);
+		Run(6.5f);                                   // 7.1 s: the new view fades in
+		Assert.Equal(new Vector3(416.44f, -109.26f, -10), cam.transform.position);
+		Assert.Equal(4.12f, cam.orthographicSize);
+		Assert.Equal(0f, foul.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Assert.False(foul.prideSong.isPlaying || foul.credits.GetComponent<RollCredits>().scroll);
+		Run(4.1f);
+		Assert.True(foul.credits.transform.position.y > 0, "the credits scroll");
+		Assert.False(Achieved("EASY_WAY_OUT"));
+		Run(1.2f);
+		Assert.True(foul.endSong.isPlaying && Achieved("EASY_WAY_OUT"));
+		Assert.Equal(bothEndingsSeen, Achieved("BREW_FOR_THE_LOYAL"));
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void G19_FailedTestsGrowTheThornsOneByOne(int failed)
+	{
+		PlayerPrefs.SetInt("failedTests", failed);
+		EndingEffectsController thorns = Trigger("Thorns", Vector3.zero, new Vector2(1, 2), typeof(EndingEffectsController)).GetComponent<EndingEffectsController>();
+		thorns.thorns = new GameObject[4];
+		for (int i = 0; i < 4; i++) thorns.thorns[i] = Make("Thorn" + i, Vector3.zero);
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		Run(0.5f);
+		Assert.Equal(Vector3.zero, thorns.thorns[0].transform.localScale);
+		ply.transform.position = Vector3.zero;
+		Run(0.7f);
+		for (int i = 0; i < 4; i++)
+		{
+			float grown = thorns.thorns[i].transform.localScale.x;
+			Assert.True(failed == 1 ? grown > 0.1f && grown < 0.999f : grown == 0, "thorn " + i + " at " + grown);
+			if (i < 3) Assert.Equal(0f, thorns.thorns[i + 1].transform.localScale.x);
+			if (i > 0) Assert.Equal(failed, thorns.thorns[i - 1].transform.localScale.x);
+			Run(1.3f);
+		}
 	}
 }
