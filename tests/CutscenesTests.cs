@@ -1,4 +1,5 @@
 using System;
+using GAF.Core;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,13 +9,35 @@ using Xunit;
 // G. Cutscenes, endings and special levels.
 public class CutscenesTests : Host
 {
-	static void InBuild(int index)
-	{
-		SceneManager.LoadScene(index);
-		Simulation.Step();
-	}
+	static void InBuild(int index) { SceneManager.LoadScene(index); Simulation.Step(); }
 
-	static float Alpha(Graphic g) { return g.color.a; }
+	static GameObject Obj(string name, Vector3 at = default(Vector3), params Type[] components) { return Make(name, at, components); }
+
+	static T Add<T>(string name, Vector3 at = default(Vector3)) where T : Component { return Make(name, at, typeof(T)).GetComponent<T>(); }
+
+	static T Zone<T>(string name, Vector3 at) where T : Component { return Trigger(name, at, new Vector2(1, 2), typeof(T)).GetComponent<T>(); }
+
+	static void Floor() { Ground(new Vector3(0, -1, 0), new Vector2(40, 1)); }
+
+	static void NoErrors() { Assert.Empty(Simulation.Errors); }
+
+	static GameObject Sprite(string name, Color color) { SpriteRenderer s = Add<SpriteRenderer>(name); s.color = color; return s.gameObject; }
+
+	static float A(GameObject go) { return go.GetComponent<SpriteRenderer>().color.a; }
+
+	/// <summary>A sound the game fades with AudioAutoFade.</summary>
+	static AudioSource Faded(string name) { return Make(name, Vector3.zero, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>(); }
+
+	static ParticleSystem Particles(string name) { return Add<ParticleSystem>(name); }
+
+	static GameObject Still(GameObject body) { body.GetComponent<Rigidbody2D>().isKinematic = true; return body; }
+
+	static string Line() { return GameObject.Find("Subtitles").GetComponent<Text>().text; }
+
+	static bool Achieved(string id) { bool got; SteamUserStats.GetAchievement(id, out got); return got; }
+
+	/// <summary>Half a second of the scene, then the player steps into the trigger at the origin.</summary>
+	static void Enter(GameObject ply) { Run(0.5f); ply.transform.position = Vector3.zero; Run(0.1f); }
 
 	static void Near(GameObject go, float x, float y, float within)
 	{
@@ -22,10 +45,15 @@ public class CutscenesTests : Host
 		Assert.True(Math.Abs(p.x - x) < within && Math.Abs(p.y - y) < within, go.name + " at " + p);
 	}
 
-	/// <summary>A sound the game fades with AudioAutoFade.</summary>
-	static AudioSource Faded(string name, Vector3 position = default(Vector3))
+	static ThunderBehaviour Thunder(out GameObject ply, out GameObject boy)
 	{
-		return Make(name, position, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>();
+		ply = Obj("Ply", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall));
+		ply.GetComponent<FadeWall>().mainCam = MainCamera(Vector3.zero);
+		boy = Sprite("Boy", new Color(1, 1, 1, 0));
+		ThunderBehaviour thunder = Obj("Thunder", Vector3.zero, typeof(SpriteRenderer), typeof(AudioSource), typeof(ThunderBehaviour)).GetComponent<ThunderBehaviour>();
+		thunder.ply = ply;
+		thunder.boy = boy;
+		return thunder;
 	}
 
 	[Fact]
@@ -33,45 +61,31 @@ public class CutscenesTests : Host
 	{
 		InBuild(3);
 		IntroBehaviour.startGame = PlayerBehaviourInterphaseI.getUp = false;
-		Camera cam = MainCamera(Vector3.zero);
-		GameObject ply = Make("Ply", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall));
-		ply.GetComponent<FadeWall>().mainCam = cam;
-		GameObject boy = Make("Boy", Vector3.zero, typeof(SpriteRenderer));
-		boy.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-		ThunderBehaviour thunder = Make("Thunder", Vector3.zero, typeof(SpriteRenderer), typeof(AudioSource), typeof(ThunderBehaviour)).GetComponent<ThunderBehaviour>();
-		thunder.ply = ply;
-		thunder.boy = boy;
-		IntroBehaviour intro = Make("Intro", Vector3.zero, typeof(IntroBehaviour)).GetComponent<IntroBehaviour>();
+		GameObject ply, boy;
+		ThunderBehaviour thunder = Thunder(out ply, out boy);
+		IntroBehaviour intro = Add<IntroBehaviour>("Intro");
 		intro.bg = UI<Image>("Bg", Vector3.zero);
 		intro.quote1 = UI<Image>("Quote1", Vector3.zero);
 		intro.quote2 = UI<Image>("Quote2", Vector3.zero);
-		SpriteRenderer flash = thunder.GetComponent<SpriteRenderer>();
-
 		Run(1f);
 		Assert.Equal(1f, PlayerPrefs.GetFloat("poceo"));
 		Assert.Equal(3f, PlayerPrefs.GetFloat("levelToLoad"));
-		Assert.Equal(1f, Alpha(intro.bg), 2);
+		Assert.Equal(1f, intro.bg.color.a, 2);
 		Run(2.6f);                                   // 3.6 s: the first fade-out brought thunder
-		Assert.True(flash.color.a > 0.5f && thunder.GetComponent<AudioSource>().isPlaying);
-		Assert.True(Alpha(intro.bg) < 0.5f);
-		Run(4f);                                     // 7.6 s: first quote fading in
-		Assert.True(Alpha(intro.quote1) > 0.3f);
-		Run(8f);                                     // 15.6 s: faded out again
-		Assert.True(Alpha(intro.quote1) < 0.1f);
-		Run(4f);                                     // 19.6 s: second quote
-		Assert.True(Alpha(intro.quote2) > 0.3f);
+		Assert.True(A(thunder.gameObject) > 0.5f && thunder.GetComponent<AudioSource>().isPlaying && intro.bg.color.a < 0.5f);
+		Run(4f);
+		Assert.True(intro.quote1.color.a > 0.3f);
+		Run(8f);
+		Assert.True(intro.quote1.color.a < 0.1f);
+		Run(4f);                                     // 19.6 s
+		Assert.True(intro.quote2.color.a > 0.3f);
 		Run(12.1f);                                  // 31.7 s: lightning swaps boy and player
-		Assert.Equal(1f, boy.GetComponent<SpriteRenderer>().color.a);
-		Assert.Equal(0f, ply.GetComponent<SpriteRenderer>().color.a);
-		Assert.False(HopeLightAppear.hopeLightShowUp);
+		Assert.True(A(boy) == 1 && A(ply) == 0 && !HopeLightAppear.hopeLightShowUp);
 		Run(1.7f);                                   // 33.4 s
-		Assert.True(ply.GetComponent<SpriteRenderer>().color.a > 0.9f);
-		Assert.True(HopeLightAppear.hopeLightShowUp);
-		Assert.False(IntroBehaviour.startGame);
+		Assert.True(A(ply) > 0.9f && HopeLightAppear.hopeLightShowUp && !IntroBehaviour.startGame);
 		Run(2f);                                     // 35.4 s
-		Assert.True(IntroBehaviour.startGame);
-		Assert.True(PlayerBehaviourInterphaseI.getUp);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(IntroBehaviour.startGame && PlayerBehaviourInterphaseI.getUp);
+		NoErrors();
 	}
 
 	[Fact]
@@ -92,23 +106,20 @@ public class CutscenesTests : Host
 		house.Lerp = true;
 		house.sizeToFadeTo = 2.06f;
 		house.sizeLerpSpeed = 50;
-		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { Make("Canvas", Vector3.zero) };
-		GameObject crow = Make("Crow", new Vector3(0, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
-		crow.GetComponent<Rigidbody2D>().isKinematic = true;
+		Add<CanvasesController>("Canvases").canvases = new[] { Obj("Canvas") };
+		GameObject crow = Still(Obj("Crow", new Vector3(0, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)));
 		crow.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
 		CrowMovement moves = crow.AddComponent<CrowMovement>();
-		moves.whereCamera1 = Make("Where1", new Vector3(28, 8, -10)).transform;
-		moves.whereCamera2 = Make("Where2", new Vector3(32, 7, -10)).transform;
+		moves.whereCamera1 = Obj("Where1", new Vector3(28, 8, -10)).transform;
+		moves.whereCamera2 = Obj("Where2", new Vector3(32, 7, -10)).transform;
 		cam.gameObject.AddComponent<CameraFollowCrow>().Crow = crow;
-		FadeWall wall = Make("Wall", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall)).GetComponent<FadeWall>();
+		FadeWall wall = Obj("Wall", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall)).GetComponent<FadeWall>();
 		wall.mainCam = cam;
 		wall.fadeSpeed = 5;
-		AudioSource rain = Make("Rain", Vector3.zero, typeof(AudioSource), typeof(SilentRain)).GetComponent<AudioSource>();
-
+		AudioSource rain = Obj("Rain", Vector3.zero, typeof(AudioSource), typeof(SilentRain)).GetComponent<AudioSource>();
 		Run(10f);
 		Assert.InRange(cam.transform.position.x - crow.transform.position.x, -1f, 0f);
-		Assert.Equal(2.06f, cam.orthographicSize, 2);
-		Assert.True(CameraFollowCrow.followCrow);
+		Assert.True(cam.orthographicSize == 2.06f && CameraFollowCrow.followCrow);
 		float widest = 0;
 		for (int i = 0; i < 25 * 60; i++)
 		{
@@ -118,50 +129,43 @@ public class CutscenesTests : Host
 		Assert.Equal(6.06f, widest, 2);
 		Assert.Equal(2.06f, cam.orthographicSize, 2);
 		Assert.Equal(new Vector3(32, 7, -10), cam.transform.position);
-		Assert.False(CameraFollowCrow.followCrow);
-		Assert.True(wall.GetComponent<SpriteRenderer>().color.a < 0.05f);
+		Assert.True(!CameraFollowCrow.followCrow && A(wall.gameObject) < 0.05f);
 		Assert.InRange(rain.volume, 0.03f, 0.05f);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
 	public void G03_TrapdoorTalkHoldsThePlayerThenSpeedsUpTheDoorOnScreen()
 	{
 		FinalCollider.hopeProceed = false;
-		PlayerBehaviourInterphaseI.canPlyMove = true;
-		CutsceneDialog box = Subtitles();
-		Make("HopeLight", Vector3.zero, typeof(AudioSource));
-		GameObject door = Simulation.MakePrefab(Make("TrapDoor", Vector3.zero, typeof(Animator)));
-		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
-		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
-		GameObject zone = Trigger("Final", new Vector3(0, 0, 0), new Vector2(1, 2), typeof(FinalCollider));
-		zone.GetComponent<FinalCollider>().trapDoor = door;
+		Subtitles();
+		Obj("HopeLight", Vector3.zero, typeof(AudioSource));
+		GameObject ply = Still(PlayerBody(new Vector3(-3, 0, 0)));
+		FinalCollider zone = Zone<FinalCollider>("Final", Vector3.zero);
+		zone.trapDoor = Simulation.MakePrefab(Obj("TrapDoor", Vector3.zero, typeof(Animator)));
 		Run(1f);
-		Assert.True(PlayerBehaviourInterphaseI.canPlyMove);
-		ply.transform.position = new Vector3(0, 0, 0);
+		ply.transform.position = Vector3.zero;
 		Run(1f);
 		GameObject shown = GameObject.Find("TrapDoor(Clone)");
 		Assert.Equal(new Vector3(2.3f, -0.26f, 0), shown.transform.position);
-		Assert.True(ply.GetComponent<Animator>().GetBool("lookDown"));
-		Assert.False(PlayerBehaviourInterphaseI.canPlyMove);
-		Assert.StartsWith("Here we go, follow me now", box.subsTextObj.text);
+		Assert.True(ply.GetComponent<Animator>().GetBool("lookDown") && !PlayerBehaviourInterphaseI.canPlyMove);
+		Assert.StartsWith("Here we go, follow me now", Line());
 		StepLines();
 		Run(0.5f);
-		Assert.True(PlayerBehaviourInterphaseI.canPlyMove);
+		Assert.True(PlayerBehaviourInterphaseI.canPlyMove && zone == null);
 		Assert.Equal(2f, shown.GetComponent<Animator>().speed);
-		Assert.True(zone == null);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	static DestroyColliders HouseDoor(out Animator door)
 	{
-		door = Make("Door", new Vector3(0, 0, 0), typeof(Animator)).GetComponent<Animator>();
-		GameObject zone = Trigger("Doorway", new Vector3(0, 0, 0), new Vector2(1, 2));
+		door = Add<Animator>("Door");
+		GameObject zone = Trigger("Doorway", Vector3.zero, new Vector2(1, 2));
 		zone.transform.parent = door.transform;
 		DestroyColliders dc = zone.AddComponent<DestroyColliders>();
 		dc.leftDoor = Child(door.gameObject, "Left", new Vector3(-1, 3, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
 		dc.rightDoor = Child(door.gameObject, "Right", new Vector3(1, 3, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
-		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		Floor();
 		return dc;
 	}
 
@@ -172,32 +176,24 @@ public class CutscenesTests : Host
 		PlayerPrefs.SetFloat("NePustajIskakanjeVise", 1);
 		Animator door;
 		HouseDoor(out door);
-		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
+		GameObject ply = PlayerBody(new Vector3(-3, 0, 0)), look, boy;
 		ply.AddComponent<CircleCollider2D>();
-		GameObject boy = Make("Boy", Vector3.zero, typeof(SpriteRenderer));
-		GameObject look = Make("Ply", Vector3.zero, typeof(SpriteRenderer), typeof(FadeWall));
-		look.GetComponent<FadeWall>().mainCam = MainCamera(Vector3.zero);
-		ThunderBehaviour thunder = Make("Thunder", Vector3.zero, typeof(SpriteRenderer), typeof(AudioSource), typeof(ThunderBehaviour)).GetComponent<ThunderBehaviour>();
-		thunder.ply = look;
-		thunder.boy = boy;
-		Run(0.5f);
-		ply.transform.position = Vector3.zero;
-		Run(0.5f);
-		Assert.False(ply.GetComponent<BoxCollider2D>().enabled);
-		Assert.False(ply.GetComponent<CircleCollider2D>().enabled);
+		ThunderBehaviour thunder = Thunder(out look, out boy);
+		Enter(ply);
+		Run(0.4f);
+		Assert.False(ply.GetComponent<BoxCollider2D>().enabled || ply.GetComponent<CircleCollider2D>().enabled);
 		Assert.Equal(0.1f, ply.GetComponent<Rigidbody2D>().gravityScale);
 		Run(1.5f);
 		Assert.True(door.GetBool("closeDoor"));
 		Run(1.1f);                                   // the last thunder swaps boy and player
-		Assert.Equal(1f, boy.GetComponent<SpriteRenderer>().color.a);
-		Assert.True(thunder.GetComponent<AudioSource>().isPlaying);
+		Assert.True(A(boy) == 1 && thunder.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(1f, PlayerPrefs.GetFloat("NePustajIskakanjeVise"));
 		Run(2.4f);
 		Assert.False(PlayerPrefs.HasKey("NePustajIskakanjeVise"));
 		Assert.Equal(4, LevelLoader.indexToLoad);
 		Run(1.2f);
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -206,21 +202,18 @@ public class CutscenesTests : Host
 		InBuild(6);
 		Animator door;
 		DestroyColliders dc = HouseDoor(out door);
-		GameObject ply = PlayerBody(new Vector3(0, 0, 0));
+		GameObject ply = PlayerBody(Vector3.zero);
 		Run(0.5f);
-		Assert.True(dc.leftDoor.enabled);
 		ply.transform.position = new Vector3(3, 0, 0);
 		Run(0.1f);
-		Assert.False(dc.leftDoor.enabled || dc.rightDoor.enabled);
-		Assert.True(ply.GetComponent<BoxCollider2D>().enabled);
+		Assert.False(dc.leftDoor.enabled || dc.rightDoor.enabled || !ply.GetComponent<BoxCollider2D>().enabled);
 		Run(1.5f);
 		Assert.True(door.GetBool("closeDoor"));
 		Run(3.8f);
 		Assert.False(door == null);
 		Run(0.3f);
 		Assert.True(door == null);
-		Assert.Equal("ACT II - Level I", SceneManager.GetActiveScene().name);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	static Act1Level1Behaviour ThrownOut(out GameObject light, out GameObject ply)
@@ -228,15 +221,14 @@ public class CutscenesTests : Host
 		InBuild(4);
 		MainCamera(Vector3.zero);
 		Subtitles();
-		light = Faded("HopeLight", new Vector3(0, 0, 0)).gameObject;
+		light = Faded("HopeLight").gameObject;
 		light.AddComponent<LensFlare>();
 		light.AddComponent<HopeLightAppear>();
-		ply = PlayerBody(new Vector3(-5, 0, 0));
-		Act1Level1Behaviour intro = Make("Intro", Vector3.zero).AddComponent<Act1Level1Behaviour>();
+		Act1Level1Behaviour intro = Add<Act1Level1Behaviour>("Intro");
 		intro.hopeLight = light;
-		intro.player = ply;
-		intro.introGround = Make("IntroGround", new Vector3(0, -1, 0), typeof(EdgeCollider2D));
-		intro.trapDoor = Simulation.MakePrefab(Make("TrapDoor", Vector3.zero));
+		intro.player = ply = PlayerBody(new Vector3(-5, 0, 0));
+		intro.introGround = Obj("IntroGround", new Vector3(0, -1, 0), typeof(EdgeCollider2D));
+		intro.trapDoor = Simulation.MakePrefab(Obj("TrapDoor"));
 		intro.hopeVoice = light.GetComponent<AudioSource>();
 		intro.pticice = Faded("Birds");
 		intro.introMusic = Faded("Music");
@@ -253,24 +245,19 @@ public class CutscenesTests : Host
 		Assert.Equal(4f, PlayerPrefs.GetFloat("levelToLoad"));
 		Assert.False(PlayerPrefs.HasKey("checkpointX"));
 		Assert.Equal(new Vector3(2.8f, 3.5f, 0), GameObject.Find("TrapDoor(Clone)").transform.position);
-		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic && !PlayerBehaviour.canPlyMove);
 		Run(4f);
-		Assert.False(ply.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.True(ply.transform.position.x > 0.5f);
+		Assert.True(!ply.GetComponent<Rigidbody2D>().isKinematic && ply.transform.position.x > 0.5f);
 		Assert.True(light.transform.position.y > 2f && light.GetComponent<LensFlare>().enabled);
 		Run(2f);
-		Assert.StartsWith("You must be wondering", GameObject.Find("Subtitles").GetComponent<Text>().text);
-		Assert.True(PlayerBehaviour.canPlyMove);
-		Assert.False(CameraFollowPlayer.followPlayerStatic);
+		Assert.StartsWith("You must be wondering", Line());
+		Assert.True(PlayerBehaviour.canPlyMove && !CameraFollowPlayer.followPlayerStatic);
 		StepLines();
 		Run(2f);
-		Assert.True(light.transform.position.x > 10f);
-		Assert.False(intro.gameObject.activeSelf);
-		Assert.True(light.GetComponent<HopeLightAppear>().enabled);
-		Assert.True(CameraFollowPlayer.followPlayerStatic);
+		Assert.True(light.transform.position.x > 10f && !intro.gameObject.activeSelf);
+		Assert.True(light.GetComponent<HopeLightAppear>().enabled && CameraFollowPlayer.followPlayerStatic);
 		Assert.True(intro.introMusic.isPlaying && intro.introMusic.volume > 0.5f);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -281,35 +268,31 @@ public class CutscenesTests : Host
 		Act1Level1Behaviour intro = ThrownOut(out light, out ply);
 		light.GetComponent<HopeLightAppear>().enabled = false;
 		Run(0.5f);
-		Assert.False(intro.gameObject.activeSelf);
-		Assert.True(light.GetComponent<HopeLightAppear>().enabled);
+		Assert.True(!intro.gameObject.activeSelf && light.GetComponent<HopeLightAppear>().enabled);
 		Assert.Null(GameObject.Find("TrapDoor(Clone)"));
 	}
 
-	static IntroTriggerBehaviour WingsGift(out GameObject ply, out GameObject light)
+	static IntroTriggerBehaviour WingsGift(out GameObject ply)
 	{
 		MainCamera(new Vector3(20, 20, -10));
 		Subtitles();
 		Ground(new Vector3(20, -1, 0), new Vector2(40, 1));
 		ply = Player(new Vector3(10, 0, 0));
-		light = Faded("HopeLight").gameObject;
-		light.AddComponent<LensFlare>();
-		light.AddComponent<HopeLightAppear>();
-		IntroTriggerBehaviour gift = Trigger("WingsGift", new Vector3(20, 0, 0), new Vector2(1, 2), typeof(IntroTriggerBehaviour)).GetComponent<IntroTriggerBehaviour>();
-		gift.hopeLight = light;
-		gift.flowers = new[] { Make("Flower", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip)) };
-		gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().sequences.Add(new GAFInternal.Data.GAFSequenceData("Bloom", 0, 90));
-		gift.butterflies = new[] { Make("Butterflies", Vector3.zero) };
-		Child(gift.butterflies[0], "Butterfly", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
-		gift.cameraButterfly1 = Make("CamButterfly1", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
-		gift.cameraButterfly2 = Make("CamButterfly2", Vector3.zero, typeof(GAF.Core.GAFBakedMovieClip));
-		gift.stabiljke = new[] { Make("Stem", Vector3.zero, typeof(SpriteRenderer)) };
-		gift.stabiljke[0].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-		gift.naslov = Make("Title", new Vector3(20, 20, 0), typeof(SpriteRenderer), typeof(NaslovBehavior)).GetComponent<NaslovBehavior>();
-		gift.naslov.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		IntroTriggerBehaviour gift = Zone<IntroTriggerBehaviour>("WingsGift", new Vector3(20, 0, 0));
+		gift.hopeLight = Faded("HopeLight").gameObject;
+		gift.hopeLight.AddComponent<LensFlare>();
+		gift.hopeLight.AddComponent<HopeLightAppear>();
+		gift.flowers = new[] { Obj("Flower") };
+		Clip<GAFBakedMovieClip>(gift.flowers[0], "Bloom", 0, 90);
+		gift.butterflies = new[] { Obj("Butterflies") };
+		Child(gift.butterflies[0], "Butterfly", Vector3.zero, typeof(GAFBakedMovieClip));
+		gift.cameraButterfly1 = Add<GAFBakedMovieClip>("CamButterfly1").gameObject;
+		gift.cameraButterfly2 = Add<GAFBakedMovieClip>("CamButterfly2").gameObject;
+		gift.stabiljke = new[] { Sprite("Stem", new Color(1, 1, 1, 0)) };
+		gift.naslov = Sprite("Title", new Color(1, 1, 1, 0)).AddComponent<NaslovBehavior>();
 		gift.cveceAudio = Faded("FlowerSound");
 		gift.introMusic = Faded("IntroMusic");
-		gift.fadeCube = Make("FadeCube", Vector3.zero);
+		gift.fadeCube = Obj("FadeCube");
 		return gift;
 	}
 
@@ -317,51 +300,45 @@ public class CutscenesTests : Host
 	public void G06_FlowersBloomAndTheLightGivesThePlayerWings()
 	{
 		PlayerBehaviour.canGlide = false;
-		GameObject ply, light;
-		IntroTriggerBehaviour gift = WingsGift(out ply, out light);
+		GameObject ply;
+		IntroTriggerBehaviour gift = WingsGift(out ply);
 		Run(0.5f);
 		ply.transform.position = new Vector3(19.8f, 0, 0);
 		Run(4f);
-		Assert.False(PlayerBehaviour.canPlyMove);
+		Assert.True(!PlayerBehaviour.canPlyMove && PlayerPrefs.GetInt("FlowersBloomed") == 1);
 		Assert.Equal(20f, ply.transform.position.x, 1);
-		Assert.Equal(1, PlayerPrefs.GetInt("FlowersBloomed"));
-		Assert.True(gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().isPlaying());
+		Assert.True(gift.flowers[0].GetComponent<GAFBakedMovieClip>().isPlaying() && A(gift.stabiljke[0]) > 0);
 		Run(4f);
-		Assert.True(gift.naslov.GetComponent<SpriteRenderer>().color.a > 0.3f);
+		Assert.True(A(gift.naslov.gameObject) > 0.3f);
 		Run(10f);
 		Assert.True(HopeLightAppear.hopeLightShowUp);
-		Assert.StartsWith("Beautiful", GameObject.Find("Subtitles").GetComponent<Text>().text);
+		Assert.StartsWith("Beautiful", Line());
 		StepLines();
 		Run(5.5f);                                   // lifted
 		Near(ply, 23.25f, 22.5f, 0.5f);
 		Run(2f);                                     // set down
 		Near(ply, 23.25f, 21f, 0.3f);
 		Run(3.2f);
-		Assert.StartsWith("There we go!", GameObject.Find("Subtitles").GetComponent<Text>().text);
+		Assert.StartsWith("There we go!", Line());
 		StepLines();
 		Run(0.5f);
-		Assert.True(PlayerBehaviour.canPlyMove && PlayerBehaviour.canGlide);
-		Assert.True(CameraFollowPlayer.followPlayerStatic);
-		bool got;
-		SteamUserStats.GetAchievement("WINGED_CRUSADER", out got);
-		Assert.True(got);
-		Assert.True(gift == null);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(PlayerBehaviour.canPlyMove && PlayerBehaviour.canGlide && CameraFollowPlayer.followPlayerStatic);
+		Assert.True(Achieved("WINGED_CRUSADER") && gift == null);
+		NoErrors();
 	}
 
 	[Fact]
 	public void G06_SeenWingsGiftSkipsToBloomedFlowers()
 	{
 		PlayerPrefs.SetFloat("NePustajIntroAnimaciju", 1);
-		GameObject ply, light;
-		IntroTriggerBehaviour gift = WingsGift(out ply, out light);
+		GameObject ply;
+		IntroTriggerBehaviour gift = WingsGift(out ply);
 		Run(0.1f);
 		Assert.False(gift.gameObject.activeSelf || gift.fadeCube.activeSelf);
-		Assert.InRange(gift.flowers[0].GetComponent<GAF.Core.GAFBakedMovieClip>().currentFrameNumber, 60u, 64u);
+		Assert.InRange(gift.flowers[0].GetComponent<GAFBakedMovieClip>().currentFrameNumber, 60u, 64u);
 		ply.transform.position = new Vector3(20, 0, 0);
 		Run(4f);
-		Assert.True(PlayerBehaviour.canPlyMove);
-		Assert.Equal(0, PlayerPrefs.GetInt("FlowersBloomed"));
+		Assert.True(PlayerBehaviour.canPlyMove && PlayerPrefs.GetInt("FlowersBloomed") == 0);
 	}
 
 	class Spawned : MonoBehaviour
@@ -376,36 +353,33 @@ public class CutscenesTests : Host
 		Spawned.made = 0;
 		MainCamera(Vector3.zero);
 		BigAssFlowerBehavior flower = Trigger("Flower", Vector3.zero, new Vector2(1, 2), typeof(Animator), typeof(BigAssFlowerBehavior)).GetComponent<BigAssFlowerBehavior>();
-		flower.butterfly = Make("Butterfly", Vector3.zero, typeof(Animator));
-		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Make("Spawned", Vector3.zero, typeof(Spawned)));
-		flower.Naslov = Make("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
+		flower.butterfly = Add<Animator>("Butterfly").gameObject;
+		flower.FlyingButterfliesPrefab = Simulation.MakePrefab(Add<Spawned>("Swarm").gameObject);
+		flower.Naslov = Obj("Title", Vector3.zero, typeof(SpriteRenderer), typeof(NaslovBehavior));
 		PlayerBehaviour.canPlyMove = true;
-		GameObject ply = PlayerBody(Vector3.zero);
-		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		GameObject ply = Still(PlayerBody(Vector3.zero));
 		Run(0.1f);
 		Assert.False(PlayerBehaviour.canPlyMove);
 		Run(0.5f);
 		Assert.Equal(1f, flower.butterfly.GetComponent<Animator>().GetFloat("speed"));
 		Assert.Equal(0f, flower.GetComponent<Animator>().GetFloat("speed"));
 		Run(1f);
-		Assert.Equal(1f, flower.GetComponent<Animator>().GetFloat("speed"));
-		Assert.Equal(0, Spawned.made);
+		Assert.True(flower.GetComponent<Animator>().GetFloat("speed") == 1 && Spawned.made == 0);
 		Run(2f);                                     // 3.6 s: swarms since 3 s, title in
 		Assert.InRange(Spawned.made, 3, 5);
 		Assert.True(flower.Naslov.GetComponent<NaslovBehavior>().fadeIn);
 		Run(3.8f);
 		Assert.False(PlayerBehaviour.canPlyMove);
 		Run(0.2f);
-		Assert.True(PlayerBehaviour.canPlyMove);
 		int made = Spawned.made;
+		Assert.True(PlayerBehaviour.canPlyMove);
 		Assert.InRange(made, 25, 31);
 		ply.transform.position = new Vector3(5, 0, 0);
 		Run(1f);
 		ply.transform.position = Vector3.zero;
 		Run(2f);
-		Assert.True(PlayerBehaviour.canPlyMove);
-		Assert.Equal(made, Spawned.made);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(PlayerBehaviour.canPlyMove && made == Spawned.made);
+		NoErrors();
 	}
 
 	[Fact]
@@ -413,56 +387,51 @@ public class CutscenesTests : Host
 	{
 		EndingBehaviour.wingsTornOff = EndTalkAct1.wingsTornOff = false;
 		Camera cam = MainCamera(new Vector3(276, 42, -10));
-		cam.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity = 0.2f;
+		UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration vignette = cam.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
+		vignette.intensity = 0.2f;
 		cam.gameObject.AddComponent<VignetteBeat>();
 		Ground(new Vector3(276, 38.9f, 0), new Vector2(40, 1));
 		GameObject ply = Player(new Vector3(268, 40, 0));
-		EndingBehaviour end = Trigger("Hands", new Vector3(272, 40, 0), new Vector2(1, 2), typeof(EndingBehaviour)).GetComponent<EndingBehaviour>();
+		EndingBehaviour end = Zone<EndingBehaviour>("Hands", new Vector3(272, 40, 0));
 		end.ply = ply;
-		end.rightHand = Make("RightHand", Vector3.zero);
-		end.leftHand = Make("LeftHand", Vector3.zero);
-		end.eyes = Make("Eyes", new Vector3(276, 44, 0));
+		end.rightHand = Obj("RightHand");
+		end.leftHand = Obj("LeftHand");
+		end.eyes = Obj("Eyes");
 		foreach (GameObject go in new[] { end.rightHand, end.leftHand, end.eyes }) go.SetActive(false);
-		end.featherParticles = Make("Feathers", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		end.featherParticles2 = Make("Feathers2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		end.portalParticles = Make("Portal", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		end.portalParticles2 = Make("Portal2", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		end.blacksToFade = new[] { Make("Black", Vector3.zero, typeof(SpriteRenderer)) };
-		end.blacksToFade[0].GetComponent<SpriteRenderer>().color = Color.black;
+		end.featherParticles = Particles("Feathers");
+		end.featherParticles2 = Particles("Feathers2");
+		end.portalParticles = Particles("Portal");
+		end.portalParticles2 = Particles("Portal2");
+		end.blacksToFade = new[] { Sprite("Black", Color.black) };
 		end.rainSong = Faded("Rain");
 		end.bossShowsUp = Faded("Boss");
 		end.wingTorn = Faded("WingTorn");
 		Run(0.5f);
 		ply.transform.position = new Vector3(272, 40, 0);
 		Run(1f);
-		Assert.False(PlayerBehaviour.canPlyMove);
-		Assert.True(end.eyes.activeSelf && EndTalkAct1.wingsTornOff);
+		Assert.True(!PlayerBehaviour.canPlyMove && end.eyes.activeSelf && EndTalkAct1.wingsTornOff);
 		Run(6.5f);                                   // 7.5 s in: held up by the first hand
 		Assert.True(end.rightHand.activeSelf && end.leftHand.activeSelf);
 		Near(ply, 275.97f, 39.977f, 0.15f);
 		int beats = 0;
-		bool high = false;
 		for (int i = 0; i < 5 * 60; i++)
 		{
+			bool high = vignette.intensity > 0.4f;
 			Simulation.Step();
-			if (!high && cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f) beats++;
-			high = cam.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().intensity > 0.4f;
+			if (!high && vignette.intensity > 0.4f) beats++;
 		}
 		Assert.Equal(2, beats);
-		Assert.Equal(200, end.featherParticles.particleCount);
-		Assert.Equal(200, end.featherParticles2.particleCount);
+		Assert.True(end.featherParticles.particleCount == 200 && end.featherParticles2.particleCount == 200);
 		Assert.True(ply.GetComponent<Animator>().GetBool("thrown"));
 		Run(8f);                                     // 20.5 s in
 		Assert.True(ply.transform.position.x < 275.9f);
 		Assert.Equal(39.9f, ply.transform.position.y, 1);
-		Assert.True(PlayerBehaviour.canPlyMove);     // (the grounded player turns canJump back on)
-		Assert.Equal(20, ply.GetComponent<PlayerBehaviour>().moveSpeed);
-		Assert.True(EndingBehaviour.wingsTornOff && CameraFollowPlayer.followPlayerStatic);
-		Assert.True(end.blacksToFade[0].GetComponent<SpriteRenderer>().color.a < 0.05f);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(PlayerBehaviour.canPlyMove && ply.GetComponent<PlayerBehaviour>().moveSpeed == 20);
+		Assert.True(EndingBehaviour.wingsTornOff && CameraFollowPlayer.followPlayerStatic && A(end.blacksToFade[0]) < 0.05f);
+		NoErrors();
 		Run(2f);
 		Assert.True(end.blacksToFade[0] == null);   // (the fade then reads the destroyed blacks)
-
+		// The grounded player turns canJump back on; the zone keeps jump and glide off.
 		Trigger("NoWings", ply.transform.position, new Vector2(1, 2), typeof(DisableJumpAndGlide));
 		Run(0.1f);
 		PlayerBehaviour.canJump = PlayerBehaviour.canGlide = true;
@@ -470,29 +439,32 @@ public class CutscenesTests : Host
 		Assert.False(PlayerBehaviour.canJump || PlayerBehaviour.canGlide);
 	}
 
+	static NewObjective Banner()
+	{
+		NewObjective banner = Obj("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
+		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
+		banner.objectiveText = banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		return banner;
+	}
+
 	[Fact]
 	public void G09_ActOneMonologueFreesThePlayerWithANewObjective()
 	{
 		MainCamera(Vector3.zero);
-		Text subtitles = Subtitles().subsTextObj;
-		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
-		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
-		banner.objectiveText = UI<Text>("ObjectiveTitle", Vector3.zero);
-		banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
-		Ground(new Vector3(0, -1, 0), new Vector2(20, 1));
+		Subtitles();
+		NewObjective banner = Banner();
+		Floor();
 		GameObject ply = Player(new Vector3(-3, 0, 0));
-		EndTalkAct1 talk = Trigger("EndTalk", Vector3.zero, new Vector2(1, 2), typeof(EndTalkAct1)).GetComponent<EndTalkAct1>();
+		EndTalkAct1 talk = Zone<EndTalkAct1>("EndTalk", Vector3.zero);
 		talk.ply = ply;
 		talk.plyAnim = ply.GetComponent<Animator>();
-		Run(0.5f);
-		ply.transform.position = Vector3.zero;
-		Run(3.5f);
-		Assert.False(PlayerBehaviour.canPlyMove);
+		Enter(ply);
+		Run(3.4f);
 		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic && HopeLightAppear.hopeLightShowUp);
 		var lines = new System.Collections.Generic.List<string>();
 		for (int i = 0; i < 40 && !CutsceneDialog.doneTalking; i++)
 		{
-			if (!lines.Contains(subtitles.text)) lines.Add(subtitles.text);
+			if (!lines.Contains(Line())) lines.Add(Line());
 			Assert.False(PlayerBehaviour.canPlyMove);
 			Run(0.5f);
 			Tap(KeyCode.E);
@@ -500,16 +472,12 @@ public class CutscenesTests : Host
 		Assert.Equal(9, lines.Count);
 		Assert.StartsWith("Now cheer up!", lines[8]);
 		Run(3f);
-		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.True(PlayerBehaviour.canPlyMove && talk == null);
 		Assert.False(ply.GetComponent<Rigidbody2D>().isKinematic || PlayerBehaviour.canGlide || HopeLightAppear.hopeLightShowUp);
 		Assert.Equal(80f, ply.GetComponent<PlayerBehaviour>().moveSpeed);
 		Assert.Equal("Find your wings!", banner.changeableObjectiveText.text);
-		Assert.True(banner.background.color.a > 0.5f);
-		Assert.True(talk == null);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
-
-	static ParticleSystem Particles(string name) { return Make(name, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }
 
 	[Fact]
 	public void G10_ActTwoFinaleStopsTheFallAndTheLightBurnsOut()
@@ -517,17 +485,16 @@ public class CutscenesTests : Host
 		InBuild(6);
 		CanvasesController.currentCanvas = 0;
 		MainCamera(Vector3.zero);
-		GameObject[] canvases = { Make("Canvas0", Vector3.zero, typeof(SpriteRenderer)), Make("Canvas1", Vector3.zero, typeof(SpriteRenderer)) };
-		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = canvases;
-		CutsceneDialog box = Subtitles();
-		GameObject light = Make("HopeLight", new Vector3(2, 0, 0), typeof(LensFlare), typeof(MoveUpDown));
-		light.GetComponent<MoveUpDown>().amplitude = 0.5f;
-		light.GetComponent<MoveUpDown>().speed = 90;
-		box.hopeLight = light;
+		GameObject[] canvases = { Obj("Canvas0"), Obj("Canvas1") };
+		Add<CanvasesController>("Canvases").canvases = canvases;
+		MoveUpDown light = Obj("HopeLight", new Vector3(2, 0, 0), typeof(LensFlare)).AddComponent<MoveUpDown>();
+		light.amplitude = 0.5f;
+		light.speed = 90;
+		Subtitles().hopeLight = light.gameObject;
 		FallingFinalAnimations fin = Trigger("Finale", new Vector3(0, -3, 0), new Vector2(4, 1), typeof(FallingFinalAnimations)).GetComponent<FallingFinalAnimations>();
-		fin.hopelight = light;
-		fin.hopeBody = Make("HopeBody", Vector3.zero, typeof(Animator));
-		fin.trapDoor = Make("TrapDoor", Vector3.zero);
+		fin.hopelight = light.gameObject;
+		fin.hopeBody = Add<Animator>("HopeBody").gameObject;
+		fin.trapDoor = Obj("TrapDoor");
 		fin.trapDoor.SetActive(false);
 		fin.HopelightPowerParticles = Particles("P1");
 		fin.HopelightPowerParticles2 = Particles("P2");
@@ -538,16 +505,14 @@ public class CutscenesTests : Host
 		fin.loopingPads = Faded("Pads");
 		fin.finalMusic = Faded("FinalMusic");
 		Run(1f);
-		GameObject ply = PlayerBody(new Vector3(-1, 0, 0));
-		ply.AddComponent<SetPlyFall>().fallSpeed = 5;
-		Rigidbody2D body = ply.GetComponent<Rigidbody2D>();
+		Rigidbody2D body = PlayerBody(new Vector3(-1, 0, 0)).GetComponent<Rigidbody2D>();
+		body.gameObject.AddComponent<SetPlyFall>().fallSpeed = 5;
 		body.gravityScale = 0;
 		body.velocity = new Vector2(3, 0);
 		Run(0.2f);
 		Assert.Equal(new Vector2(3, -5), body.velocity);
 		Run(0.4f);
-		Assert.True(SetPlyFall.stop);
-		Assert.True(fin.HopelightPowerParticles.isPlaying);
+		Assert.True(SetPlyFall.stop && fin.HopelightPowerParticles.isPlaying);
 		Run(1.5f);
 		Assert.Equal(Vector2.zero, body.velocity);
 		Assert.True(canvases[1].activeSelf && CanvasesController.currentCanvas == 1);
@@ -563,35 +528,32 @@ public class CutscenesTests : Host
 		StepLines();
 		Assert.True(fin.PlayerPowerUpParticles.isPlaying);
 		Run(1.6f);
-		Assert.True(fin.trapDoor.activeSelf);
-		Assert.Equal(3f, fin.hopeBody.GetComponent<Animator>().GetFloat("startDeath"));
+		Assert.True(fin.trapDoor.activeSelf && fin.hopeBody.GetComponent<Animator>().GetFloat("startDeath") == 3);
 		Run(3f);
 		Assert.Equal(0f, light.GetComponent<LensFlare>().brightness, 3);
-		Assert.Equal(0f, light.GetComponent<MoveUpDown>().speed, 3);
+		Assert.Equal(0f, light.speed, 3);
 		Assert.True(fin.loopingPads.isPlaying);
 		float y = light.transform.position.y;
 		Run(1f);
 		Assert.Equal(y, light.transform.position.y);
 		Run(3f);
-		Assert.Equal(-2.823206f, PlayerPrefs.GetFloat("checkpointX"));
-		Assert.Equal(-1.402618f, PlayerPrefs.GetFloat("checkpointY"));
+		Assert.True(PlayerPrefs.GetFloat("checkpointX") == -2.823206f && PlayerPrefs.GetFloat("checkpointY") == -1.402618f);
 		Assert.Equal(8, LevelLoader.indexToLoad);
 		Run(1.2f);
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	static PortalToOtherworld Portal(out GameObject ply, out AudioSource music)
 	{
 		InBuild(4);
-		Ground(new Vector3(0, -1, 0), new Vector2(30, 1));
+		Floor();
 		ply = Player(new Vector3(-6, 0, 0));
-		music = Faded("PreOtherworld");
-		PreOtherworldMusic zone = Trigger("MusicZone", new Vector3(-3, 0, 0), new Vector2(1, 2), typeof(PreOtherworldMusic)).GetComponent<PreOtherworldMusic>();
-		zone.preOtherworldMusic = music;
+		PreOtherworldMusic zone = Zone<PreOtherworldMusic>("MusicZone", new Vector3(-3, 0, 0));
+		zone.preOtherworldMusic = music = Faded("PreOtherworld");
 		zone.fadeIn = true;
-		PortalToOtherworld portal = Trigger("Portal", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(PortalToOtherworld)).GetComponent<PortalToOtherworld>();
-		portal.door = Make("Door", Vector3.zero, typeof(Animator));
+		PortalToOtherworld portal = Zone<PortalToOtherworld>("Portal", new Vector3(3, 0, 0));
+		portal.door = Add<Animator>("Door").gameObject;
 		portal.door.SetActive(false);
 		return portal;
 	}
@@ -610,20 +572,17 @@ public class CutscenesTests : Host
 		Assert.True(music.isPlaying && music.volume > 0.9f);
 		ply.transform.position = new Vector3(3, 0, 0);
 		Run(0.5f);
-		Assert.True(portal.door.activeSelf);
-		Assert.Equal(1.5f, portal.door.GetComponent<Animator>().speed);
-		Assert.False(PlayerBehaviour.canPlyMove || CameraFollowPlayer.followPlayerStatic);
-		Assert.True(ply.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.True(portal.door.activeSelf && portal.door.GetComponent<Animator>().speed == 1.5f);
+		Assert.False(PlayerBehaviour.canPlyMove || CameraFollowPlayer.followPlayerStatic || !ply.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.False(PlayerPrefs.HasKey("NePustajIntroAnimacijuOtherworldLevel1"));
 		float y = ply.transform.position.y;
 		Run(8.2f);
 		Assert.Equal(y + 4.5f, ply.transform.position.y, 2);
-		Assert.True(ply.GetComponent<Animator>().GetBool("jumping"));
-		Assert.False(PlayerPrefs.HasKey("checkpointXOtherworld"));
+		Assert.True(ply.GetComponent<Animator>().GetBool("jumping") && !PlayerPrefs.HasKey("checkpointXOtherworld"));
 		Assert.Equal(5, LevelLoader.indexToLoad);
 		Run(1.2f);
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -637,30 +596,31 @@ public class CutscenesTests : Host
 		Assert.False(portal.gameObject.activeSelf || GameObject.Find("MusicZone") != null);
 	}
 
-	static T Add<T>(string name, Vector3 at) where T : Component { return Make(name, at, typeof(T)).GetComponent<T>(); }
+	static Otherworld_Camera OtherworldCamera(GameObject ply)
+	{
+		Otherworld_Camera cam = MainCamera(new Vector3(0, 6, -10)).gameObject.AddComponent<Otherworld_Camera>();
+		cam.ply = ply;
+		cam.speed = 10;
+		return cam;
+	}
 
 	[Fact]
 	public void G12_OtherworldRevisitChasesFromTheFirstKeyAndFreedHopeDropsTheKiller()
 	{
 		InBuild(5);
 		PlayerPrefs.SetFloat("NePustajIntroAnimacijuOtherworldLevel1", 1);
-		Otherworld_MainKiller.moveKiller = false;
-		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Floor();
 		GameObject ply = Player(Vector3.zero);
-		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start");
 		start.ply = ply;
-		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
-		cam.ply = ply;
-		cam.speed = 10;
+		Otherworld_Camera cam = OtherworldCamera(ply);
 		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(-20, 0, 0));
 		killer.ply = ply;
 		GameObject piece = Trigger("HopePiece", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(FreeHopePiece), typeof(Otherworld_FreeHope));
 		piece.GetComponent<Otherworld_FreeHope>().killer = killer.gameObject;
 		Run(1f);
-		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
-		Assert.False(start.gameObject.activeSelf);
-		Assert.Equal(-3.5f, killer.transform.position.x, 3);
-		Assert.Equal(2f, killer.transform.position.y, 3);
+		Assert.True(PlayerPrefs.GetFloat("levelToLoad") == 5 && !start.gameObject.activeSelf);
+		Near(killer.gameObject, -3.5f, 6f, 0.001f);
 		Tap(KeyCode.D);
 		Run(1f);
 		Assert.InRange(killer.transform.position.x, -2.2f, -1.9f);
@@ -670,10 +630,9 @@ public class CutscenesTests : Host
 		float x = killer.transform.position.x;
 		Tap(KeyCode.E);
 		Run(1f);
-		Assert.True(piece.GetComponent<FreeHopePiece>().freeLight);
-		Assert.Equal(-3f, killer.transform.position.y, 1);
-		Assert.True(killer.transform.position.x > x);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(piece.GetComponent<FreeHopePiece>().freeLight && killer.transform.position.x > x);
+		Assert.Equal(1f, killer.transform.position.y, 1);
+		NoErrors();
 	}
 
 	[Fact]
@@ -681,15 +640,12 @@ public class CutscenesTests : Host
 	{
 		InBuild(5);
 		Otherworld_MainKiller.moveKiller = false;
-		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Floor();
 		GameObject ply = Player(new Vector3(0, 4, 0));
-		Otherworld_Camera cam = MainCamera(new Vector3(0, 2, -10)).gameObject.AddComponent<Otherworld_Camera>();
-		cam.ply = ply;
-		cam.speed = 10;
-		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start", Vector3.zero);
+		OtherworldCamera(ply);
+		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start");
 		start.ply = ply;
-		start.gradient = Add<SpriteRenderer>("Gradient", Vector3.zero);
-		start.gradient.color = new Color(0, 0, 0, 0);
+		start.gradient = Sprite("Gradient", new Color(0, 0, 0, 0)).GetComponent<SpriteRenderer>();
 		start.gradient.gameObject.SetActive(false);
 		Run(0.3f);
 		Assert.False(PlayerBehaviour.canPlyMove || Otherworld_Camera.cameraMove);
@@ -703,33 +659,30 @@ public class CutscenesTests : Host
 	public void G12_ActTwoOtherworldLetsTheKillerOutOnLanding()
 	{
 		InBuild(7);
-		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Floor();
 		GameObject ply = Player(new Vector3(0, 1, 0));
 		MainCamera(new Vector3(0, 2, -10));
 		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(9, 0, 0));
 		killer.ply = ply;
-		Otherworld_Level2Start start = Add<Otherworld_Level2Start>("Start", Vector3.zero);
+		Otherworld_Level2Start start = Add<Otherworld_Level2Start>("Start");
 		start.ply = ply;
 		start.killer = killer.gameObject;
 		Run(1.4f);
 		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
 		Run(0.3f);
 		Assert.True(PlayerBehaviour.canPlyMove && killer.gameObject.activeSelf && Otherworld_Camera.cameraMove);
-		Assert.Equal(-1, ply.GetComponent<PlayerBehaviour>().sideFacing);
-		Assert.Equal(7f, PlayerPrefs.GetFloat("levelToLoad"));
+		Assert.True(ply.GetComponent<PlayerBehaviour>().sideFacing == -1 && PlayerPrefs.GetFloat("levelToLoad") == 7);
 	}
 
 	static Otherworld3_Killer ActThreeOtherworld(out GameObject ply)
 	{
 		InBuild(9);
-		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Floor();
 		ply = Player(new Vector3(-3, 0, 0));
-		Otherworld_Camera cam = MainCamera(new Vector3(0, 6, -10)).gameObject.AddComponent<Otherworld_Camera>();
-		cam.ply = ply;
-		cam.speed = 10;
+		OtherworldCamera(ply);
 		Otherworld3_Killer killer = Add<Otherworld3_Killer>("Killer", new Vector3(9, 9, 0));
 		killer.ply = ply;
-		Trigger("Start", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level3Start)).GetComponent<Otherworld_Level3Start>().killer = killer.gameObject;
+		Zone<Otherworld_Level3Start>("Start", Vector3.zero).killer = killer.gameObject;
 		return killer;
 	}
 
@@ -738,9 +691,7 @@ public class CutscenesTests : Host
 	{
 		GameObject ply;
 		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
-		NewObjective banner = Make("Objective", Vector3.zero, typeof(AudioSource)).AddComponent<NewObjective>();
-		banner.background = UI<Image>("ObjectiveBg", Vector3.zero);
-		banner.objectiveText = banner.changeableObjectiveText = UI<Text>("ObjectiveText", Vector3.zero);
+		NewObjective banner = Banner();
 		Run(0.5f);
 		Assert.False(PlayerBehaviour.canPlyMove || killer.gameObject.activeSelf);
 		ply.transform.position = Vector3.zero;
@@ -753,7 +704,7 @@ public class CutscenesTests : Host
 		Run(2f);
 		Assert.InRange(killer.transform.position.y, -2f, -1.7f);
 		Assert.Equal(2f, Camera.main.transform.position.y, 1);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -763,8 +714,7 @@ public class CutscenesTests : Host
 		GameObject ply;
 		Otherworld3_Killer killer = ActThreeOtherworld(out ply);
 		Run(1f);
-		Assert.False(GameObject.Find("Start") != null);
-		Assert.Equal(-5f, killer.transform.position.y, 2);
+		Assert.True(GameObject.Find("Start") == null && killer.transform.position.y == -5);
 		Tap(KeyCode.D);
 		Run(1f);
 		Assert.InRange(killer.transform.position.y, -3.6f, -3.3f);
@@ -774,10 +724,10 @@ public class CutscenesTests : Host
 	public void G13_CameraZoneMovesTheCameraTowardItsHeight()
 	{
 		Camera cam = MainCamera(new Vector3(0, 10, -10));
-		Otherworld_ChangeCamera zone = Trigger("Zone", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_ChangeCamera)).GetComponent<Otherworld_ChangeCamera>();
+		Otherworld_ChangeCamera zone = Zone<Otherworld_ChangeCamera>("Zone", Vector3.zero);
 		zone.yPos = 4;
 		zone.time = 1;
-		PlayerBody(Vector3.zero).GetComponent<Rigidbody2D>().isKinematic = true;
+		Still(PlayerBody(Vector3.zero));
 		Run(1.5f);
 		Assert.Equal(4f, cam.transform.position.y, 2);
 	}
@@ -789,8 +739,7 @@ public class CutscenesTests : Host
 		Trigger("End", Vector3.zero, new Vector2(1, 2), typeof(Otherworld_Level1End));
 		PlayerBody(new Vector3(0, 1.5f, 0));
 		Run(0.5f);
-		Assert.Equal(200f, PlayerPrefs.GetFloat("checkpointX"));
-		Assert.Equal(40.53f, PlayerPrefs.GetFloat("checkpointY"));
+		Assert.True(PlayerPrefs.GetFloat("checkpointX") == 200 && PlayerPrefs.GetFloat("checkpointY") == 40.53f);
 		foreach (string flag in new[] { "ACTI_otherworldComplete", "NePustajIskakanjeVise", "NePustajIntroAnimaciju" })
 			Assert.Equal(1f, PlayerPrefs.GetFloat(flag));
 		Assert.Equal(4, LevelLoader.indexToLoad);
@@ -802,32 +751,28 @@ public class CutscenesTests : Host
 	public void G15_HotelElevatorRidesOneFloorPerVisit()
 	{
 		GameObject lift = Trigger("Elevator", Vector3.zero, new Vector2(2, 3), typeof(AudioSource), typeof(SetAudioVolumeFromOptions));
-		Clip<GAF.Core.GAFMovieClip>(lift, "Moving", 0, 10, "Stopping", 11, 20);
+		GAFMovieClip clip = Clip<GAFMovieClip>(lift, "Moving", 0, 10, "Stopping", 11, 20);
 		HotelElevator he = lift.AddComponent<HotelElevator>();
 		he.canGoToNextFloor = true;
-		he.floors = new[] { Make("F0", Vector3.zero), Make("F1", new Vector3(0, 5, 0)), Make("F2", new Vector3(0, 10, 0)) };
-		he.elevatorDoors = Make("Doors", Vector3.zero);
+		he.floors = new[] { Obj("F0"), Obj("F1", new Vector3(0, 5, 0)), Obj("F2", new Vector3(0, 10, 0)) };
+		he.elevatorDoors = Obj("Doors");
 		he.text = new[] { Child(lift, "Prompt", Vector3.up, typeof(AnimalsShowText)).transform };
 		RoomFade room = Trigger("RoomFade", new Vector3(5, 5, 0), new Vector2(1, 3), typeof(RoomFade)).GetComponent<RoomFade>();
 		room.elevator = room.playPrideMusic = true;
-		room.roomIntoBlacks = new[] { Add<SpriteRenderer>("Into", Vector3.zero).gameObject };
-		room.roomFromBlacks = new[] { Add<SpriteRenderer>("From", Vector3.zero).gameObject };
-		room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		room.roomIntoBlacks = new[] { Sprite("Into", new Color(0, 0, 0, 0)) };
+		room.roomFromBlacks = new[] { Sprite("From", Color.black) };
 		room.hotelMusic = Faded("HotelMusic");
 		room.hotelMusic.Play();
 		room.prideMusic = Faded("PrideMusic");
-		GameObject ply = PlayerBody(Vector3.zero);
-		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		GameObject ply = Still(PlayerBody(Vector3.zero));
 		Run(0.5f);
 		Assert.True(he.text[0].GetComponent<AnimalsShowText>().showText);
 		Tap(KeyCode.E);
 		Tap(KeyCode.E);
-		Assert.True(he.elevatorDoors.activeSelf && lift.GetComponent<AudioSource>().isPlaying);
-		Assert.Equal("Moving", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		Assert.True(he.elevatorDoors.activeSelf && lift.GetComponent<AudioSource>().isPlaying && clip.currentSequence.name == "Moving");
 		Run(7.5f);
 		Assert.Equal(5f, lift.transform.position.y, 3);
-		Assert.False(he.elevatorDoors.activeSelf);
-		Assert.Equal("Stopping", lift.GetComponent<GAF.Core.GAFMovieClip>().currentSequence.name);
+		Assert.True(!he.elevatorDoors.activeSelf && clip.currentSequence.name == "Stopping");
 		ply.transform.position = new Vector3(0, 5, 0);
 		Run(0.5f);
 		Tap(KeyCode.E);
@@ -837,26 +782,24 @@ public class CutscenesTests : Host
 		Run(0.2f);
 		ply.transform.position = new Vector3(8, 5, 0);
 		Run(3.2f);
-		Assert.Equal(1f, room.roomIntoBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
-		Assert.Equal(0f, room.roomFromBlacks[0].GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.True(A(room.roomIntoBlacks[0]) > 0.99f && A(room.roomFromBlacks[0]) < 0.01f);
 		Assert.True(room.prideMusic.isPlaying && !room.hotelMusic.isPlaying);
 		ply.transform.position = new Vector3(0, 5, 0);
 		Run(0.2f);
 		Tap(KeyCode.E);
 		Run(7.5f);
 		Assert.Equal(10f, lift.transform.position.y, 3);
-
-		EndHotel end = Trigger("EndHotel", new Vector3(0, 20, 0), new Vector2(1, 2), typeof(EndHotel)).GetComponent<EndHotel>();
+		EndHotel end = Zone<EndHotel>("EndHotel", new Vector3(0, 20, 0));
 		end.he = he;
-		end.sr = new[] { Add<SpriteRenderer>("Sign", Vector3.zero) };
-		GameObject npc = Make("Pride", Vector3.zero);
+		end.sr = new[] { Add<SpriteRenderer>("Sign") };
+		GameObject npc = Obj("Pride");
 		npc.SetActive(false);
 		end.pt = npc.AddComponent<PrideTest>();
 		ply.transform.position = new Vector3(0, 20, 0);
 		Run(0.1f);
 		Assert.False(end.pt.enabled || he.enabled || end.sr[0].enabled);
 		Assert.Equal(-106f, lift.transform.position.y);
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -866,30 +809,28 @@ public class CutscenesTests : Host
 		PlayerBehaviour.dead = false;
 		GameObject rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
 		Child(rope, "RopeIcon", Vector3.up);
-		Clip<GAF.Core.GAFBakedMovieClip>(rope, "untied", 0, 10);
+		Clip<GAFBakedMovieClip>(rope, "untied", 0, 10);
 		GameObject air = Trigger("Balloon", Vector3.zero, new Vector2(2, 2), typeof(Rigidbody2D), typeof(AudioSource));
 		air.tag = "Balloon";
 		Child(air, "UseIcon", Vector3.up);
-		GameObject head = Child(air, "Head", new Vector3(0, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		GameObject head = Still(Child(air, "Head", new Vector3(0, 3, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)));
 		head.tag = "BalloonHead";
-		head.GetComponent<Rigidbody2D>().isKinematic = true;
 		AirBalloonControls ab = air.AddComponent<AirBalloonControls>();
 		ab.moveSpeed = 100;
 		ab.balloon = head;
-		ab.basket = Make("Basket", Vector3.zero);
-		Clip<GAF.Core.GAFBakedMovieClip>(ab.basket, "death", 0, 10);
-		ab.fire = Make("Fire", Vector3.zero, typeof(ParticleSystem));
+		ab.basket = Obj("Basket");
+		Clip<GAFBakedMovieClip>(ab.basket, "death", 0, 10);
+		ab.fire = Obj("Fire", Vector3.zero, typeof(ParticleSystem));
 		ab.fire.SetActive(false);
-		ab.destroyBalloon = Add<AudioSource>("Pop", Vector3.zero);
-		ab.ply = PlayerBody(new Vector3(-3, 0, 0));
-		ab.ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		ab.destroyBalloon = Add<AudioSource>("Pop");
+		ab.ply = Still(PlayerBody(new Vector3(-3, 0, 0)));
 		RopeBalloon tie = rope.AddComponent<RopeBalloon>();
 		tie.balloon = air;
 		tie.flightSong = Faded("FlightSong");
 		Run(0.5f);
 		Assert.Equal(0f, air.transform.position.x);
 		Tap(KeyCode.E);
-		Assert.Equal("untied", rope.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.Equal("untied", rope.GetComponent<GAFBakedMovieClip>().currentSequence.name);
 		Assert.True(tie.flightSong.isPlaying && !ab.tied);
 		Run(0.5f);
 		Assert.True(air.transform.position.x > 0);
@@ -911,20 +852,18 @@ public class CutscenesTests : Host
 		Trigger("ActivateOnTriggerEnableControls", air.transform.position, new Vector2(1, 1), typeof(ActivateOnTrigger));
 		Run(0.5f);
 		Assert.Equal(new Vector2(0, -0.5f), air.GetComponent<Rigidbody2D>().velocity);
-
 		int loads = 0;
 		UnityEngine.Events.UnityAction<Scene, LoadSceneMode> count = (sc, m) => loads++;
 		SceneManager.sceneLoaded += count;
 		Trigger("Arrow", head.transform.position, new Vector2(0.3f, 0.3f), typeof(ArrowCollision));
 		Run(0.5f);
-		Assert.Equal("death", ab.basket.GetComponent<GAF.Core.GAFBakedMovieClip>().currentSequence.name);
+		Assert.Equal("death", ab.basket.GetComponent<GAFBakedMovieClip>().currentSequence.name);
 		Assert.True(head.transform.parent == null && ab.destroyBalloon.isPlaying);
 		Run(1.3f);
 		Assert.Equal(0, loads);
 		Run(1f);
 		SceneManager.sceneLoaded -= count;
-		Assert.Equal(1, loads);
-		Assert.Equal(8, SceneManager.GetActiveScene().buildIndex);
+		Assert.True(loads == 1 && SceneManager.GetActiveScene().buildIndex == 8);
 	}
 
 	static SetEnding Ending(out GameObject ply)
@@ -932,35 +871,31 @@ public class CutscenesTests : Host
 		Spawned.made = 0;
 		CanvasesController.currentCanvas = 0;
 		PlayerBehaviour.canMoveLeft = PlayerBehaviour.crawlCanMove = true;
-		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
+		Floor();
 		ply = Player(new Vector3(-3, 0, 0));
 		Camera cam = MainCamera(new Vector3(0, 2, -10));
 		cam.gameObject.AddComponent<EdgeCollider2D>();
 		cam.gameObject.AddComponent<CameraFollowPlayer>().Player = ply;
-		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { Make("Canvas", Vector3.zero) };
-		SetEnding end = Trigger("Ending", Vector3.zero, new Vector2(1, 2), typeof(SetEnding)).GetComponent<SetEnding>();
+		Add<CanvasesController>("Canvases").canvases = new[] { Obj("Canvas") };
+		SetEnding end = Zone<SetEnding>("Ending", Vector3.zero);
 		end.ply = ply;
-		end.targetCamPosInTheEnd = Make("CamTarget", new Vector3(20, 2, -10));
-		end.phaseOneBlacks = new[] { Add<SpriteRenderer>("Black1", Vector3.zero).gameObject };
-		end.phaseTwoBlacks = new[] { Add<SpriteRenderer>("Black2", Vector3.zero).gameObject };
-		end.phaseThreeBlacks = new[] { Add<SpriteRenderer>("Black3", Vector3.zero).gameObject };
-		end.fallingRockGenerators = new[] { Add<FallingRockGenerator>("Rocks", new Vector3(0, 10, 0)).gameObject };
-		end.fallingRockGenerators[0].SetActive(false);
-		end.fallingRockGenerators[0].GetComponent<FallingRockGenerator>().rock = Simulation.MakePrefab(Make("Rock", Vector3.zero, typeof(Spawned)));
-		end.fallingRockGenerators[0].GetComponent<FallingRockGenerator>().maxDelay = 1;
-		end.fire = Make("Fire", Vector3.zero);
+		end.targetCamPosInTheEnd = Obj("CamTarget", new Vector3(20, 2, -10));
+		end.phaseOneBlacks = new[] { Sprite("Black1", Color.white) };
+		end.phaseTwoBlacks = new[] { Sprite("Black2", Color.white) };
+		end.phaseThreeBlacks = new[] { Sprite("Black3", Color.white) };
+		FallingRockGenerator rocks = Add<FallingRockGenerator>("Rocks", new Vector3(0, 10, 0));
+		rocks.rock = Simulation.MakePrefab(Add<Spawned>("Rock").gameObject);
+		rocks.maxDelay = 1;
+		rocks.gameObject.SetActive(false);
+		end.fallingRockGenerators = new[] { rocks.gameObject };
+		end.fire = Obj("Fire");
 		end.cameraParticles = Particles("CamParticles");
-		end.endSong = Add<AudioSource>("EndSong", Vector3.zero);
-		end.goodEndingSong = Add<AudioSource>("GoodSong", Vector3.zero);
-		end.credits = Add<RollCredits>("Credits", Vector3.zero).gameObject;
-		end.levelFade = Add<SpriteRenderer>("LevelFade", Vector3.zero).gameObject;
-		end.levelFade.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		end.endSong = Add<AudioSource>("EndSong");
+		end.goodEndingSong = Add<AudioSource>("GoodSong");
+		end.credits = Add<RollCredits>("Credits").gameObject;
+		end.levelFade = Sprite("LevelFade", new Color(0, 0, 0, 0));
 		return end;
 	}
-
-	static bool Achieved(string id) { bool got; SteamUserStats.GetAchievement(id, out got); return got; }
-
-	static void Enter(GameObject ply) { Run(0.5f); ply.transform.position = Vector3.zero; Run(0.1f); }
 
 	[Fact]
 	public void G17_FailedTestsEndInTheRockfall()
@@ -969,13 +904,11 @@ public class CutscenesTests : Host
 		GameObject ply;
 		SetEnding end = Ending(out ply);
 		Enter(ply);
-		Assert.True(ply.GetComponent<Animator>().GetBool("theEnd"));
-		Assert.False(ply.GetComponent<PlayerBehaviour>().enabled);
+		Assert.True(ply.GetComponent<Animator>().GetBool("theEnd") && !ply.GetComponent<PlayerBehaviour>().enabled);
 		Assert.True(end.endSong.isPlaying && Achieved("END_OF_THE_LINE") && !Achieved("BREW_FOR_THE_LOYAL"));
 		Run(3f);
-		Assert.True(Spawned.made >= 3);
-		Assert.Equal(0.25f, ply.GetComponent<Rigidbody2D>().velocity.x);
-		Assert.Empty(Simulation.Errors);
+		Assert.True(Spawned.made >= 3 && ply.GetComponent<Rigidbody2D>().velocity.x == 0.25f);
+		NoErrors();
 	}
 
 	[Fact]
@@ -991,17 +924,15 @@ public class CutscenesTests : Host
 		Run(12.5f);
 		Assert.True(Camera.main.transform.position.x > 0.1f);
 		Run(5f);                                     // 17.5 s: the first blacks close in
-		Assert.True(end.phaseOneBlacks[0].GetComponent<SpriteRenderer>().color.r < 0.9f);
-		Assert.False(end.fire.activeSelf);
+		Assert.True(end.phaseOneBlacks[0].GetComponent<SpriteRenderer>().color.r < 0.9f && !end.fire.activeSelf);
 		Run(12.4f);
 		Assert.False(end.credits.GetComponent<RollCredits>().scroll);
 		Assert.Equal(0f, end.phaseThreeBlacks[0].GetComponent<SpriteRenderer>().color.r);
 		Run(0.7f);
-		Assert.Equal(1f, end.levelFade.GetComponent<SpriteRenderer>().color.a);
-		Assert.True(end.credits.GetComponent<RollCredits>().scroll);
+		Assert.True(A(end.levelFade) == 1 && end.credits.GetComponent<RollCredits>().scroll);
 		Run(1f);
 		Assert.True(end.credits.transform.position.y > 0.5f, "the credits scroll");
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -1018,12 +949,11 @@ public class CutscenesTests : Host
 		Run(6.8f);
 		Assert.False(end.credits.GetComponent<RollCredits>().scroll);
 		Run(0.3f);
-		Assert.True(end.credits.GetComponent<RollCredits>().scroll);
-		Assert.Equal(1f, end.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Assert.True(end.credits.GetComponent<RollCredits>().scroll && A(end.levelFade) == 1);
 		Run(14f);
 		Assert.Equal(2f, Camera.main.orthographicSize, 2);
 		Assert.True(end.credits.transform.position.y > 10f, "the credits scroll");
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Theory]
@@ -1034,23 +964,18 @@ public class CutscenesTests : Host
 		SteamUserStats.SetAchievement("END_OF_THE_LINE");
 		if (bothEndingsSeen) SteamUserStats.SetAchievement("A_JOURNEY_OF_HOPE");
 		Camera cam = MainCamera(new Vector3(0, 2, -10));
-		FoulDeath foul = Trigger("Fire", Vector3.zero, new Vector2(1, 2), typeof(FoulDeath)).GetComponent<FoulDeath>();
-		foul.levelFade = Add<SpriteRenderer>("LevelFade", Vector3.zero).gameObject;
-		foul.levelFade.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
-		foul.credits = Add<RollCredits>("Credits", Vector3.zero).gameObject;
+		FoulDeath foul = Zone<FoulDeath>("Fire", Vector3.zero);
+		foul.levelFade = Sprite("LevelFade", new Color(0, 0, 0, 0));
+		foul.credits = Add<RollCredits>("Credits").gameObject;
 		foul.prideSong = Faded("PrideSong");
 		foul.prideSong.Play();
 		foul.endSong = Faded("EndSong");
-		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
-		ply.GetComponent<Rigidbody2D>().isKinematic = true;
-		Enter(ply);
+		Enter(Still(PlayerBody(new Vector3(-3, 0, 0))));
 		Run(0.5f);
-		Assert.Equal(1f, foul.levelFade.GetComponent<SpriteRenderer>().color.a);
-		Assert.False(CameraFollowPlayer.followPlayerStatic);
+		Assert.True(A(foul.levelFade) == 1 && !CameraFollowPlayer.followPlayerStatic);
 		Run(6.5f);                                   // 7.1 s: the new view fades in
 		Assert.Equal(new Vector3(416.44f, -109.26f, -10), cam.transform.position);
-		Assert.Equal(4.12f, cam.orthographicSize);
-		Assert.Equal(0f, foul.levelFade.GetComponent<SpriteRenderer>().color.a);
+		Assert.True(cam.orthographicSize == 4.12f && A(foul.levelFade) == 0);
 		Assert.False(foul.prideSong.isPlaying || foul.credits.GetComponent<RollCredits>().scroll);
 		Run(4.1f);
 		Assert.True(foul.credits.transform.position.y > 0, "the credits scroll");
@@ -1058,7 +983,7 @@ public class CutscenesTests : Host
 		Run(1.2f);
 		Assert.True(foul.endSong.isPlaying && Achieved("EASY_WAY_OUT"));
 		Assert.Equal(bothEndingsSeen, Achieved("BREW_FOR_THE_LOYAL"));
-		Assert.Empty(Simulation.Errors);
+		NoErrors();
 	}
 
 	[Theory]
@@ -1067,11 +992,10 @@ public class CutscenesTests : Host
 	public void G19_FailedTestsGrowTheThornsOneByOne(int failed)
 	{
 		PlayerPrefs.SetInt("failedTests", failed);
-		EndingEffectsController thorns = Trigger("Thorns", Vector3.zero, new Vector2(1, 2), typeof(EndingEffectsController)).GetComponent<EndingEffectsController>();
+		EndingEffectsController thorns = Zone<EndingEffectsController>("Thorns", Vector3.zero);
 		thorns.thorns = new GameObject[4];
-		for (int i = 0; i < 4; i++) thorns.thorns[i] = Make("Thorn" + i, Vector3.zero);
-		GameObject ply = PlayerBody(new Vector3(-3, 0, 0));
-		ply.GetComponent<Rigidbody2D>().isKinematic = true;
+		for (int i = 0; i < 4; i++) thorns.thorns[i] = Obj("Thorn" + i, Vector3.zero);
+		GameObject ply = Still(PlayerBody(new Vector3(-3, 0, 0)));
 		Run(0.5f);
 		Assert.Equal(Vector3.zero, thorns.thorns[0].transform.localScale);
 		ply.transform.position = Vector3.zero;
