@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the player's fall in the Act II finale at a steady fallSpeed. While stop is set it lets
-/// go, so that the slow-down scripts can tween the velocity themselves.
+/// Drives the player's fall in the Act II finale at a steady fallSpeed (5 units a second unless
+/// the scene sets it). While stop is set it lets go, so that the slow-down scripts can tween the
+/// velocity themselves.
 /// </summary>
 public class SetPlyFall : MonoBehaviour {
 
     public static bool stop;
-    public float fallSpeed;
+    public float fallSpeed = 5f;
     Rigidbody2D plyRB;
 
     void Start () {

@@ -506,7 +506,7 @@ public class CutscenesTests : Host
 		fin.finalMusic = Faded("FinalMusic");
 		Run(1f);
 		Rigidbody2D body = PlayerBody(new Vector3(-1, 0, 0)).GetComponent<Rigidbody2D>();
-		body.gameObject.AddComponent<SetPlyFall>().fallSpeed = 5;
+		body.gameObject.AddComponent<SetPlyFall>();
 		body.gravityScale = 0;
 		body.velocity = new Vector2(3, 0);
 		Run(0.2f);
