@@ -16,6 +16,7 @@ public class Otherworld_Level1Start : MonoBehaviour {
 
     private bool startedTalking = true;
     public GameObject ply;
+    public GameObject killer;
 
 
 	void Start () {
@@ -70,6 +71,8 @@ public class Otherworld_Level1Start : MonoBehaviour {
             PlayerBehaviour.notMovingButAnimating = false;
             Otherworld_MainKiller.moveKiller = true;
             Otherworld_Camera.cameraMove = true;
+
+            killer.SetActive(true);
         }
 	}
 

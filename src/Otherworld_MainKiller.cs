@@ -27,35 +27,30 @@ public class Otherworld_MainKiller : MonoBehaviour {
             act = 2;
         }
 
-        // Without the intro flag for its act the killer is disabled. In other scenes act stays 0,
-        // so the else branch runs.
-        if (act == 1 && PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel1") != 1)
-        {
-            gameObject.SetActive(false);
-        }
-        else if (act == 2 && PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel2") != 1)
-        {
-            gameObject.SetActive(false);
-        }
-        else
-        {
-            moveKiller = false;
+        moveKiller = false;
 
-            if (act == 1)
-            {
-                transform.position = ply.transform.position - new Vector3(3.5f, 0, 0);
-            }
+        if (act == 1)
+        {
+            transform.position = ply.transform.position - new Vector3(3.5f, 0, 0);
+        }
 
-            if(act == 2)
-            {
-                CoroutineManager.Core.startCoroutine(SetUpPosOtherworld2());
-            }
+        if(act == 2)
+        {
+            CoroutineManager.Core.startCoroutine(SetUpPosOtherworld2());
         }
 
         // A speed of 0 defaults to 0.03 per FixedUpdate, which is 1.5 units per second at 50 Hz.
         if(speed == 0)
         {
             speed = 0.03f;
+        }
+
+        // Without the intro flag for its act the killer disables itself, placed, until the level's
+        // start script turns it on. In other scenes act stays 0 and it stays on.
+        if ((act == 1 && PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel1") != 1) ||
+            (act == 2 && PlayerPrefs.GetFloat("NePustajIntroAnimacijuOtherworldLevel2") != 1))
+        {
+            gameObject.SetActive(false);
         }
     }
 

@@ -643,16 +643,24 @@ public class CutscenesTests : Host
 		Floor();
 		GameObject ply = Player(new Vector3(0, 4, 0));
 		OtherworldCamera(ply);
+		Otherworld_MainKiller killer = Add<Otherworld_MainKiller>("Killer", new Vector3(-20, 0, 0));
+		killer.ply = ply;
 		Otherworld_Level1Start start = Add<Otherworld_Level1Start>("Start");
 		start.ply = ply;
+		start.killer = killer.gameObject;
 		start.gradient = Sprite("Gradient", new Color(0, 0, 0, 0)).GetComponent<SpriteRenderer>();
 		start.gradient.gameObject.SetActive(false);
 		Run(0.3f);
-		Assert.False(PlayerBehaviour.canPlyMove || Otherworld_Camera.cameraMove);
+		Assert.False(PlayerBehaviour.canPlyMove || Otherworld_Camera.cameraMove || killer.gameObject.activeSelf);
 		Run(1.5f);
 		Assert.True(PlayerBehaviour.canPlyMove && Otherworld_MainKiller.moveKiller && Otherworld_Camera.cameraMove);
 		Assert.True(start.gradient.gameObject.activeSelf && start.gradient.color.a > 0.95f);
 		Assert.Equal(5f, PlayerPrefs.GetFloat("levelToLoad"));
+		// The killer, placed behind the player, is let out on landing and chases.
+		Assert.True(killer.gameObject.activeSelf);
+		float x = killer.transform.position.x;
+		Run(1f);
+		Assert.InRange(killer.transform.position.x - x, 1.3f, 1.7f);
 	}
 
 	[Fact]
@@ -672,6 +680,7 @@ public class CutscenesTests : Host
 		Run(0.3f);
 		Assert.True(PlayerBehaviour.canPlyMove && killer.gameObject.activeSelf && Otherworld_Camera.cameraMove);
 		Assert.True(ply.GetComponent<PlayerBehaviour>().sideFacing == -1 && PlayerPrefs.GetFloat("levelToLoad") == 7);
+		Assert.Equal(3.9f, killer.transform.position.x - ply.transform.position.x, 1);
 	}
 
 	static Otherworld3_Killer ActThreeOtherworld(out GameObject ply)
