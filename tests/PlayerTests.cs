@@ -702,7 +702,7 @@ public class PlayerTests : Host
 	}
 
 	// The main camera following the player, with its edge and the CameraDestroyPlayer zone.
-	static CameraFollowPlayer FollowCamera(GameObject player)
+	static CameraFollowPlayer FollowCamera(GameObject player, float zoneWidth)
 	{
 		ChangeCameraSettings.offsetY = 1;
 		ChangeCameraSettings.oSize = 0;
@@ -714,7 +714,7 @@ public class PlayerTests : Host
 		follow.Player = player;
 		follow.followSpeed = 2;
 		BoxCollider2D edge = Child(cam.gameObject, "Edge", Vector3.zero, typeof(BoxCollider2D), typeof(CameraDestroyPlayer)).GetComponent<BoxCollider2D>();
-		edge.size = new Vector2(6, 20);
+		edge.size = new Vector2(zoneWidth, 20);
 		edge.isTrigger = true;
 		return follow;
 	}
@@ -726,7 +726,7 @@ public class PlayerTests : Host
 		Ground(new Vector3(10, 5, 0), new Vector2(40, 1));
 		PlayerBehaviour pb = Walker(new Vector3(10, 3, 0));
 		pb.canInvertGravity = true;
-		CameraFollowPlayer follow = FollowCamera(pb.gameObject);
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject, 6);
 		Transform cam = follow.transform;
 		Run(4f);
 		Assert.Equal(10f, cam.position.x, 2);
@@ -748,6 +748,64 @@ public class PlayerTests : Host
 		Input.SetAxis("Horizontal", 0);
 		Assert.True(PlayerBehaviour.dead);
 		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static ChangeCameraSettings CameraZone(float x)
+	{
+		return Trigger("CameraZone", new Vector3(x, 0, 0), new Vector2(0.5f, 4), typeof(ChangeCameraSettings)).GetComponent<ChangeCameraSettings>();
+	}
+
+	[Fact]
+	public void C14_CameraZonesTweenOffsetAndSizeSetALimitAndArmTheEdgeOverAPit()
+	{
+		Ground(new Vector3(-27, -1, 0), new Vector2(80, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject, 30);
+		Camera cam = follow.GetComponent<Camera>();
+		cam.orthographicSize = 3;
+		CanvasesController.currentCanvas = 0;
+		GameObject background = Make("Background", Vector3.zero);
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { background };
+		ChangeCameraSettings zone = Trigger("Zone", new Vector3(3, 0, 0), new Vector2(0.5f, 4), typeof(ChangeCameraSettings)).GetComponent<ChangeCameraSettings>();
+		zone.changeOffset = zone.changeSize = zone.changeBoundariesX = true;
+		zone.yOffset = 2;
+		zone.size = 6;
+		zone.zoomSpeed = 3;
+		zone.xAxis = 5;
+		Trigger("Pit", new Vector3(14, -45, 0), new Vector2(2, 100), typeof(SetCameraFollow)).GetComponent<SetCameraFollow>().cam = cam;
+		Run(1f);
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 3.5f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		float stopped = cam.transform.position.x;
+		Run(2f);
+		Assert.Equal(2f, ChangeCameraSettings.offsetY);
+		Assert.Equal(6f, cam.orthographicSize);
+		Assert.Equal(2f, background.transform.localScale.x, 2);
+		// Left of x 5 the camera stays and keeps the player in view.
+		Input.SetAxis("Horizontal", -1);
+		Run(3f);
+		Assert.Equal(stopped, cam.transform.position.x);
+		Assert.Equal(stopped - 6f * 1920 / 1080, pb.transform.position.x, 1);
+
+		// A balloon sets a zone off as the player does.
+		zone.transform.position = new Vector3(-20, 5, 0);
+		zone.yOffset = 0.5f;
+		Rigidbody2D balloon = Make("Balloon", new Vector3(-22, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).GetComponent<Rigidbody2D>();
+		balloon.tag = "Balloon";
+		balloon.gravityScale = 0;
+		balloon.velocity = new Vector2(4, 0);
+		Run(3f);
+		Assert.Equal(0.5f, ChangeCameraSettings.offsetY);
+
+		// Over the pit the zone turns following off, so falling out of the camera's zone kills.
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 13.8f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(3f);
+		Assert.True(PlayerBehaviour.dead);
 		Assert.Empty(Simulation.Errors);
 	}
 }
