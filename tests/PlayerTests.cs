@@ -808,4 +808,53 @@ public class PlayerTests : Host
 		Assert.True(PlayerBehaviour.dead);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	[Fact]
+	public void C15_RoomsCrossFadeTheCubeFadesInAndTheSkipAreaCarriesThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(60, 1));
+		RoomTransitioner room = Trigger("Door", new Vector3(2, 0, 0), new Vector2(0.2f, 2), typeof(AudioSource), typeof(RoomTransitioner)).GetComponent<RoomTransitioner>();
+		room.TransitionSpeed = 5;
+		room.roomTransitionInto = Make("Hall", Vector3.zero, typeof(SpriteRenderer));
+		room.roomTransitionFrom = Make("Attic", Vector3.zero, typeof(SpriteRenderer));
+		room.rainSong = room.GetComponent<AudioSource>();
+		SpriteRenderer hall = room.roomTransitionInto.GetComponent<SpriteRenderer>(), attic = room.roomTransitionFrom.GetComponent<SpriteRenderer>();
+		WhiteCubeFade cube = Trigger("CubeZone", Vector3.zero, new Vector2(1, 2), typeof(WhiteCubeFade)).GetComponent<WhiteCubeFade>();
+		cube.fadeIn = true;
+		cube.speed = 3;
+		cube.ObjectToFade = Make("Cube", Vector3.zero, typeof(SpriteRenderer));
+		pzl2_specialRobotCheckpoint robot = Trigger("Robot", new Vector3(-2, 0, 0), new Vector2(0.5f, 2), typeof(pzl2_specialRobotCheckpoint)).GetComponent<pzl2_specialRobotCheckpoint>();
+		robot.robotTalk = Make("RobotTalk", Vector3.zero);
+		robot.sc = Make("RobotLine", Vector3.zero);
+		SkipArea skip = Trigger("Skip", new Vector3(-4, 0, 0), new Vector2(0.5f, 2), typeof(SkipArea)).GetComponent<SkipArea>();
+		Image white = UI<Image>("White", Vector3.zero);
+		white.color = new Color(1, 1, 1, 0);
+		skip.canvasBlackFade = white.gameObject;
+		skip.targetPosition = new Vector3(-10, 0, 0);
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		Run(0.3f);
+		Input.SetAxis("Horizontal", 1);
+		Run(0.7f);
+		Input.SetAxis("Horizontal", 0);
+		Run(1.5f);
+		Assert.True(hall.color.a < 0.05f && attic.color.a > 0.95f);
+		Assert.True(room.rainSong.volume < 0.3f);
+		Assert.True(cube.ObjectToFade.GetComponent<SpriteRenderer>().color.a > 0.95f);
+
+		Input.SetAxis("Horizontal", -1);
+		while (pb.transform.position.x > -3.6f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Assert.False(robot.robotTalk.activeSelf || robot.sc.activeSelf);
+		Run(1.3f);
+		Assert.True(white.color.a > 0.95f);
+		Assert.True(hall.color.a > 0.95f && attic.color.a < 0.05f);
+		Run(0.3f);
+		Assert.Equal(-10f, pb.transform.position.x);
+		Run(1.4f);
+		Assert.True(white.color.a < 0.15f);
+		Assert.False(skip == null);
+		Run(0.2f);
+		Assert.True(skip == null);
+		Assert.Empty(Simulation.Errors);
+	}
 }
