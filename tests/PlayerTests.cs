@@ -176,7 +176,6 @@ public class PlayerTests : Host
 		Input.PressKey(KeyCode.Space);
 		Simulation.Step();
 		Simulation.Step();
-
 		Assert.True(pb.gliding && DoNotBumpIntoLedge.bumpingLedge);
 		Assert.Equal(1f, rb.gravityScale);
 		Run(0.5f);
@@ -235,10 +234,10 @@ public class PlayerTests : Host
 
 	// A pickable box as a scene holds it: a solid collider, a wider pickup trigger, PickableObject
 	// and the PickableE prompt above it.
-	static GameObject Box(Vector3 at, float gravity, string tag = "Box")
+	static GameObject Box(Vector3 at, float gravity)
 	{
 		GameObject box = Make("Box", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
-		box.tag = tag;
+		box.tag = "Box";
 		box.GetComponent<Rigidbody2D>().gravityScale = gravity;
 		box.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
 		BoxCollider2D reach = box.AddComponent<BoxCollider2D>();
