@@ -763,7 +763,6 @@ public class PlayerTests : Host
 		CameraFollowPlayer follow = FollowCamera(pb.gameObject, 30);
 		Camera cam = follow.GetComponent<Camera>();
 		cam.orthographicSize = 3;
-		CanvasesController.currentCanvas = 0;
 		GameObject background = Make("Background", Vector3.zero);
 		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { background };
 		ChangeCameraSettings zone = Trigger("Zone", new Vector3(3, 0, 0), new Vector2(0.5f, 4), typeof(ChangeCameraSettings)).GetComponent<ChangeCameraSettings>();
