@@ -176,7 +176,6 @@ public class PlayerTests : Host
 		Input.PressKey(KeyCode.Space);
 		Simulation.Step();
 		Simulation.Step();
-
 		Assert.True(pb.gliding && DoNotBumpIntoLedge.bumpingLedge);
 		Assert.Equal(1f, rb.gravityScale);
 		Run(0.5f);
@@ -235,10 +234,10 @@ public class PlayerTests : Host
 
 	// A pickable box as a scene holds it: a solid collider, a wider pickup trigger, PickableObject
 	// and the PickableE prompt above it.
-	static GameObject Box(Vector3 at, float gravity, string tag = "Box")
+	static GameObject Box(Vector3 at, float gravity)
 	{
 		GameObject box = Make("Box", at, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
-		box.tag = tag;
+		box.tag = "Box";
 		box.GetComponent<Rigidbody2D>().gravityScale = gravity;
 		box.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
 		BoxCollider2D reach = box.AddComponent<BoxCollider2D>();
@@ -702,7 +701,7 @@ public class PlayerTests : Host
 	}
 
 	// The main camera following the player, with its edge and the CameraDestroyPlayer zone.
-	static CameraFollowPlayer FollowCamera(GameObject player)
+	static CameraFollowPlayer FollowCamera(GameObject player, float zoneWidth)
 	{
 		ChangeCameraSettings.offsetY = 1;
 		ChangeCameraSettings.oSize = 0;
@@ -714,7 +713,7 @@ public class PlayerTests : Host
 		follow.Player = player;
 		follow.followSpeed = 2;
 		BoxCollider2D edge = Child(cam.gameObject, "Edge", Vector3.zero, typeof(BoxCollider2D), typeof(CameraDestroyPlayer)).GetComponent<BoxCollider2D>();
-		edge.size = new Vector2(6, 20);
+		edge.size = new Vector2(zoneWidth, 20);
 		edge.isTrigger = true;
 		return follow;
 	}
@@ -726,7 +725,7 @@ public class PlayerTests : Host
 		Ground(new Vector3(10, 5, 0), new Vector2(40, 1));
 		PlayerBehaviour pb = Walker(new Vector3(10, 3, 0));
 		pb.canInvertGravity = true;
-		CameraFollowPlayer follow = FollowCamera(pb.gameObject);
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject, 6);
 		Transform cam = follow.transform;
 		Run(4f);
 		Assert.Equal(10f, cam.position.x, 2);
@@ -748,6 +747,112 @@ public class PlayerTests : Host
 		Input.SetAxis("Horizontal", 0);
 		Assert.True(PlayerBehaviour.dead);
 		Assert.Equal(10f, cam.position.x, 2);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	static ChangeCameraSettings CameraZone(float x)
+	{
+		return Trigger("CameraZone", new Vector3(x, 0, 0), new Vector2(0.5f, 4), typeof(ChangeCameraSettings)).GetComponent<ChangeCameraSettings>();
+	}
+
+	[Fact]
+	public void C14_CameraZonesTweenOffsetAndSizeSetALimitAndArmTheEdgeOverAPit()
+	{
+		Ground(new Vector3(-27, -1, 0), new Vector2(80, 1));
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		CameraFollowPlayer follow = FollowCamera(pb.gameObject, 30);
+		Camera cam = follow.GetComponent<Camera>();
+		cam.orthographicSize = 3;
+		GameObject background = Make("Background", Vector3.zero);
+		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = new[] { background };
+		ChangeCameraSettings zone = Trigger("Zone", new Vector3(3, 0, 0), new Vector2(0.5f, 4), typeof(ChangeCameraSettings)).GetComponent<ChangeCameraSettings>();
+		zone.changeOffset = zone.changeSize = zone.changeBoundariesX = true;
+		zone.yOffset = 2;
+		zone.size = 6;
+		zone.zoomSpeed = 3;
+		zone.xAxis = 5;
+		Trigger("Pit", new Vector3(14, -45, 0), new Vector2(2, 100), typeof(SetCameraFollow)).GetComponent<SetCameraFollow>().cam = cam;
+		Run(1f);
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 3.5f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(0.3f);
+		float stopped = cam.transform.position.x;
+		Run(2f);
+		Assert.Equal(2f, ChangeCameraSettings.offsetY);
+		Assert.Equal(6f, cam.orthographicSize);
+		Assert.Equal(2f, background.transform.localScale.x, 2);
+		// Left of x 5 the camera stays and keeps the player in view.
+		Input.SetAxis("Horizontal", -1);
+		Run(3f);
+		Assert.Equal(stopped, cam.transform.position.x);
+		Assert.Equal(stopped - 6f * 1920 / 1080, pb.transform.position.x, 1);
+
+		// A balloon sets a zone off as the player does.
+		zone.transform.position = new Vector3(-20, 5, 0);
+		zone.yOffset = 0.5f;
+		Rigidbody2D balloon = Make("Balloon", new Vector3(-22, 5, 0), typeof(Rigidbody2D), typeof(BoxCollider2D)).GetComponent<Rigidbody2D>();
+		balloon.tag = "Balloon";
+		balloon.gravityScale = 0;
+		balloon.velocity = new Vector2(4, 0);
+		Run(3f);
+		Assert.Equal(0.5f, ChangeCameraSettings.offsetY);
+
+		// Over the pit the zone turns following off, so falling out of the camera's zone kills.
+		Input.SetAxis("Horizontal", 1);
+		while (pb.transform.position.x < 13.8f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Run(3f);
+		Assert.True(PlayerBehaviour.dead);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void C15_RoomsCrossFadeTheCubeFadesInAndTheSkipAreaCarriesThePlayer()
+	{
+		Ground(new Vector3(0, -1, 0), new Vector2(60, 1));
+		RoomTransitioner room = Trigger("Door", new Vector3(2, 0, 0), new Vector2(0.2f, 2), typeof(AudioSource), typeof(RoomTransitioner)).GetComponent<RoomTransitioner>();
+		room.TransitionSpeed = 5;
+		room.roomTransitionInto = Make("Hall", Vector3.zero, typeof(SpriteRenderer));
+		room.roomTransitionFrom = Make("Attic", Vector3.zero, typeof(SpriteRenderer));
+		room.rainSong = room.GetComponent<AudioSource>();
+		SpriteRenderer hall = room.roomTransitionInto.GetComponent<SpriteRenderer>(), attic = room.roomTransitionFrom.GetComponent<SpriteRenderer>();
+		WhiteCubeFade cube = Trigger("CubeZone", Vector3.zero, new Vector2(1, 2), typeof(WhiteCubeFade)).GetComponent<WhiteCubeFade>();
+		cube.fadeIn = true;
+		cube.speed = 3;
+		cube.ObjectToFade = Make("Cube", Vector3.zero, typeof(SpriteRenderer));
+		pzl2_specialRobotCheckpoint robot = Trigger("Robot", new Vector3(-2, 0, 0), new Vector2(0.5f, 2), typeof(pzl2_specialRobotCheckpoint)).GetComponent<pzl2_specialRobotCheckpoint>();
+		robot.robotTalk = Make("RobotTalk", Vector3.zero);
+		robot.sc = Make("RobotLine", Vector3.zero);
+		SkipArea skip = Trigger("Skip", new Vector3(-4, 0, 0), new Vector2(0.5f, 2), typeof(SkipArea)).GetComponent<SkipArea>();
+		Image white = UI<Image>("White", Vector3.zero);
+		white.color = new Color(1, 1, 1, 0);
+		skip.canvasBlackFade = white.gameObject;
+		skip.targetPosition = new Vector3(-10, 0, 0);
+		PlayerBehaviour pb = Walker(Vector3.zero);
+		Run(0.3f);
+		Input.SetAxis("Horizontal", 1);
+		Run(0.7f);
+		Input.SetAxis("Horizontal", 0);
+		Run(1.5f);
+		Assert.True(hall.color.a < 0.05f && attic.color.a > 0.95f);
+		Assert.True(room.rainSong.volume < 0.3f);
+		Assert.True(cube.ObjectToFade.GetComponent<SpriteRenderer>().color.a > 0.95f);
+
+		Input.SetAxis("Horizontal", -1);
+		while (pb.transform.position.x > -3.6f) Simulation.Step();
+		Input.SetAxis("Horizontal", 0);
+		Assert.False(robot.robotTalk.activeSelf || robot.sc.activeSelf);
+		Run(1.3f);
+		Assert.True(white.color.a > 0.95f);
+		Assert.True(hall.color.a > 0.95f && attic.color.a < 0.05f);
+		Run(0.3f);
+		Assert.Equal(-10f, pb.transform.position.x);
+		Run(1.4f);
+		Assert.True(white.color.a < 0.15f);
+		Assert.False(skip == null);
+		Run(0.2f);
+		Assert.True(skip == null);
 		Assert.Empty(Simulation.Errors);
 	}
 }
