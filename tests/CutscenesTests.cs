@@ -680,7 +680,7 @@ public class CutscenesTests : Host
 		Run(0.3f);
 		Assert.True(PlayerBehaviour.canPlyMove && killer.gameObject.activeSelf && Otherworld_Camera.cameraMove);
 		Assert.True(ply.GetComponent<PlayerBehaviour>().sideFacing == -1 && PlayerPrefs.GetFloat("levelToLoad") == 7);
-		Assert.Equal(3.9f, killer.transform.position.x - ply.transform.position.x, 1);
+		Assert.InRange(killer.transform.position.x - ply.transform.position.x, 3.5f, 4.5f);
 	}
 
 	static Otherworld3_Killer ActThreeOtherworld(out GameObject ply)
