@@ -60,7 +60,6 @@ public class CutscenesTests : Host
 	public void G01_InterphaseIntroFadesQuotesSwapsBoyAndCallsTheLight()
 	{
 		InBuild(3);
-		IntroBehaviour.startGame = PlayerBehaviourInterphaseI.getUp = false;
 		GameObject ply, boy;
 		ThunderBehaviour thunder = Thunder(out ply, out boy);
 		IntroBehaviour intro = Add<IntroBehaviour>("Intro");
@@ -91,8 +90,6 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G02_CrowLeadsTheCameraThenZoomsOutAndIntoTheHouse()
 	{
-		FadeWall.silentRain = CameraFollowPlayer.followPlayerStatic = false;
-		CanvasesController.currentCanvas = 0;
 		iTweenPath.Register("FireFlyPath", new[] { new Vector3(20, 5, 0), new Vector3(30, 2, 0), new Vector3(40, 2, 0) });
 		Camera cam = MainCamera(Vector3.zero);
 		cam.orthographicSize = 2.06f;
@@ -137,7 +134,6 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G03_TrapdoorTalkHoldsThePlayerThenSpeedsUpTheDoorOnScreen()
 	{
-		FinalCollider.hopeProceed = false;
 		Subtitles();
 		Obj("HopeLight", Vector3.zero, typeof(AudioSource));
 		GameObject ply = Still(PlayerBody(new Vector3(-3, 0, 0)));
@@ -299,7 +295,6 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G06_FlowersBloomAndTheLightGivesThePlayerWings()
 	{
-		PlayerBehaviour.canGlide = false;
 		GameObject ply;
 		IntroTriggerBehaviour gift = WingsGift(out ply);
 		Run(0.5f);
@@ -385,7 +380,6 @@ public class CutscenesTests : Host
 	[Fact]
 	public void G08_HandsTearTheWingsOffAndLeaveThePlayerGrounded()
 	{
-		EndingBehaviour.wingsTornOff = EndTalkAct1.wingsTornOff = false;
 		Camera cam = MainCamera(new Vector3(276, 42, -10));
 		UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration vignette = cam.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
 		vignette.intensity = 0.2f;
@@ -483,7 +477,6 @@ public class CutscenesTests : Host
 	public void G10_ActTwoFinaleStopsTheFallAndTheLightBurnsOut()
 	{
 		InBuild(6);
-		CanvasesController.currentCanvas = 0;
 		MainCamera(Vector3.zero);
 		GameObject[] canvases = { Obj("Canvas0"), Obj("Canvas1") };
 		Add<CanvasesController>("Canvases").canvases = canvases;
@@ -639,7 +632,6 @@ public class CutscenesTests : Host
 	public void G12_FirstOtherworldVisitHoldsThePlayerUntilLanding()
 	{
 		InBuild(5);
-		Otherworld_MainKiller.moveKiller = false;
 		Floor();
 		GameObject ply = Player(new Vector3(0, 4, 0));
 		OtherworldCamera(ply);
@@ -815,7 +807,6 @@ public class CutscenesTests : Host
 	public void G16_AirBalloonIsUntiedFlownAndShotDown()
 	{
 		InBuild(8);
-		PlayerBehaviour.dead = false;
 		GameObject rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
 		Child(rope, "RopeIcon", Vector3.up);
 		Clip<GAFBakedMovieClip>(rope, "untied", 0, 10);
@@ -878,8 +869,6 @@ public class CutscenesTests : Host
 	static SetEnding Ending(out GameObject ply)
 	{
 		Spawned.made = 0;
-		CanvasesController.currentCanvas = 0;
-		PlayerBehaviour.canMoveLeft = PlayerBehaviour.crawlCanMove = true;
 		Floor();
 		ply = Player(new Vector3(-3, 0, 0));
 		Camera cam = MainCamera(new Vector3(0, 2, -10));

@@ -9,13 +9,6 @@ using Xunit;
 // Area D: dialogue and localisation.
 public class DialogueTests : Host
 {
-	// Game statics outlive a test as they outlive a scene; these start as in a fresh game.
-	public DialogueTests()
-	{
-		DialogChangeLanguage.noOrdinaryText = false;
-		PlayerBehaviour.pickedUpObject = false;
-	}
-
 	// D.1: the subtitle box shows the queued talk line by line in the chosen language.
 	[Fact]
 	public void SubtitleBoxShowsEachLineInTheChosenLanguageThenEnds()

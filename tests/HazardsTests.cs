@@ -30,7 +30,6 @@ public class HazardsTests : Host
 	public HazardsTests()
 	{
 		Copies.made.Clear(); Copies.born.Clear();
-		PlayerBehaviour.dead = PlayerBehaviour.chaoticDeath = PlayerBehaviour.drownDeath = false;
 		SceneManager.LoadScene(4);
 		Simulation.Step();
 	}

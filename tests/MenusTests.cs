@@ -11,18 +11,6 @@ public class MenusTests : Host
 {
 	static List<string> loads;
 
-	// The game's statics start fresh, as in a new run of the game.
-	public MenusTests()
-	{
-		PauseGame.paused = PauseGame.unpause = false;
-		MainMenuControls.selectable = false;
-		OptionsMenuActivate.optionsActive = false;
-		Options_discardApply.isOver = false;
-		GamepadChecker.GamepadConnected = false;
-		Display.displays = new[] { new Display() };
-		typeof(OptionsMenuOneControl).GetField("PressedAccept", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-	}
-
 	static void InBuild(int index)
 	{
 		loads = new List<string>();

@@ -84,6 +84,7 @@ namespace UnityEngine
 			Resources.Reset();
 			SceneManager.Reset();
 			Screen.Reset();
+			Display.displays = new[] { new Display() };
 			AudioListener.pause = false;
 			Cursor.visible = true;
 			Random.seed = 1;
