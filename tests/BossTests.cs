@@ -13,23 +13,27 @@ public class BossTests : Host
 		return Make(name, Vector3.zero, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>();
 	}
 
+	// A lever the player flips with E inside its trigger; nothing carried.
+	static SwitchActivator Lever(Vector3 at)
+	{
+		PlayerBehaviour.pickedUpObject = false;
+		SwitchActivator swa = Trigger("Lever", at, new Vector2(2, 2), typeof(SwitchActivator)).GetComponent<SwitchActivator>();
+		swa.handle = Child(swa.gameObject, "Handle", Vector3.zero).transform;
+		swa.leverOn = swa.leverOff = swa.gameObject.AddComponent<AudioSource>();
+		return swa;
+	}
+
 	[Fact]
 	public void CaptureCutsceneUnlocksTheLeverAfterTheLineAndTheLeverDropsTheCages()
 	{
 		MainCamera(new Vector3(0, 0, -10));
 		Text subs = Subtitles().subsTextObj;
 		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
-		GameObject lever = Trigger("Lever", new Vector3(3, 0, 0), new Vector2(3, 2), typeof(SwitchActivator));
-		SwitchActivator swa = lever.GetComponent<SwitchActivator>();
-		swa.handle = Child(lever, "Handle", Vector3.zero).transform;
-		swa.leverOn = lever.AddComponent<AudioSource>();
-		swa.leverOff = swa.leverOn;
-		GameObject friendCage = Make("FriendCage", new Vector3(10, 5, 0));
-		GameObject hopeCage = Make("HopeCage", new Vector3(6, 8, 0));
+		SwitchActivator swa = Lever(new Vector3(3, 0, 0));
 		GameObject light = Make("HopeLight", Vector3.zero, typeof(LensFlare), typeof(AudioSource), typeof(SetAudioVolumeFromOptions), typeof(HopeLightAppear));
 		IntroToBoss_CaptureHopelight scene = Trigger("Capture", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(IntroToBoss_CaptureHopelight)).GetComponent<IntroToBoss_CaptureHopelight>();
-		scene.friendCage = friendCage;
-		scene.hopeCage = hopeCage;
+		scene.friendCage = Make("FriendCage", new Vector3(10, 5, 0));
+		scene.hopeCage = Make("HopeCage", new Vector3(6, 8, 0));
 		scene.hopeLight = light;
 		scene.swa = swa;
 		scene.preBossAudio = Music("PreBoss");
@@ -51,8 +55,8 @@ public class BossTests : Host
 		Assert.True(swa.activated);
 		Vector3 lightAt = light.transform.position;
 		Run(26f);
-		Assert.Equal(45f, friendCage.transform.position.x, 2);
-		Assert.Equal(2.3f, hopeCage.transform.position.y, 2);
+		Assert.Equal(45f, scene.friendCage.transform.position.x, 2);
+		Assert.Equal(2.3f, scene.hopeCage.transform.position.y, 2);
 		Assert.Equal(lightAt.y - 1.7f, light.transform.position.y, 2);
 		Assert.True(scene.preBossAudio.isPlaying);
 		Assert.True(PlayerBehaviour.canPlyMove);
@@ -335,10 +339,7 @@ public class BossTests : Host
 		Slots(out seq.sequence2Placeholders2, 3, new Vector3(16, 1, 0), 4, true);
 		Slots(out seq.sequence2Stalagmites, 5, new Vector3(15, 5, 0), 2, false);
 		Slots(out seq.sequence2Stalagmites2, 5, new Vector3(15, 5, 0), 2, false);
-		GameObject lever = Trigger("Lever", new Vector3(4, 1, 0), new Vector2(2, 2), typeof(SwitchActivator));
-		seq.swa = lever.GetComponent<SwitchActivator>();
-		seq.swa.handle = Child(lever, "Handle", Vector3.zero).transform;
-		seq.swa.leverOn = seq.swa.leverOff = lever.AddComponent<AudioSource>();
+		seq.swa = Lever(new Vector3(4, 1, 0));
 		seq.transitionPlatform1 = Make("Transition1", new Vector3(-10, 3, 0));
 		seq.transitionPlatform2 = Make("Transition2", new Vector3(-10, 5, 0));
 		seq.transitionPlatform2.SetActive(false);
@@ -363,6 +364,7 @@ public class BossTests : Host
 		follow.followPlayer = true;
 		follow.Player = player;
 		follow.followSpeed = 2;
+		ChangeCameraSettings.xAxisStatic = ChangeCameraSettings.yAxisStatic = -100;
 		BossFightSequence2.continueFight = false;
 		PlayerBehaviour.canPlyMove = true;
 		boss.SetActive(true);
