@@ -63,11 +63,16 @@ public class DecorTests : Host
 	SpriteRenderer[] lit = new SpriteRenderer[2];
 	Rigidbody2D walker;
 
-	void LayersScene()
+	void Canvases()
 	{
 		MainCamera(new Vector3(0, 0, -10));
 		for (int i = 0; i < 3; i++) canvases[i] = Sprite("Canvas" + i, Vector3.zero).gameObject;
 		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = canvases;
+	}
+
+	void LayersScene()
+	{
+		Canvases();
 		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
 		LightChange change = Trigger("LightChange", new Vector3(3, 0, 0), new Vector2(1, 2), typeof(LightChange)).GetComponent<LightChange>();
 		lit[0] = Sprite("Tree", Vector3.zero);
@@ -264,9 +269,7 @@ public class DecorTests : Host
 	[Fact]
 	public void SlowDownZoneStopsTheFallForTwoSecondsOnTheNextLayerThenGivesItBack()
 	{
-		MainCamera(new Vector3(0, 0, -10));
-		for (int i = 0; i < 3; i++) canvases[i] = Sprite("Canvas" + i, Vector3.zero).gameObject;
-		Make("Canvases", Vector3.zero, typeof(CanvasesController)).GetComponent<CanvasesController>().canvases = canvases;
+		Canvases();
 		Trigger("SlowDown", new Vector3(0, -2, 0), new Vector2(4, 1), typeof(TimeSlowDown)).GetComponent<TimeSlowDown>().fixedDuration = 2;
 		GameObject player = PlayerBody(Vector3.zero);
 		player.AddComponent<SetPlyFall>().fallSpeed = 5;
