@@ -105,7 +105,7 @@ public class BossFightSequence2 : MonoBehaviour {
 	/// <summary>
 	/// True when stalagmites are spawned. Handles the spawning process.
 	/// </summary>
-	bool startedStalagmites;
+	bool startedStalagmites, stalagmitesStartOnce;
 
 	/// <summary>
 	/// Portal object that is hidden during the transition.
@@ -166,14 +166,17 @@ public class BossFightSequence2 : MonoBehaviour {
 			continueOnce = true;
 		}
 		if (BossFightPortalBehaviour.shouldStartEarthquake && !earthquakeOnce) {
-			// Unlike sequence 1, a new GenerateStalagmites loop starts on every earthquake, and
-			// old loops keep running, so later earthquakes drop stalagmites faster.
+			// As in sequence 1, one GenerateStalagmites loop serves every earthquake; a second
+			// loop would double the drop rate.
 			shouldSpawnArms = false;
 			BossFightPortalBehaviour.shouldStartEarthquake = false;
 			GetComponent<EarthquakeScript> ().StartEarthquake ();
 			earthquakeOnce = true;
 			startedStalagmites = true;
-			CoroutineManager.Core.startCoroutine (GenerateStalagmites ());
+			if (!stalagmitesStartOnce) {
+				CoroutineManager.Core.startCoroutine (GenerateStalagmites ());
+				stalagmitesStartOnce = true;
+			}
 			if (!GetComponent<AudioSource> ().isPlaying) {
 				CoroutineManager.Core.startCoroutine (AudioAutoFade.FadeAudio (0.5f, "in", GetComponent<AudioSource> ()));
 			}

@@ -421,4 +421,34 @@ public class BossTests : Host
 		Assert.False(seq.portal1.activeSelf || seq.portal2.activeSelf);
 		Assert.Empty(Simulation.Errors);
 	}
+
+	class Dropped : MonoBehaviour { public static int count; void Start() { count++; } }
+
+	// Phase 2's earthquakes share one stalagmite loop: each quake drops one every 1.5 s.
+	[Fact]
+	public void EveryPhaseTwoQuakeDropsAStalagmiteEveryOneAndAHalfSeconds()
+	{
+		GAFMovieClip clip;
+		GameObject boss = Boss(new Vector3(20, 8, 0), out clip);
+		stalagmite.AddComponent<Dropped>();
+		BossFightSequence2 seq = boss.AddComponent<BossFightSequence2>();
+		seq.boss = clip;
+		seq.earthquakeParticles = boss.AddComponent<ParticleSystem>();
+		Slots(out seq.sequence2Placeholders, 3, new Vector3(16, 6, 0), 4, true);
+		Slots(out seq.sequence2Placeholders2, 3, new Vector3(16, 1, 0), 4, true);
+		Slots(out seq.sequence2Stalagmites, 5, new Vector3(15, 5, 0), 2, false);
+		Slots(out seq.sequence2Stalagmites2, 5, new Vector3(15, 5, 0), 2, false);
+		seq.swa = Lever(new Vector3(4, 1, 0));
+		seq.portal1 = Make("Portal1", Vector3.zero);
+		seq.portal2 = Make("Portal2", Vector3.zero);
+		boss.SetActive(true);
+		Run(0.1f);
+		for (int quake = 0; quake < 2; quake++)
+		{
+			Dropped.count = 0;
+			BossFightPortalBehaviour.shouldStartEarthquake = true;
+			Run(10.5f);
+			Assert.InRange(Dropped.count, 6, 7);
+		}
+	}
 }
