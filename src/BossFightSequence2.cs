@@ -310,6 +310,9 @@ public class BossFightSequence2 : MonoBehaviour {
 				special = true;
 				shouldSpawnArms = false;
 				boss.setSequence ("Special Attack", true);
+				// Played once, then back to the looping Idle, as in sequence 1.
+				boss.setAnimationWrapMode (GAFInternal.Core.GAFWrapMode.kOnce);
+				boss.on_stop_play += SetIdleAnim;
 				CoroutineManager.Core.startCoroutine (SpawnSpecial ());
 				earthquakeOnce = false;
 				BossFightPortalBehaviour.shouldStartEarthquake = false;

@@ -414,6 +414,7 @@ public class BossTests : Host
 		float quakeAt = Time.time;
 		while (seq.special) Simulation.Step();
 		Assert.Equal(10f, Time.time - quakeAt, 1);
+		Assert.Equal("Idle", clip.currentSequence.name);
 		player.transform.position = seq.portal1.transform.position;
 		Run(0.35f);
 		Assert.True(seq.portal1.activeSelf);
