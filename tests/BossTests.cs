@@ -13,16 +13,6 @@ public class BossTests : Host
 		return Make(name, Vector3.zero, typeof(AudioSource), typeof(SetAudioVolumeFromOptions)).GetComponent<AudioSource>();
 	}
 
-	// A lever the player flips with E inside its trigger; nothing carried.
-	static SwitchActivator Lever(Vector3 at)
-	{
-		PlayerBehaviour.pickedUpObject = false;
-		SwitchActivator swa = Trigger("Lever", at, new Vector2(2, 2), typeof(SwitchActivator)).GetComponent<SwitchActivator>();
-		swa.handle = Child(swa.gameObject, "Handle", Vector3.zero).transform;
-		swa.leverOn = swa.leverOff = swa.gameObject.AddComponent<AudioSource>();
-		return swa;
-	}
-
 	[Fact]
 	public void CaptureCutsceneUnlocksTheLeverAfterTheLineAndTheLeverDropsTheCages()
 	{

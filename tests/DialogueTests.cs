@@ -198,34 +198,17 @@ public class DialogueTests : Host
 		}
 	}
 
-	static SwitchActivator Lever(float x)
-	{
-		GameObject lever = Trigger("Lever", new Vector3(x, 0, 0), new Vector2(1, 2), typeof(AudioSource));
-		SwitchActivator s = lever.AddComponent<SwitchActivator>();
-		s.handle = Child(lever, "Handle", Vector3.zero).transform;
-		s.leverOn = s.leverOff = lever.GetComponent<AudioSource>();
-		return s;
-	}
-
 	// The pride test's room: levers No at x -10 and Yes at +10, labels and a door.
 	static PrideTest Pride()
 	{
 		GameObject npc = Npc(typeof(PrideTest), "Idle", 0, 80);
 		PrideTest pride = npc.GetComponent<PrideTest>();
-		pride.leftSwitch = Lever(-10);
-		pride.rightSwitch = Lever(10);
+		pride.leftSwitch = Lever(new Vector3(-10, 0, 0));
+		pride.rightSwitch = Lever(new Vector3(10, 0, 0));
 		pride.leftText = Make("No", new Vector3(-10, 1, 0), typeof(TextMesh));
 		pride.rightText = Make("Yes", new Vector3(10, 1, 0), typeof(TextMesh));
 		pride.door = Make("Door", new Vector3(0, 5, 0));
 		return pride;
-	}
-
-	// Walks the player to a lever and pulls it.
-	static void Pull(GameObject player, SwitchActivator lever)
-	{
-		player.transform.position = lever.transform.position;
-		Run(0.3f);
-		Tap(KeyCode.E);
 	}
 
 	// D.2: the hotel's talks show every queued line, in order, in all six languages (Spanish has
@@ -441,7 +424,7 @@ public class DialogueTests : Host
 		CutsceneDialog box = Subtitles();
 		GameObject player = PlayerBody(new Vector3(10, 0, 0));
 		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		SwitchActivator lever = Lever(10);
+		SwitchActivator lever = Lever(new Vector3(10, 0, 0));
 		GameObject npc = Npc(typeof(BigEyeBehaviour), "Wake up", 0, 55, "Idle", 56, 100, "To Sleep", 101, 420);
 		npc.GetComponent<BigEyeBehaviour>().lifeSupportSwitch = lever.gameObject;
 		GAF.Core.GAFBakedMovieClip clip = npc.GetComponent<GAF.Core.GAFBakedMovieClip>();
@@ -540,7 +523,7 @@ public class DialogueTests : Host
 				player.GetComponent<Rigidbody2D>().gravityScale = 0;
 				Type type = typeof(WeaselTest).Assembly.GetType(test[0]);
 				Component npc = Npc(type).GetComponent(type);
-				SwitchActivator failLever = Lever(-10), passLever = Lever(10);
+				SwitchActivator failLever = Lever(new Vector3(-10, 0, 0)), passLever = Lever(new Vector3(10, 0, 0));
 				type.GetField(test[1]).SetValue(npc, failLever);
 				type.GetField(test[2]).SetValue(npc, passLever);
 				GameObject label = Make("Label", Vector3.zero);

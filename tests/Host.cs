@@ -104,6 +104,24 @@ public abstract class Host
 		return go;
 	}
 
+	/// <summary>A lever (SwitchActivator) on a 2x2 trigger, with its handle and sound.</summary>
+	public static SwitchActivator Lever(Vector3 at)
+	{
+		GameObject lever = Trigger("Lever", at, new Vector2(2, 2), typeof(AudioSource));
+		SwitchActivator swa = lever.AddComponent<SwitchActivator>();
+		swa.handle = Child(lever, "Handle", Vector3.zero).transform;
+		swa.leverOn = swa.leverOff = lever.GetComponent<AudioSource>();
+		return swa;
+	}
+
+	/// <summary>Moves the player onto a lever (or any E-operated zone) and presses E.</summary>
+	public static void Pull(GameObject player, Component lever)
+	{
+		player.transform.position = lever.transform.position;
+		Run(0.3f);
+		Tap(KeyCode.E);
+	}
+
 	/// <summary>Camera.main: a camera tagged MainCamera.</summary>
 	public static Camera MainCamera(Vector3 position)
 	{

@@ -31,16 +31,6 @@ public class PuzzlesTests : Host
 		return go;
 	}
 
-	// A lever with its handle and its two sounds.
-	static SwitchActivator Lever(Vector3 at)
-	{
-		SwitchActivator swa = Zone<SwitchActivator>("Lever", at);
-		swa.handle = Child(swa.gameObject, "Handle", Vector3.zero).transform;
-		swa.leverOn = Add<AudioSource>("LeverOn", at);
-		swa.leverOff = Add<AudioSource>("LeverOff", at);
-		return swa;
-	}
-
 	static SwitchToggler Toggler(Vector3 at)
 	{
 		SwitchToggler toggler = Zone<SwitchToggler>("Toggler", at);
@@ -48,14 +38,6 @@ public class PuzzlesTests : Host
 		toggler.leverOn = Add<AudioSource>("LeverOn", at);
 		toggler.leverOff = Add<AudioSource>("LeverOff", at);
 		return toggler;
-	}
-
-	// Moves the player onto a lever and pulls it with E.
-	static void Pull(GameObject player, Component lever)
-	{
-		player.transform.position = lever.transform.position;
-		Run(0.1f);
-		Tap(KeyCode.E);
 	}
 
 	[Fact]
