@@ -17,7 +17,6 @@ namespace Steamworks
 			return true;
 		}
 
-		public static bool ClearAchievement(string pchName) { return achieved.Remove(pchName); }
 		public static bool StoreStats() { return true; }
 		internal static void Reset() { achieved.Clear(); }
 	}

@@ -19,8 +19,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return frameCount > 0 ? Simulation.FrameTime : 0f; } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : unscaledDeltaTime * scale; } }
 		public static float time { get { return (float)(inFixed ? fixedTimeD : timeD); } }
-		public static float fixedTime { get { return (float)fixedTimeD; } }
-		public static float unscaledTime { get { return (float)realtimeD; } }
 		public static float realtimeSinceStartup { get { return (float)realtimeD; } }
 		public static float timeSinceLevelLoad { get { return (float)(timeD - levelStartD); } }
 
@@ -60,7 +58,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> toPress = new HashSet<KeyCode>(), toRelease = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseToPress = new bool[3];
+		static readonly bool[] mouseDown = new bool[3], mouseToPress = new bool[3];
 		static string[] joysticks = new string[0];
 
 		// The pointer starts off the screen, so it hovers nothing until the host moves it.
@@ -71,8 +69,8 @@ namespace UnityEngine
 		public static void ReleaseKey(KeyCode key) { toRelease.Add(key); }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 		public static void SetMousePosition(Vector3 position) { mousePosition = position; }
+		/// <summary>A click: the button is down in the next frame.</summary>
 		public static void PressMouseButton(int button) { mouseToPress[button] = true; }
-		public static void ReleaseMouseButton(int button) { mouseHeld[button] = false; }
 		public static void SetJoystickNames(params string[] names) { joysticks = names; }
 
 		internal static void BeginFrame()
@@ -83,8 +81,7 @@ namespace UnityEngine
 			toPress.Clear(); toRelease.Clear();
 			for (int i = 0; i < 3; i++)
 			{
-				mouseDown[i] = mouseToPress[i] && !mouseHeld[i];
-				if (mouseToPress[i]) mouseHeld[i] = true;
+				mouseDown[i] = mouseToPress[i];
 				mouseToPress[i] = false;
 			}
 		}
@@ -92,7 +89,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear(); toPress.Clear(); toRelease.Clear(); axes.Clear();
-			for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseToPress[i] = false;
+			for (int i = 0; i < 3; i++) mouseDown[i] = mouseToPress[i] = false;
 			joysticks = new string[0];
 			mousePosition = new Vector3(-10000, -10000, 0);
 		}
@@ -105,11 +102,9 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKeyDown(string name) { return down.Contains(KeyFromName(name)); }
 		public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
-		public static bool GetMouseButton(int button) { return mouseHeld[button]; }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static string[] GetJoystickNames() { return (string[])joysticks.Clone(); }
 		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
-		public static bool anyKey { get { return held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; } }
 
 		static KeyCode KeyFromName(string name)
 		{
@@ -309,7 +304,7 @@ namespace UnityEngine.SceneManagement
 		static Scene asyncScene;
 
 		/// <summary>The scenes of the build, in order, from ProjectSettings/BuildScenes.txt.</summary>
-		public static IList<string> BuildOrder
+		internal static IList<string> BuildOrder
 		{
 			get
 			{

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingLayerID;
-		public int sortingOrder;
 
 		// A sprite is one unit square, scaled by the transform.
 		public Bounds bounds
@@ -60,7 +59,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5f;
 		public bool orthographic = true;
-		public Color backgroundColor = Color.black;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
@@ -118,7 +116,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
 		bool playing;

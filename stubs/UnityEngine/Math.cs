@@ -223,7 +223,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
-		public const float Deg2Rad = 0.01745329f;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
@@ -290,7 +289,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
 		public static int NameToLayer(string layerName) { return Layers.NameToLayer(layerName); }
-		public static string LayerToName(int layer) { return Layers.LayerToName(layer); }
 	}
 
 	// Layer names map to numbers on first use: the built-in ones, then 8 and up.
@@ -305,11 +303,6 @@ namespace UnityEngine
 			i = names.IndexOf(name);
 			if (i < 0) { names.Add(name); i = names.Count - 1; }
 			return 8 + i;
-		}
-		public static string LayerToName(int layer)
-		{
-			if (layer < builtIn.Length) return builtIn[layer];
-			return layer - 8 < names.Count ? names[layer - 8] : "";
 		}
 	}
 

@@ -16,8 +16,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return id; }
-
 		internal Object ShallowCopy()
 		{
 			Object copy = (Object)MemberwiseClone();
@@ -234,14 +232,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Simulation.Objects)
-			{
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -290,7 +280,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
-		public void StopAllCoroutines() { Coroutines.StopAll(this); }
 		public void CancelInvoke() { }
 		public static void print(object message) { Console.WriteLine(message); }
 
@@ -317,7 +306,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -393,7 +381,6 @@ namespace UnityEngine
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		// Self space, as the engine's default: the move follows the object's rotation.

@@ -12,7 +12,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; }
 	}
 
 	public class Text : Graphic
