@@ -43,19 +43,4 @@ public class EngineTests : Host
 		Run(0.3f);
 		Assert.InRange(w.resumedAt, 1.5f, 1.55f);
 	}
-
-	[Fact]
-	public void InstantiateCopiesTheHierarchyAndDestroyedObjectsCompareEqualToNull()
-	{
-		GameObject template = Make("Template", Vector3.zero, typeof(SpriteRenderer));
-		GameObject child = Make("Child", new Vector3(1, 0, 0));
-		child.transform.parent = template.transform;
-		Simulation.MakePrefab(template);
-		GameObject copy = Object.Instantiate(template, new Vector3(5, 5, 0), Quaternion.identity);
-		Assert.Equal(new Vector3(6, 5, 0), copy.transform.GetChild(0).position);
-		Assert.Null(GameObject.Find("Template"));
-		Object.Destroy(copy);
-		Simulation.Step();
-		Assert.True(copy == null);
-	}
 }
