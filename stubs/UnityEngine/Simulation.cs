@@ -103,7 +103,7 @@ namespace UnityEngine
 		// for the next pass.
 		static void CallAll(string message)
 		{
-			foreach (MonoBehaviour mb in Behaviours.FindAll(Live).ToArray())
+			foreach (MonoBehaviour mb in Behaviours.FindAll(Live))
 			{
 				if (Live(mb)) Messages.Invoke(mb, message, null);
 			}
