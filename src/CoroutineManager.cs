@@ -78,10 +78,6 @@ public class CoroutineManager : MonoBehaviour {
 				coroutine.waitForTime = -1;
 				updateCoroutine(coroutine);
 				
-			} else if (coroutine.waitForRealTime > 0 && Time.realtimeSinceStartup >= coroutine.waitForRealTime) {
-				coroutine.waitForRealTime = -1;
-				updateCoroutine(coroutine);
-				
 			} else if (coroutine.waitForCoroutine != null && coroutine.waitForCoroutine.finished) {
 				coroutine.waitForCoroutine = null;
 				updateCoroutine(coroutine);
@@ -91,7 +87,7 @@ public class CoroutineManager : MonoBehaviour {
 				updateCoroutine(coroutine);
 				
 			} else if (coroutine.waitForFrame == -1 && coroutine.waitForTime == -1 &&
-				coroutine.waitForRealTime == -1 && coroutine.waitForCoroutine == null) {
+				coroutine.waitForCoroutine == null) {
 				updateCoroutine(coroutine);
 				
 			}
@@ -125,13 +121,11 @@ public class CoroutineManager : MonoBehaviour {
 				coroutine.waitForTime = (float)current;
 				coroutine.waitForTime += currentTime;
 				
-			} else if (current.GetType() == typeof(WaitForSeconds)) {
-				// Seconds of scaled game time, like a float.
-				coroutine.waitForTime = ((WaitForSeconds)current).seconds + currentTime;
-				
-			} else if (current.GetType() == typeof(WaitForSecondsRealtime)) {
-				// Seconds of unscaled time, so the wait still ends while Time.timeScale is 0.
-				coroutine.waitForRealTime = ((WaitForSecondsRealtime)current).waitTime + Time.realtimeSinceStartup;
+			} else if (current.GetType() == typeof(WaitForSeconds) || current.GetType() == typeof(WaitForSecondsRealtime)) {
+				// The engine keeps the length to itself, so one of its coroutines waits the
+				// instruction out (scaled, or real time while Time.timeScale is 0), then lets the node go on.
+				coroutine.waitForCoroutine = new CoroutineNode((IEnumerator)null);
+				StartCoroutine(finishAfter(current, coroutine.waitForCoroutine));
 				
 			} else if (current.GetType() == typeof(CoroutineNode)) {
 				coroutine.waitForCoroutine = (CoroutineNode)current;
@@ -151,6 +145,11 @@ public class CoroutineManager : MonoBehaviour {
 			removeCoroutine(coroutine);
 			
 		}
+	}
+
+	private IEnumerator finishAfter(object instruction, CoroutineNode wait) {
+		yield return instruction;
+		wait.finished = true;
 	}
 
 	private CoroutineNode listNext;
@@ -221,11 +220,10 @@ public class CoroutineNode {
 	public bool finished;
 	
 	/// <summary>
-	/// -1 means not waiting on a frame, a game time or a real time.
+	/// -1 means not waiting on a frame or a time.
 	/// </summary>
 	public int waitForFrame = -1;
 	public float waitForTime = -1;
-	public float waitForRealTime = -1;
 	public CoroutineNode waitForCoroutine;
 	public bool waitForBool;
 	

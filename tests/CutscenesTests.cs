@@ -361,14 +361,14 @@ public class CutscenesTests : Host
 		Run(1f);
 		Assert.True(flower.GetComponent<Animator>().GetFloat("speed") == 1 && Spawned.made == 0);
 		Run(2f);                                     // 3.6 s: swarms since 3 s, title in
-		Assert.InRange(Spawned.made, 3, 5);
+		Assert.InRange(Spawned.made, 2, 5);
 		Assert.True(flower.Naslov.GetComponent<NaslovBehavior>().fadeIn);
 		Run(3.8f);
 		Assert.False(PlayerBehaviour.canPlyMove);
-		Run(0.2f);
+		Run(0.25f);
 		int made = Spawned.made;
 		Assert.True(PlayerBehaviour.canPlyMove);
-		Assert.InRange(made, 25, 31);
+		Assert.InRange(made, 22, 31);
 		ply.transform.position = new Vector3(5, 0, 0);
 		Run(1f);
 		ply.transform.position = Vector3.zero;

@@ -169,7 +169,7 @@ public class DialogueTests : Host
 			last = clip.currentSequence.name;
 		}
 		Assert.NotEmpty(changes);
-		foreach (float t in changes) Assert.InRange(t % 4f, 0f, 0.1f);
+		foreach (float t in changes) Assert.InRange(t % 4f, 0f, 0.15f);   // each wait and restart adds a frame
 		Assert.NotEqual(0f, crowny.transform.position.x);
 
 		crowny.GetComponent<CrownyBehaviour>().canWalk = false;

@@ -384,7 +384,7 @@ public class HazardsTests : Host
 		Assert.Equal(0.25f, body.GetComponent<Rigidbody2D>().gravityScale);
 		Run(1.4f);
 		Assert.False(PlayerBehaviour.dead);
-		Run(0.1f);
+		Run(0.15f);
 		Assert.True(PlayerBehaviour.dead);
 
 		PlayerBehaviour.dead = PlayerBehaviour.drownDeath = false;

@@ -362,14 +362,14 @@ namespace UnityEngine
 	public class WaitForSeconds : YieldInstruction
 	{
 		/// <summary>The wait in seconds of scaled game time.</summary>
-		public readonly float seconds;
+		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	public class WaitForSecondsRealtime : YieldInstruction
 	{
 		/// <summary>The wait in seconds of unscaled time.</summary>
-		public readonly float waitTime;
+		internal readonly float waitTime;
 		public WaitForSecondsRealtime(float time) { waitTime = time; }
 	}
 
