@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using GAF;
 
 /// <summary>
-/// New game confirmation: turns off the menu buttons while shown and picks yes or no with the
-/// horizontal axis.
+/// New game confirmation: turns off the menu buttons each time it is shown and picks yes or no
+/// with the horizontal axis.
 /// </summary>
 public class DumbFreakingFade : MonoBehaviour {
 	public Image yes;
@@ -12,7 +12,7 @@ public class DumbFreakingFade : MonoBehaviour {
 	public ButtonControls[] bc;
 	public MainMenuControls mmc;
 	
-	void Start () {
+	void OnEnable () {
        		// Yes is the default choice; exactly one of the two images is enabled at a time.
        		yes.enabled = true;
 			no.enabled = false;

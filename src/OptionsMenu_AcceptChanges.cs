@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Yes/no prompt for display changes; while it is shown the options list and its entries are
+/// Yes/no prompt for display changes; each time it is shown the options list and its entries are
 /// disabled.
 /// </summary>
 public class OptionsMenu_AcceptChanges : MonoBehaviour 
@@ -15,7 +15,7 @@ public class OptionsMenu_AcceptChanges : MonoBehaviour
 	public Options_display display;
 
 	// Use this for initialization
-	void Start () 
+	void OnEnable () 
 	{
 		yes.enabled = true;
 		no.enabled = false;

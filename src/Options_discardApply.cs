@@ -35,9 +35,8 @@ public class Options_discardApply : MonoBehaviour, IPointerEnterHandler, IPointe
 	void Update () {
 		//if isOver, then we check for click.
 		if(isOver){
-			// The joystick button is the only input that reaches the else branch when newGame is
-			// set; mouse, E and Return take this branch either way.
-			if(Input.GetMouseButtonDown(0) || Input.GetKeyDown (KeyCode.E) || Input.GetKeyDown(KeyCode.Return) || (Input.GetKeyDown(KeyCode.JoystickButton0) && !newGame)){
+			// The new-game buttons take the else branch.
+			if(!newGame && (Input.GetMouseButtonDown(0) || Input.GetKeyDown (KeyCode.E) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.JoystickButton0))){
 				//for the sake of clarity we'll just access this directly.
 				GetComponentInParent<LoadCheckpoint_areyousure>().Clicked();
 			}

@@ -206,6 +206,17 @@ public class MenusTests : Host
 
 		Scenes.Key(KeyCode.DownArrow);
 		Scenes.Key(KeyCode.S);
+		Tap(KeyCode.Return);	// each showing turns the menu off
+		Assert.False(t.controls.enabled);
+		Input.SetMousePosition(t.no.transform.position);
+		Run(0.1f);
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.False(t.areYouSure.activeSelf);
+		Assert.True(t.controls.enabled);
+
+		Input.SetMousePosition(t.buttons[1].transform.position);
+		Run(0.1f);
 		Tap(KeyCode.Return);
 		Input.SetMousePosition(t.yes.transform.position);
 		Run(0.1f);
@@ -215,6 +226,7 @@ public class MenusTests : Host
 		Assert.Equal("German", PlayerPrefs.GetString("Language"));
 		Run(2.5f);
 		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+		Assert.Empty(Simulation.Errors);
 	}
 
 	[Fact]
@@ -383,6 +395,8 @@ public class MenusTests : Host
 		Assert.True(omc.enabled && t.optionsMenu.activeSelf);
 
 		prompt.SetActive(true);
+		Simulation.Step();
+		Assert.False(omc.enabled || accept.omoc[0].enabled);	// each showing turns the list off
 		Scenes.Key(KeyCode.RightArrow);
 		Tap(KeyCode.Return);	// No
 		Assert.False(OptionsMenuActivate.optionsActive);
