@@ -97,7 +97,7 @@ public class AirBalloonControls : MonoBehaviour
             }
         }
 
-        if (PlayerBehaviour.dead) 
+        if (PlayerBehaviour.dead && !dead) 
         {
             DisableDriving();
             Die();

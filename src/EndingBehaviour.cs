@@ -261,6 +261,7 @@ public class EndingBehaviour : MonoBehaviour
         {
             Destroy(go.gameObject);
         }
+        fadeEverything = false;
     }
 
     IEnumerator FadeEverything()

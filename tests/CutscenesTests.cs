@@ -422,9 +422,9 @@ public class CutscenesTests : Host
 		Assert.Equal(39.9f, ply.transform.position.y, 1);
 		Assert.True(PlayerBehaviour.canPlyMove && ply.GetComponent<PlayerBehaviour>().moveSpeed == 20);
 		Assert.True(EndingBehaviour.wingsTornOff && CameraFollowPlayer.followPlayerStatic && A(end.blacksToFade[0]) < 0.05f);
-		NoErrors();
 		Run(2f);
-		Assert.True(end.blacksToFade[0] == null);   // (the fade then reads the destroyed blacks)
+		Assert.True(end.blacksToFade[0] == null);
+		NoErrors();
 		// The grounded player turns canJump back on; the zone keeps jump and glide off.
 		Trigger("NoWings", ply.transform.position, new Vector2(1, 2), typeof(DisableJumpAndGlide));
 		Run(0.1f);
@@ -803,11 +803,10 @@ public class CutscenesTests : Host
 		NoErrors();
 	}
 
-	[Fact]
-	public void G16_AirBalloonIsUntiedFlownAndShotDown()
+	static AirBalloonControls Balloon(out GameObject rope)
 	{
 		InBuild(8);
-		GameObject rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
+		rope = Trigger("Rope", new Vector3(-3, 0, 0), new Vector2(1, 2));
 		Child(rope, "RopeIcon", Vector3.up);
 		Clip<GAFBakedMovieClip>(rope, "untied", 0, 10);
 		GameObject air = Trigger("Balloon", Vector3.zero, new Vector2(2, 2), typeof(Rigidbody2D), typeof(AudioSource));
@@ -827,6 +826,16 @@ public class CutscenesTests : Host
 		RopeBalloon tie = rope.AddComponent<RopeBalloon>();
 		tie.balloon = air;
 		tie.flightSong = Faded("FlightSong");
+		return ab;
+	}
+
+	[Fact]
+	public void G16_AirBalloonIsUntiedFlownAndShotDown()
+	{
+		GameObject rope;
+		AirBalloonControls ab = Balloon(out rope);
+		GameObject air = ab.gameObject, head = ab.balloon;
+		RopeBalloon tie = rope.GetComponent<RopeBalloon>();
 		Run(0.5f);
 		Assert.Equal(0f, air.transform.position.x);
 		Tap(KeyCode.E);
@@ -864,6 +873,26 @@ public class CutscenesTests : Host
 		Run(1f);
 		SceneManager.sceneLoaded -= count;
 		Assert.True(loads == 1 && SceneManager.GetActiveScene().buildIndex == 8);
+	}
+
+	// An arrow into the basket kills the player aboard: the balloon dies once, so its clip plays on.
+	[Fact]
+	public void G16_ArrowIntoTheBasketKillsThePlayerAndTheBalloonDiesOnce()
+	{
+		GameObject rope;
+		AirBalloonControls ab = Balloon(out rope);
+		Run(0.5f);
+		Tap(KeyCode.E);
+		ab.ply.transform.position = ab.transform.position;
+		Run(0.2f);
+		Tap(KeyCode.E);
+		GameObject arrow = Trigger("Arrow", ab.transform.position, new Vector2(0.3f, 0.3f), typeof(ArrowCollision));
+		Simulation.Step();
+		UnityEngine.Object.Destroy(arrow);	// it flies on
+		Run(0.5f);
+		GAFBakedMovieClip clip = ab.basket.GetComponent<GAFBakedMovieClip>();
+		Assert.True(PlayerBehaviour.dead && clip.currentSequence.name == "death" && clip.currentFrameNumber > 5);
+		NoErrors();
 	}
 
 	static SetEnding Ending(out GameObject ply)
