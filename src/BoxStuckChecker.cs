@@ -15,6 +15,7 @@ public class BoxStuckChecker : MonoBehaviour {
 				if (!showOnce) {
 					if (showMessage) {
 						HopeLightAppear.hopeLightShowUp = true;
+						DialogChangeLanguage.General_BoxStuckTalk ();
 						CutsceneDialog.SetSubtitles ("Are you trying to break the world?");
 						CutsceneDialog.StartTalking (true);
 						showOnce = true;

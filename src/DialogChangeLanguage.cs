@@ -193,6 +193,25 @@ public class DialogChangeLanguage : MonoBehaviour {
     }
 
     /// <summary>
+    /// Appends one line at index 0 when the lists were cleared first.
+    /// </summary>
+    public static void General_BoxStuckTalk()
+    {
+        //0
+        currentConversationEnglish.Add("Are you trying to break the world?");
+
+        currentConversationChinese.Add("你是想把这个世界弄坏吗？");
+
+        currentConversationFrench.Add("Vous essayez de casser le monde ?");
+
+        currentConversationGerman.Add("Versuchst du, die Welt kaputt zu machen?");
+
+        currentConversationRussian.Add("Ты пытаешься сломать мир?");
+
+        currentConversationSpanish.Add("¿Estás intentando romper el mundo?");
+    }
+
+    /// <summary>
     /// Appends a two-line talk; English gets indexes 0–1. Because loaders append, calling this
     /// right after another loader without ClearAllLists moves these lines to start at the old
     /// Count. For example, after Interphase_HopeLightTalk2's single line they would sit at 1–2.
@@ -937,6 +956,25 @@ public class DialogChangeLanguage : MonoBehaviour {
     }
 
     /// <summary>
+    /// Appends one line at index 0 when the lists were cleared first.
+    /// </summary>
+    public static void Level3_HotelReceptionisPart5()
+    {
+        //0
+        currentConversationEnglish.Add("You are now on hold. Please enjoy the eerie elevator music that comes.");
+
+        currentConversationChinese.Add("正在为你接通。请享受一段怪异的电梯音乐。");
+
+        currentConversationFrench.Add("Vous êtes maintenant en attente. Veuillez profiter de la mystérieuse musique qui provient de l'ascenseur.");
+
+        currentConversationGerman.Add("Du bist etzt in der Warteschleife. Bitte genieße die unheimliche Fahrstuhlmusik, die nun folgt.");
+
+        currentConversationRussian.Add("Теперь вы в режиме ожидания. Пожалуйста, наслаждайтесь жуткой музыкой, которая звучит в лифте.");
+
+        currentConversationSpanish.Add("Ahora estás en espera. Por favor, disfruta de la inquietante música de ascensor que viene.");
+    }
+
+    /// <summary>
     /// Appends four lines; English gets indexes 0–3.
     /// </summary>
     public static void Level3_HotelSlothPart1()
@@ -1343,8 +1381,7 @@ public class DialogChangeLanguage : MonoBehaviour {
     }
 
     /// <summary>
-    /// Appends twenty-four English lines, indexes 0–23. The index range a caller may use depends on
-    /// the chosen language's own Count, since the coroutine checks only the English list.
+    /// Appends twenty-four lines, indexes 0–23.
     /// </summary>
     public static void Level3_HotelPridePart5()
     {
@@ -1487,20 +1524,21 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationSpanish.Add("¿Alguna vez has pensado en ello?");
         currentConversationSpanish.Add("¿Esa criatura grande y oscura? Es una creación de tu amigo, una que estaba haciéndose con el control.");
         currentConversationSpanish.Add("Era su oscuridad, justamente lo opuesto a ti y la luz de esperanza que te ha guiado a la muerte.");
+        currentConversationSpanish.Add("¿Qué crees que pasará ahora que nada de eso existe?");
         currentConversationSpanish.Add("El mundo ha perdido su equilibrio, y se derrumbará arrastrándonos a todos.");
         currentConversationSpanish.Add("Mi nombre es orgullo, y en los pisos inferiores están mis hijos, somos los pecados mortales.");
         currentConversationSpanish.Add("Has sucumbido ante nosotros. Y por eso has fallado.");
         currentConversationSpanish.Add("No eres suficientemente puro como para salvar a tu amigo. Y jamás lo serás.");
         currentConversationSpanish.Add("Te daré una opción, a la izquierda hay un fuego creado por ti y mantenido por tu amigo con la esperanza de tu retorno.");
         currentConversationSpanish.Add("También es lo único que puede destruirte. Te pido que saltes dentro de él, te sacrifiques y restablezcas el equilibrio del mundo.");
+        currentConversationSpanish.Add("Pero esto también significa que tu viaje termina ahí.");
         currentConversationSpanish.Add("Y a la derecha, un barco que te llevará con tu amigo. Pero en cuanto pongas un pie en tierra, el mundo sedestruirá.");
         currentConversationSpanish.Add("Si no puedes hacerlo, como han mostrado las pruebas, tu amigo perderá su alma hasta que muera.");
         currentConversationSpanish.Add("Elige ahora, Elin.");
     }
 
     /// <summary>
-    /// Appends thirteen English lines, indexes 0–12. Like Part5, the usable index range per
-    /// language is that language's own Count.
+    /// Appends thirteen English lines, indexes 0–12.
     /// </summary>
     public static void Level3_HotelPridePart6()
     {

@@ -88,7 +88,7 @@ public class ReceptionistBehavior : MonoBehaviour {
 			CutsceneDialog.SetSubtitles ("SELF DESTRUCT MECHANISM INITIATED.");
 			CutsceneDialog.StartTalking ();
 		} else if (tempValue == 3 && usesCounter != 10) {
-			// This joke calls no DialogChangeLanguage method, unlike the others.
+			DialogChangeLanguage.Level3_HotelReceptionisPart5 ();
 			CutsceneDialog.SetSubtitles ("You are now on hold. Please enjoy the eerie elevator music that comes.");
 			CutsceneDialog.StartTalking ();
 		} else if (usesCounter == 10) {

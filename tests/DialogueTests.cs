@@ -187,6 +187,7 @@ public class DialogueTests : Host
 	static void CheckTalk(CutsceneDialog box)
 	{
 		string[] queued = CutsceneDialog.sentences.ToArray();
+		Assert.NotEmpty(queued);
 		string list = "currentConversation" + PlayerPrefs.GetString("Language").Replace("Simplified ", "");
 		Assert.Equal(queued.Length, ((List<string>)typeof(DialogChangeLanguage).GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count);
 		List<string> shown = Lines(box);
@@ -211,8 +212,7 @@ public class DialogueTests : Host
 		return pride;
 	}
 
-	// D.2: the hotel's talks show every queued line, in order, in all six languages (Spanish has
-	// no full bad-ending speech).
+	// D.2: the hotel's talks show every queued line, in order, in all six languages.
 	[Fact]
 	public void HotelTalksShowEveryQueuedLineInEveryLanguage()
 	{
@@ -227,14 +227,18 @@ public class DialogueTests : Host
 			Run(1f);
 			Tap(KeyCode.E);
 			CheckTalk(box);
-			for (int i = 0; i < 9; i++) Talk(box);
-			Tap(KeyCode.E);
-			CheckTalk(box);
+			int onHold = 0;
+			for (int i = 0; i < 10; i++)
+			{
+				Tap(KeyCode.E);
+				if (CutsceneDialog.sentences[0].StartsWith("You are now on hold")) onHold++;
+				CheckTalk(box);
+			}
+			Assert.NotEqual(0, onHold);
 			Assert.Empty(Simulation.Errors);
 
 			foreach (bool yes in new[] { false, true })
 			{
-				if (yes && language == "Spanish") continue;
 				Simulation.Reset();
 				PlayerPrefs.SetString("Language", language);
 				box = Subtitles();
@@ -252,6 +256,25 @@ public class DialogueTests : Host
 				Assert.Equal(yes ? 1 : 0, PlayerPrefs.GetInt("failedTests"));
 				Assert.Empty(Simulation.Errors);
 			}
+		}
+	}
+
+	// D.2: the hope light's line when a loose box dies in a stuck zone.
+	[Fact]
+	public void StuckZoneLineShowsInTheChosenLanguage()
+	{
+		foreach (string language in new[] { "English", "Spanish", "German" })
+		{
+			Simulation.Reset();
+			PlayerPrefs.SetString("Language", language);
+			CutsceneDialog box = Subtitles();
+			Trigger("Stuck", Vector3.zero, new Vector2(1, 1), typeof(BoxStuckChecker)).GetComponent<BoxStuckChecker>().showMessage = true;
+			Run(1f);
+			GameObject loose = Make("Box", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
+			loose.tag = "Box";
+			loose.AddComponent<PickableObject>().dontRespawn = true;
+			Run(0.1f);
+			CheckTalk(box);
 		}
 	}
 
