@@ -270,9 +270,7 @@ public class DialogueTests : Host
 			CutsceneDialog box = Subtitles();
 			Trigger("Stuck", Vector3.zero, new Vector2(1, 1), typeof(BoxStuckChecker)).GetComponent<BoxStuckChecker>().showMessage = true;
 			Run(1f);
-			GameObject loose = Make("Box", Vector3.zero, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
-			loose.tag = "Box";
-			loose.AddComponent<PickableObject>().dontRespawn = true;
+			Box(Vector3.zero);
 			Run(0.1f);
 			CheckTalk(box);
 		}

@@ -34,15 +34,6 @@ public class HazardsTests : Host
 		Simulation.Step();
 	}
 
-	/// <summary>A loose box (PickableObject) that doesn't respawn.</summary>
-	static GameObject Box(Vector3 position)
-	{
-		GameObject box = Make("Box", position, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
-		box.tag = "Box";
-		box.AddComponent<PickableObject>().dontRespawn = true;
-		return box;
-	}
-
 	/// <summary>A blast child: ClaymoreBlast on the sprite and box of the mine or bomb, with a
 	/// kinematic body, a disabled circle, a sound and its particles; it throws copies of a piece.</summary>
 	static ClaymoreBlast Blast(GameObject parent, bool bombica)

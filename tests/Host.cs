@@ -72,6 +72,15 @@ public abstract class Host
 		return go;
 	}
 
+	/// <summary>A loose box (PickableObject) that doesn't respawn.</summary>
+	public static GameObject Box(Vector3 position)
+	{
+		GameObject box = Make("Box", position, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D));
+		box.tag = "Box";
+		box.AddComponent<PickableObject>().dontRespawn = true;
+		return box;
+	}
+
 	/// <summary>Solid ground: a box collider with no body.</summary>
 	public static GameObject Ground(Vector3 position, Vector2 size, string tag = "Untagged")
 	{
