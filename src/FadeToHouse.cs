@@ -88,7 +88,7 @@ public class FadeToHouse : MonoBehaviour {
 				// second, so a larger speed means slower.
 				cam.orthographicSize = Mathf.SmoothDamp (cam.orthographicSize, sizeToFadeTo, ref velocity, Time.deltaTime * sizeLerpSpeed);
 			} else if (inverseLerp) {
-				cam.orthographicSize = Mathf.InverseLerp (cam.orthographicSize, sizeToFadeTo, Time.deltaTime * sizeLerpSpeed);
+				cam.orthographicSize = Mathf.Lerp (cam.orthographicSize, sizeToFadeTo, Time.deltaTime * sizeLerpSpeed);
 			}
 		}
 

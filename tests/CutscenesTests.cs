@@ -132,6 +132,23 @@ public class CutscenesTests : Host
 	}
 
 	[Fact]
+	public void G02_FadeToHouseInItsInverseLerpModeEasesTheCameraSizeToItsTarget()
+	{
+		Camera cam = MainCamera(Vector3.zero);
+		cam.orthographicSize = 2.06f;
+		FadeToHouse house = cam.gameObject.AddComponent<FadeToHouse>();
+		house.inverseLerp = true;
+		house.sizeToFadeTo = 6.06f;
+		house.sizeLerpSpeed = 5;
+		Add<CanvasesController>("Canvases").canvases = new[] { Obj("Canvas") };
+		Run(0.3f);
+		Assert.InRange(cam.orthographicSize, 3f, 6f);
+		Run(2f);
+		Assert.Equal(6.06f, cam.orthographicSize, 1);
+		NoErrors();
+	}
+
+	[Fact]
 	public void G03_TrapdoorTalkHoldsThePlayerThenSpeedsUpTheDoorOnScreen()
 	{
 		Subtitles();
