@@ -31,14 +31,17 @@ public class SoundEffectFades : MonoBehaviour {
 
     void Update()
     {
-        // Each axis distance is only refreshed while the player is beyond that edge; between the
-        // edges it keeps its last value.
+        // Each axis distance is measured while the player is beyond that edge; between the edges
+        // it is endless, so only the other axis can count as near.
         if(player.transform.position.x <= colLeftBottom.x && !insideCollider)
         {
             playerDistanceX = Mathf.Abs(colLeftBottom.x - player.transform.position.x);
         } else if(player.transform.position.x >= colRightTop.x && !insideCollider)
         {
             playerDistanceX = Mathf.Abs(colRightTop.x - player.transform.position.x);
+        } else
+        {
+            playerDistanceX = float.PositiveInfinity;
         }
 
         if (player.transform.position.y <= colLeftBottom.y && !insideCollider)
@@ -48,6 +51,10 @@ public class SoundEffectFades : MonoBehaviour {
         else if(player.transform.position.y >= colRightTop.y && !insideCollider)
         {
             playerDistanceY = Mathf.Abs(colRightTop.y - player.transform.position.y);
+        }
+        else
+        {
+            playerDistanceY = float.PositiveInfinity;
         }
 
         if (insideCollider)
