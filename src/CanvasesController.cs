@@ -68,9 +68,11 @@ public class CanvasesController : MonoBehaviour {
     public static void NextCanvas() {
         int oldIndex = currentCanvas;
 
-        // The index does not go past the last canvas.
+        // The index does not go past the last canvas; at the last one the shown canvas stays as it is.
         if (currentCanvas != staticCanvases.Length - 1) {
             currentCanvas++;
+        } else {
+            return;
         }
 
         staticCanvases[currentCanvas].SetActive(true);
