@@ -139,6 +139,18 @@ public class DecorTests : Host
 	}
 
 	[Fact]
+	public void NextLayerAtTheLastLayerKeepsItShown()
+	{
+		Canvases();
+		Simulation.Step();
+		CanvasesController.SetCanvas(2);
+		CanvasesController.NextCanvas();
+		Run(2.5f);
+		Assert.True(Only(2) && canvases[2].GetComponent<SpriteRenderer>().color.a == 1f);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
 	public void RotatorsTurnNinetyDegreesASecondOnTheirAxisAndWay()
 	{
 		ConstantlyRotate right = Make("Gear", Vector3.zero, typeof(ConstantlyRotate)).GetComponent<ConstantlyRotate>();
@@ -368,5 +380,26 @@ public class DecorTests : Host
 		while (Time.time < 5.5f) Simulation.Step();
 		Assert.False(songs[1].isPlaying);
 		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void ASoundBesideItsZoneAndWithinItsHeightGoesByTheSideDistance()
+	{
+		GameObject player = Make("Player", new Vector3(10, 0, 0));
+		SoundEffectFades effect = Trigger("Waterfall", Vector3.zero, new Vector2(1, 2), typeof(AudioSource), typeof(SoundEffectFades)).GetComponent<SoundEffectFades>();
+		effect.player = player;
+		effect.soundToPlay = effect.GetComponent<AudioSource>();
+		effect.minimalDistance = 0.5f;
+		effect.distanceStep = 1;
+		effect.maxVolume = 1;
+		effect.volumeStep = 0.2f;
+		Simulation.Step();
+		Assert.Equal(0f, effect.soundToPlay.volume);
+		player.transform.position = new Vector3(3, 0, 0);
+		Simulation.Step();
+		Assert.Equal(0.6f, effect.soundToPlay.volume, 2);
+		player.transform.position = new Vector3(0, 10, 0);
+		Simulation.Step();
+		Assert.Equal(0f, effect.soundToPlay.volume);
 	}
 }
