@@ -91,10 +91,11 @@ public class Act1Level1Behaviour : MonoBehaviour
 	    if(startedTalking)
         {
             // While dialogue runs the light is held still; once done, StartPlaying is started
-            // every frame until this object deactivates 1.5 seconds later.
+            // once, and this object deactivates 1.6 seconds later.
             if(CutsceneDialog.doneTalking)
             {
                 CoroutineManager.Core.startCoroutine(StartPlaying());
+                startedTalking = false;
             }
             else
             {
