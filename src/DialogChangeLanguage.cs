@@ -1232,8 +1232,8 @@ public class DialogChangeLanguage : MonoBehaviour {
 
         currentConversationChinese.Add("请等待！我需要告诉你一些事情，请听好。");
         currentConversationChinese.Add("Elin,没有人跟我说过这么好的事情，从来没有。");
-        currentConversationChinese.Add("...");
         currentConversationChinese.Add("看，我不会说这这些，不过你要小心一点，这个地方不像他看起来的那样。不要相信别人的话。");
+        currentConversationChinese.Add("这个世界正在崩塌，你得快点，最后的时刻就要到了。");
         currentConversationChinese.Add("请快点儿，解救你的朋友，让世界摆脱这个难缠的瘟疫。朋友，我相信你。");
 
         currentConversationFrench.Add("Attendez ! Je dois vous dire quelque chose. Je vous en prie, écoutez.");
@@ -1355,7 +1355,7 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationGerman.Add("Glaubst du nicht, dass du diese Welt und alle ihre Reichtümer verdienst, nach all dem, was du durchgemacht hast?");
 
         currentConversationRussian.Add("Hmm, okay.");
-        currentConversationRussian.Add("¿No crees que te mereces este mundo y todas tus riquezas después de todo lo que has pasado?");
+        currentConversationRussian.Add("Разве ты не думаешь, что заслуживаешь этот мир и все его богатства после всего, через что ты прошла?");
 
         currentConversationSpanish.Add("Hmm, okay.");
         currentConversationSpanish.Add("¿No crees que te mereces este mundo y todas tus riquezas después de todo lo que has pasado?");
@@ -1577,7 +1577,7 @@ public class DialogChangeLanguage : MonoBehaviour {
         currentConversationFrench.Add("Eh bien, votre ami techniquement, mais vous en êtes une grande partie. Un perdu dans tout ça.");
         currentConversationFrench.Add("Que pensez-vous, pourquoi est-ce que vous êtes la seule créature dans ce monde qui brille encore avec la chaleur et de l'espoir ?");
         currentConversationFrench.Add("Vous êtes quelque chose qui a été pensée pour être perdue, vous êtes la pureté, vous êtes son enfance.");
-        currentConversationFrench.Add("Has that idea even come to you? That this is something more than just a hero's journey?");
+        currentConversationFrench.Add("Est-ce que vous avez pensé à ça ? Que c'est quelque chose de plus qu'un simple voyage de héros ?");
         currentConversationFrench.Add("Cette grande et sombre créature ? C'est une création de votre ami, celle qui a été reprise.");
         currentConversationFrench.Add("Il était son obscurité, il était exactement le contraire de vous et la lumière de l'espoir qui vous a guidé jusqu'à la mort.");
         currentConversationFrench.Add("Mon nom est Pride et ce sont mes enfants sur les étages en dessous de moi , car nous sommes les péchés mortels.");

@@ -276,8 +276,33 @@ public class DialogueTests : Host
 		}
 	}
 
+	// D.2: the pride's third question shows in Russian; the envy's last talk shows in Chinese in
+	// step with the English lines.
+	[Fact]
+	public void RussianPrideAndChineseEnvyTalksShowTheirOwnLinesInStep()
+	{
+		CutsceneDialog box = Subtitles();
+		Run(1f);
+		PlayerPrefs.SetString("Language", "Russian");
+		DialogChangeLanguage.Level3_HotelPridePart3();
+		CutsceneDialog.SetSubtitles("Hmph, okay.");
+		CutsceneDialog.SetSubtitles("Don't you think you deserve this world and all of it's riches after all you have been through?");
+		CutsceneDialog.StartTalking(true);
+		Assert.Matches("[а-я]", Lines(box)[1]);
+
+		PlayerPrefs.SetString("Language", "Simplified Chinese");
+		DialogChangeLanguage.Level3_HotelEnvyLastTalk();
+		for (int i = 0; i < 5; i++) CutsceneDialog.SetSubtitles("Line " + i);
+		CutsceneDialog.StartTalking();
+		List<string> shown = Lines(box);
+		Assert.Equal(5, shown.Count);
+		Assert.StartsWith("看", shown[2]);
+		Assert.DoesNotContain("...", shown);
+		Assert.Empty(Simulation.Errors);
+	}
+
 	// D.10: levers locked until the talk ends; a "Yes" on the third question alone fails the test
-	// and brings the bad-ending speech; the door rises 1.2.
+	// and brings the bad-ending speech; the door rises 1.2, and 1.2 more once after the speech.
 	[Fact]
 	public void PrideRecordsAYesOnTheThirdQuestionAndOpensTheDoor()
 	{
@@ -306,6 +331,9 @@ public class DialogueTests : Host
 		Assert.False(pride.rightText.activeSelf);
 		Run(2.5f);
 		Assert.Equal(6.2f, pride.door.transform.position.y, 2);
+		Lines(box);
+		Run(6f);
+		Assert.Equal(7.4f, pride.door.transform.position.y, 2);
 		Assert.Empty(Simulation.Errors);
 	}
 
