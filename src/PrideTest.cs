@@ -200,10 +200,11 @@ public class PrideTest : MonoBehaviour {
 			iTween.MoveBy(door, new Vector3(0.0f, 1.2f, 0.0f), 2.0f); // open the door
 		}
 
-		// The door is moved again on every frame where the closing dialogue counts as done. Each
-		// call adds another 1.2-unit move.
-		if (dialogueCounter > 3 && CutsceneDialog.doneTalking) { // if dialogue is done and counter hasn't stop
+		// Once the closing dialogue is done, the door rises 1.2 units more; counter 5 marks that
+		// move as made, so it isn't queued again on later frames.
+		if (dialogueCounter == 4 && CutsceneDialog.doneTalking) { // if dialogue is done and counter hasn't stop
 			iTween.MoveBy(door, new Vector3(0.0f, 1.2f, 0.0f), 2.0f); // open the door
+			dialogueCounter++;
 		}
 	}
 
