@@ -200,7 +200,7 @@ public class CoroutineManager : MonoBehaviour {
 		if (coroutine.fiberSource != null) {
 			CoroutineNode newCoroutine = new CoroutineNode(coroutine.fiberSource);
 			removeCoroutine(coroutine);
-			startCoroutine(newCoroutine.fiberEnum);
+			addCoroutine(newCoroutine);
 			return newCoroutine;
 		} else {
 			return coroutine;

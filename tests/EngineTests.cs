@@ -43,4 +43,16 @@ public class EngineTests : Host
 		Run(0.3f);
 		Assert.InRange(w.resumedAt, 1.5f, 1.55f);
 	}
+
+	static IEnumerable TwoFrames() { yield return 1; yield return 1; }
+
+	[Fact]
+	public void CoroutineManagerReplaysANodeStartedFromAnIEnumerable()
+	{
+		CoroutineNode first = CoroutineManager.Core.startCoroutine(TwoFrames());
+		CoroutineNode again = CoroutineManager.Core.replayCoroutine(first);
+		Run(0.1f);
+		Assert.True(again.finished);
+		Assert.False(CoroutineManager.Core.hasCoroutines());
+	}
 }
