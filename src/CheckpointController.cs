@@ -147,7 +147,7 @@ public class CheckpointController : MonoBehaviour {
 							{
 								foreach (GameObject go in checkpointACTi) {
 									RectTransform positionOgThing = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit = new Vector3(positionOgThing.anchoredPosition.x + 450,0,0);
+									Vector3 truePositionShit = positionOgThing.parent.TransformPoint(positionOgThing.localPosition + new Vector3(450,0,0));
 									canMove = false;
 									iTween.MoveTo(go, iTween.Hash ("position", truePositionShit, "time", 0.1f,"oncomplete","EnableControls","oncompletetarget", gameObject));
 								}
@@ -159,7 +159,7 @@ public class CheckpointController : MonoBehaviour {
 							{
 								foreach (GameObject go in checkpointACTii) {
 									RectTransform positionOgThing2 = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit2 = new Vector3(positionOgThing2.anchoredPosition.x + 450,0,0);
+									Vector3 truePositionShit2 = positionOgThing2.parent.TransformPoint(positionOgThing2.localPosition + new Vector3(450,0,0));
 									canMove = false;
 									iTween.MoveTo(go, iTween.Hash ("position", truePositionShit2, "time", 0.1f, "oncomplete","EnableControls","oncompletetarget", gameObject));
 								}
@@ -171,7 +171,7 @@ public class CheckpointController : MonoBehaviour {
 							{
 								foreach (GameObject go in checkpointACTiii) {
 									RectTransform positionOgThing3 = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit3 = new Vector3(positionOgThing3.anchoredPosition.x + 450,0,0);
+									Vector3 truePositionShit3 = positionOgThing3.parent.TransformPoint(positionOgThing3.localPosition + new Vector3(450,0,0));
 									canMove = false;
 									iTween.MoveTo(go, iTween.Hash ("position", truePositionShit3, "time", 0.1f, "oncomplete","EnableControls","oncompletetarget", gameObject));
 								}
@@ -195,7 +195,7 @@ public class CheckpointController : MonoBehaviour {
 							if (selectedCheckpoint != checkpointACTi.Count - 1) {
 									foreach (GameObject go in checkpointACTi) {
 									RectTransform positionOgThing1 = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit = new Vector3(positionOgThing1.anchoredPosition.x - 450,0,0);
+									Vector3 truePositionShit = positionOgThing1.parent.TransformPoint(positionOgThing1.localPosition - new Vector3(450,0,0));
 										canMove = false;
 										iTween.MoveTo (go, iTween.Hash ("position", truePositionShit, "time", 0.1f, "oncomplete","EnableControls","oncompletetarget", gameObject));
 									}
@@ -207,7 +207,7 @@ public class CheckpointController : MonoBehaviour {
 							if (selectedCheckpoint != checkpointACTii.Count - 1) {
 									foreach (GameObject go in checkpointACTii) {
 									RectTransform positionOgThing2 = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit2 = new Vector3(positionOgThing2.anchoredPosition.x - 450,0,0);
+									Vector3 truePositionShit2 = positionOgThing2.parent.TransformPoint(positionOgThing2.localPosition - new Vector3(450,0,0));
 										canMove = false;
 										iTween.MoveTo (go, iTween.Hash ("position", truePositionShit2, "time", 0.1f, "oncomplete","EnableControls","oncompletetarget", gameObject));
 									}
@@ -219,7 +219,7 @@ public class CheckpointController : MonoBehaviour {
 							if (selectedCheckpoint != checkpointACTiii.Count - 1) {
 									foreach (GameObject go in checkpointACTiii) {
 										RectTransform positionOgThing3 = go.GetComponent<RectTransform>();
-									Vector3 truePositionShit3 = new Vector3(positionOgThing3.anchoredPosition.x - 450,0,0);
+									Vector3 truePositionShit3 = positionOgThing3.parent.TransformPoint(positionOgThing3.localPosition - new Vector3(450,0,0));
 										canMove = false;
 										iTween.MoveTo (go, iTween.Hash ("position", truePositionShit3, "time", 0.1f, "oncomplete", "EnableControls", "oncompletetarget", gameObject));
 									}

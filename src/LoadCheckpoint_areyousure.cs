@@ -53,11 +53,13 @@ public class LoadCheckpoint_areyousure : MonoBehaviour {
         {
             no.enabled = true;
             yes.enabled = false;
+            gamepadRight = false;
         }
         else if (Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A) || gamepadLeft)
         {
             no.enabled = false;
             yes.enabled = true;
+            gamepadLeft = false;
         }
 
         // E and JoystickButton0/2 also open the dialog from the door. The dialog checks the key

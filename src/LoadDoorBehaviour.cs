@@ -155,8 +155,9 @@ public class LoadDoorBehaviour : MonoBehaviour {
                             areyousure.gameObject.SetActive(true);
                             PlayerBehaviour.canPlyMove = false;
 
-                            // The matching removal in NotSure or OnDisable stops a second press
-                            // from adding a duplicate handler that would load twice.
+                            // Removed first, so a press while the dialog is open adds no duplicate
+                            // handler that would load twice.
+                            areyousure.ClickedYes -= SureToLoadOtherworld;
                             areyousure.ClickedYes += SureToLoadOtherworld;
                         }
                         if (interphase)
@@ -166,6 +167,7 @@ public class LoadDoorBehaviour : MonoBehaviour {
                             areyousure.gameObject.SetActive(true);
                             PlayerBehaviour.canPlyMove = false;
 
+                            areyousure.ClickedYes -= SureToLoadInterphase;
                             areyousure.ClickedYes += SureToLoadInterphase;
                         }
                     }
