@@ -102,8 +102,8 @@ public class MainMenuControls : MonoBehaviour, IMenuControls
 				{
 					Hover (currentHovered + 1);
 					UnHover (currentHovered);
-					gamepadDown = false;
 				}
+				gamepadDown = false;
 			}
 			if (Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || gamepadUp)
 			{
@@ -111,8 +111,8 @@ public class MainMenuControls : MonoBehaviour, IMenuControls
 				{
 					Hover (currentHovered - 1);
 					UnHover (currentHovered);
-					gamepadUp = false;
 				}
+				gamepadUp = false;
 			}
 			DeselectAll ();
 			selectable = true;
@@ -143,16 +143,15 @@ public class MainMenuControls : MonoBehaviour, IMenuControls
 		}
 		else
 		{
-			// Gamepad flags are cleared only when a move happens, so a press at either end stays
-			// set until the cursor can move.
+			// Gamepad flags are cleared once read, also at either end where the cursor cannot move.
 			if (Input.GetKeyDown (KeyCode.S) || Input.GetKeyDown (KeyCode.DownArrow) || gamepadDown)
 			{
 				if (currentHovered != elements.Length - 1)
 				{
 					UnHover (currentHovered);
 					Hover (currentHovered + 1);
-					gamepadDown = false;
 				}
+				gamepadDown = false;
 			}
 			if (Input.GetKeyDown (KeyCode.W) || Input.GetKeyDown (KeyCode.UpArrow) || gamepadUp)
 			{
@@ -160,8 +159,8 @@ public class MainMenuControls : MonoBehaviour, IMenuControls
 				{
 					UnHover (currentHovered);
 					Hover (currentHovered - 1);
-					gamepadUp = false;
 				}
+				gamepadUp = false;
 			}
 		}
 		if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.JoystickButton2))

@@ -70,10 +70,10 @@ public class OptionsMainController : MonoBehaviour
 					Hover (currentHovered + 1);
 					// Sideways flags are dropped on a vertical move so a stale left or right is
 					// not applied to the newly highlighted row.
-					gamepadDown = false;
 					gamepadLeft = false;
 					gamepadRight = false;
 				}
+				gamepadDown = false;
 			}
 			if (Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || gamepadUp)
 			{
@@ -81,10 +81,10 @@ public class OptionsMainController : MonoBehaviour
 				{
 					UnHover (currentHovered);
 					Hover (currentHovered - 1);
-					gamepadUp = false;
 					gamepadLeft = false;
 					gamepadRight = false;
 				}
+				gamepadUp = false;
 			}
 		}
 		// Only the pause version closes itself on Escape or pad button 7; the title version is

@@ -16,6 +16,12 @@ public class PaperInteract : MonoBehaviour {
 
     private bool canUse = true;
 
+    /// <summary>
+    /// True from a note's opening until its close animations end; Escape closes a note, so the
+    /// pause menu leaves it alone meanwhile.
+    /// </summary>
+    public static bool noteShown;
+
     private Vector3 interactIconOrigScale;
     private bool inRange;
     private bool isReading;
@@ -51,6 +57,7 @@ public class PaperInteract : MonoBehaviour {
                     GetComponent<LocalisationForNotes>().enabled = true;
                     paperGUI.SetActive(true);
                     paperGUIText.SetActive(true);
+                    noteShown = true;
                     PlayerBehaviour.canPlyMove = false;
                     // Kinematic keeps gravity and forces from moving the player while reading.
                     ply.GetComponent<Rigidbody2D>().isKinematic = true;
@@ -131,6 +138,12 @@ public class PaperInteract : MonoBehaviour {
 
         paperGUI.SetActive(false);
         paperGUIText.SetActive(false);
+        noteShown = false;
+    }
+
+    void OnDestroy()
+    {
+        noteShown = false;
     }
 
     void EnableUse()

@@ -36,8 +36,12 @@ public class PauseGame : MonoBehaviour
 		{
 			if (!PauseGame.paused)
 			{
-				PauseGame.paused = true;
-				this.Pause();
+				// Escape also closes an open note, so it does not pause the game then.
+				if (!PaperInteract.noteShown)
+				{
+					PauseGame.paused = true;
+					this.Pause();
+				}
 			}
 			else 
 			{

@@ -101,7 +101,7 @@ public class MenusTests : Host
 
 	// A level's pause menu: MainMenuControls and PauseGame on one object; entries Resume, Options,
 	// Reload, MainMenu under the hidden elements; an options screen of four rows.
-	static PauseGame PauseMenu()
+	internal static PauseGame PauseMenu()
 	{
 		GameObject go = Scenes.Obj("PauseMenu", null, 960, 540);
 		GameObject elements = Scenes.Obj("Elements", go, 960, 540);
@@ -255,6 +255,15 @@ public class MenusTests : Host
 		Tap(KeyCode.Escape);
 		Assert.False(pause.optionsMenu.activeSelf);
 		Assert.True(PauseGame.paused && pause.elements.activeSelf);
+		GamepadChecker.GamepadConnected = true;
+		foreach (float v in new[] { 1f, 1f, -1f })	// the pad pushed up past the first entry, then down
+		{
+			Input.SetAxis("Vertical", v);
+			Simulation.Step();
+			Input.SetAxis("Vertical", 0);
+			Run(0.3f);
+		}
+		Assert.True(pause.GetComponent<MainMenuControls>().elements[1].GetComponent<ButtonControls>().selected);
 		Assert.Empty(Simulation.Errors);
 	}
 
@@ -444,6 +453,7 @@ public class MenusTests : Host
 		GameObject[] pictures = CheckpointRoom(player);
 		CheckpointPositionHolder cp1 = pictures[1].GetComponent<CheckpointPositionHolder>();
 		cp1.disableAnimacijuIskakanja = cp1.failedTests = true;
+		pictures[0].transform.parent.position = new Vector3(0, 20, 0);	// the row sits above the origin
 		Run(0.2f);
 		Tap(KeyCode.E);
 		Run(0.2f);
@@ -452,6 +462,7 @@ public class MenusTests : Host
 		Tap(KeyCode.D);
 		Run(0.2f);
 		Assert.Equal(-450f, pictures[0].transform.position.x, 1);
+		Assert.Equal(20f, pictures[0].transform.position.y, 1);
 		Tap(KeyCode.D);
 		Run(0.2f);
 		Tap(KeyCode.E);	// actI_cp2 is locked
@@ -536,7 +547,11 @@ public class MenusTests : Host
 		Tap(KeyCode.E);	// No
 		Assert.False(dialog.activeSelf);
 		Assert.True(PlayerBehaviour.canPlyMove);
+		Assert.Null(typeof(LoadCheckpoint_areyousure).GetField("ClickedYes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(door.areyousure));	// the E that answered added no handler
 		Tap(KeyCode.E);
+		GamepadChecker.GamepadConnected = true;
+		Scenes.Key(KeyCode.RightArrow);	// the pad tilted once, then the keys
+		Run(0.3f);
 		Tap(KeyCode.LeftArrow);
 		Tap(KeyCode.E);	// Yes
 		Assert.Equal(1f, PlayerPrefs.GetFloat("actI_cp13"));
@@ -555,6 +570,18 @@ public class MenusTests : Host
 		Tap(KeyCode.E);
 		Run(2.5f);
 		Assert.Equal("ACT I - Interphase", SceneManager.GetActiveScene().name);
+
+		LoadCheckpoint_areyousure sure = Dialog();	// with pointer buttons: one click answers once
+		sure.yes.gameObject.AddComponent<Options_discardApply>().other = sure.no;
+		sure.no.gameObject.AddComponent<Options_discardApply>().other = sure.yes;
+		int yeses = 0;
+		sure.ClickedYes += () => yeses++;
+		sure.gameObject.SetActive(true);
+		Input.SetMousePosition(sure.yes.transform.position);
+		Run(0.1f);
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.Equal(1, yeses);
 		Assert.Empty(Simulation.Errors);
 	}
 
@@ -625,6 +652,14 @@ public class MenusTests : Host
 		Time.timeScale = 0;
 		Input.SetAxis("Vertical", -1);
 		Run(0.3f);
+		Assert.True(omc.elements[2].GetComponent<OptionsMenuOneControl>().selected);
+		Run(0.5f);	// held on the last row, then pushed up once
+		Input.SetAxis("Vertical", 0);
+		Run(0.3f);
+		Input.SetAxis("Vertical", 1);
+		Simulation.Step();
+		Input.SetAxis("Vertical", 0);
+		Run(0.1f);
 		Assert.True(omc.elements[2].GetComponent<OptionsMenuOneControl>().selected);
 		Assert.Empty(Simulation.Errors);
 	}

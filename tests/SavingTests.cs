@@ -89,6 +89,7 @@ public class SavingTests : Host
 		Image fade = UI<Image>("LevelFade", Vector3.zero);
 		PaperInteract[] papers = new PaperInteract[5];
 		for (int i = 0; i < 5; i++) papers[i] = Paper(i + 1, ply, gui, text, fade);
+		MenusTests.PauseMenu();
 		Simulation.Step();
 		Tap(KeyCode.E);
 		Assert.False(gui.gameObject.activeSelf);
@@ -107,8 +108,9 @@ public class SavingTests : Host
 			Run(1f);
 			if (i == 0) Assert.StartsWith("Mama hat heute", text.text);
 			Assert.Equal(1, SaveGame.Achievement_GetProgress("Paper" + (i + 1)));
-			Tap(KeyCode.E);
+			Tap(i == 4 ? KeyCode.Escape : KeyCode.E);	// Escape closes a note too, without pausing
 			Assert.True(PlayerBehaviour.canPlyMove);
+			Assert.False(PauseGame.paused);
 			Run(1.2f);
 			Assert.False(gui.gameObject.activeSelf);
 			ply.transform.position = new Vector3(-10, 0, 0);
