@@ -21,6 +21,12 @@ public class ClaymoreBlast : MonoBehaviour {
 	}
 	
     public void Explode() {
+        // A blast explodes once; later hits before it is destroyed are ignored.
+        if (once) {
+            return;
+        }
+        once = true;
+
         // The sprite and box collider may be on this object or on a parent. The one found is
         // disabled.
         if (GetComponent<SpriteRenderer>() != null) {
@@ -53,11 +59,7 @@ public class ClaymoreBlast : MonoBehaviour {
         }
 
         if (audio != null) {
-            // once stops the sound replaying if Explode runs again before destruction.
-            if (!once) {
-                audio.Play();
-                once = true;
-            }
+            audio.Play();
         }
 
         for (int i = 0; i < 4; i++) {

@@ -17,7 +17,11 @@ public class CobwebBehaviour : MonoBehaviour {
     float ySizeOffset;
     float yPosOffset;
 
-    Vector3 someVel = Vector3.zero;
+    // Each SmoothDamp keeps its own velocity.
+    Vector3 sizeVel = Vector3.zero;
+    Vector3 posVel = Vector3.zero;
+    Vector3 otherSizeVel = Vector3.zero;
+    Vector3 otherPosVel = Vector3.zero;
 
     Vector3 startSize;
     Vector3 startPos;
@@ -42,17 +46,17 @@ public class CobwebBehaviour : MonoBehaviour {
     void FixedUpdate() {
 
         if (playerEntered) {
-            transform.localScale = Vector3.SmoothDamp(transform.localScale, new Vector3(xSizeOffset, ySizeOffset, transform.localScale.z), ref someVel, Time.deltaTime * speed);
-            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, yPosOffset, transform.position.z), ref someVel, Time.deltaTime * speed);
+            transform.localScale = Vector3.SmoothDamp(transform.localScale, new Vector3(xSizeOffset, ySizeOffset, transform.localScale.z), ref sizeVel, Time.deltaTime * speed);
+            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, yPosOffset, transform.position.z), ref posVel, Time.deltaTime * speed);
 
-            other.localScale = Vector3.SmoothDamp(transform.localScale, new Vector3(xSizeOffset, ySizeOffset, transform.localScale.z), ref someVel, Time.deltaTime * speed);
-            other.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, yPosOffset, transform.position.z), ref someVel, Time.deltaTime * speed);
+            other.localScale = Vector3.SmoothDamp(transform.localScale, new Vector3(xSizeOffset, ySizeOffset, transform.localScale.z), ref otherSizeVel, Time.deltaTime * speed);
+            other.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, yPosOffset, transform.position.z), ref otherPosVel, Time.deltaTime * speed);
         } else {
-            transform.localScale = Vector3.SmoothDamp(transform.localScale, startSize, ref someVel, Time.deltaTime * speed);
-            transform.position = Vector3.SmoothDamp(transform.position, startPos, ref someVel, Time.deltaTime * speed);
+            transform.localScale = Vector3.SmoothDamp(transform.localScale, startSize, ref sizeVel, Time.deltaTime * speed);
+            transform.position = Vector3.SmoothDamp(transform.position, startPos, ref posVel, Time.deltaTime * speed);
 
-            other.localScale = Vector3.SmoothDamp(transform.localScale, startSize, ref someVel, Time.deltaTime * speed);
-            other.position = Vector3.SmoothDamp(transform.position, startPos, ref someVel, Time.deltaTime * speed);
+            other.localScale = Vector3.SmoothDamp(transform.localScale, startSize, ref otherSizeVel, Time.deltaTime * speed);
+            other.position = Vector3.SmoothDamp(transform.position, startPos, ref otherPosVel, Time.deltaTime * speed);
         }
 
     }

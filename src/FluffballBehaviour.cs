@@ -19,7 +19,7 @@ public class FluffballBehaviour : MonoBehaviour
     private SpriteRenderer spr;
     public bool drowned;
     /// <summary>
-    /// drownOnce is never cleared, so while drowned the upward push and the sound run every frame.
+    /// The upward push, the low gravity and the sound are set on the first drowned frame only.
     /// </summary>
     private bool drownOnce = true;
 
@@ -61,10 +61,9 @@ public class FluffballBehaviour : MonoBehaviour
                 this.rb.gravityScale = 0.05f;                
                 if (canPlayDeath == true)
                 {
-                    // Play restarts the clip each frame here, unlike the dead branch which guards
-                    // it with playDeathOnce.
                     GetComponent<AudioSource>().Play();
                 }
+                drownOnce = false;
             }            
         }
     }

@@ -72,9 +72,8 @@ public class IndianaJones : MonoBehaviour
             }
         }
 
-        // Fades out whenever shake is under 0.025, which includes every frame before the trigger
-        // and after the quake ends.
-        if (shake < 0.025f)
+        // Fades out once, the first time shake is under 0.025.
+        if (shake < 0.025f && !fadeInCoroutineEQ)
         {
             CoroutineManager.Core.startCoroutine(AudioAutoFade.FadeAudio(fadeOutSound, "out", earthquakeAudio));
             fadeInCoroutineEQ = true;

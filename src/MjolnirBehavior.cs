@@ -25,15 +25,15 @@ public class MjolnirBehavior : MonoBehaviour
     void Update()
     {
         // An exact position match is reached because MoveTowards snaps to the target.
-        // coroutineOnce stays false while the wait runs, so only one coroutine is started per
-        // stop.
-        if (transform.position == startPos && coroutineOnce)
+        // coroutineOnce stays false while the wait runs, and goUp tells which end the crusher is
+        // waiting to leave, so a wait that ends before it moves does not start another.
+        if (transform.position == startPos && coroutineOnce && !goUp)
         {
             StartCoroutine(GoUp());
             GetComponent<AudioSource>().Play();
             coroutineOnce = false;
         }
-        else if (transform.position == secondPos && coroutineOnce)
+        else if (transform.position == secondPos && coroutineOnce && goUp)
         {
             StartCoroutine(GoDown());
             coroutineOnce = false;

@@ -124,7 +124,11 @@ public class HazardsTests : Host
 		Assert.True(blast.GetComponent<AudioSource>().isPlaying);
 		Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
 		Assert.Equal(4, Count("Piece"));
+		// A box thrown into the blast dies but sets off no second blast.
+		GameObject crate = Box(new Vector3(4, 0.5f, 0));
 		Run(0.13f);
+		Assert.True(crate == null);
+		Assert.Equal(4, Count("Piece"));
 		Assert.True(PlayerBehaviour.dead);
 		Assert.True(blast != null);
 		Run(0.05f);
@@ -298,6 +302,9 @@ public class HazardsTests : Host
 		Assert.True(big.GetComponent<AudioSource>().isPlaying);
 		Run(4.3f);
 		Assert.True(big.GetComponent<DeathTouch>().enabled);
+		// The quake's sound faded out once: stopped, its options volume back.
+		Assert.False(ij.earthquakeAudio.isPlaying);
+		Assert.Equal(1f, ij.earthquakeAudio.volume, 2);
 		Run(0.4f);
 		Assert.False(big.GetComponent<DeathTouch>().enabled);
 
@@ -434,7 +441,9 @@ public class HazardsTests : Host
 		Run(0.2f);
 		Assert.Equal(1.5f, hammer.transform.position.y);
 		Assert.True(hammer.GetComponent<AudioSource>().isPlaying);
-		Run(0.8f);
+		Run(0.4f);
+		Assert.False(hammer.GetComponent<AudioSource>().isPlaying);
+		Run(0.4f);
 		Assert.InRange(hammer.transform.position.y, 2f, 3f);
 		Assert.Equal(hammer.transform, rider.transform.parent);
 		Assert.Equal(1f, rider.transform.position.y - hammer.transform.position.y, 1);
@@ -492,6 +501,7 @@ public class HazardsTests : Host
 		Assert.InRange(web.transform.position.y, -0.1f, -0.04f);
 		float sagged = web.transform.localScale.x;
 		Assert.InRange(sagged, 0.91f, 0.99f);
+		Assert.InRange(web.transform.localScale.y, 1f, 1.005f);
 		Assert.Equal(sagged, cb.other.localScale.x, 2);
 		ply.transform.position = new Vector3(10, 0, 0);
 		Run(2f);
@@ -532,7 +542,12 @@ public class HazardsTests : Host
 		GameObject water = Ground(new Vector3(30, -1, 0), new Vector2(4, 1));
 		water.AddComponent<DeathTouch>().water = true;
 		fluff.transform.position = new Vector3(30, 1, 0);
+		fluff.canPlayDeath = true;
+		fluff.GetComponent<AudioSource>().clip = Sound("Drown", 0.3f);
 		Run(2f);
+		// The drowned one stays down and its sound plays through once.
+		Assert.InRange(fluff.transform.position.y, -0.1f, 0.1f);
+		Assert.False(fluff.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(0.05f, fluff.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.True(fluff.GetComponent<SpriteRenderer>().color.r < 0.05f);
 		Assert.Empty(Simulation.Errors);
