@@ -16,8 +16,8 @@ public class BossFightArmBehaviour : MonoBehaviour {
 	}
 	
 	void Update () {
-	    // This is an exact frame match, so a skipped frame 23 never sets hit.
-	    if (clip.currentFrameNumber == 23)
+	    // Frame 23 or later, so a frame drop that skips frame 23 still sets hit.
+	    if (clip.currentFrameNumber >= 23)
         {
             hit = true;
         }

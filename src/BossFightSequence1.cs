@@ -226,10 +226,9 @@ public class BossFightSequence1 : MonoBehaviour {
 				index = UnityEngine.Random.Range (5, 6);
 			}
 		}
-		// lastStalagmite is set to index just before the compare, so the else branch always runs
-		// and returns a fresh random index from 0 to 5.
-		lastStalagmite = index;
+		// A repeat of the last index is replaced by a fresh random index from 0 to 5.
 		if (lastStalagmite != index) {
+			lastStalagmite = index;
 			return index;
 		} else {
 			index = UnityEngine.Random.Range (0, 6);

@@ -280,9 +280,11 @@ public class BossFightSequence2 : MonoBehaviour {
 	{
 		boss.setSequence ("Idle", true);
 		boss.setAnimationWrapMode (GAFInternal.Core.GAFWrapMode.kLoop);
-		// Both rotation handlers are removed here, whichever one is still subscribed.
+		// Both rotation handlers are removed here, whichever one is still subscribed, and this
+		// handler too, so that the next shift's OUT clip does not end in Idle.
 		boss.on_stop_play -= BossRotationUp;
 		boss.on_stop_play -= BossRotationDown;
+		boss.on_stop_play -= SetIdleAnim;
 	}
 	/// <summary>
 	/// We can harm the boss again because he went to idle.

@@ -55,6 +55,7 @@ public class EarthquakeScript : MonoBehaviour {
     public void StartEarthquake() {
 
         startEartquake = true;
+        finishedEarthquake = false;
         // ResetValues returns the camera to the position captured here.
         startCameraPos = camera.transform.position;
 
@@ -95,8 +96,8 @@ public class EarthquakeScript : MonoBehaviour {
                     fallingRockParticles.Stop();
                 }
 
-                // Restores the start values so the quake can run again. This also sets
-                // finishedEarthquake back to false in the same frame it was set true.
+                // Restores the start values so the quake can run again; finishedEarthquake stays
+                // true until the next StartEarthquake.
                 ResetValues();
             }
             if (earthquakeAudio != null) {
@@ -118,7 +119,6 @@ public class EarthquakeScript : MonoBehaviour {
         shakeAmount = shakeAmountStart;
         decreaseFactor = decreaseFactorStart;
         shake = shakeStart;
-        finishedEarthquake = false;
 
         camera.transform.position = startCameraPos;
 

@@ -66,7 +66,8 @@ public class RucniPortal : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (changeStlgm)
+        // A caught stalagmite may be destroyed before its turn is done.
+        if (changeStlgm && stlgm != null)
         {
             // With a factor of 10, speed decays by about 10·dt of the remaining amount each step.
             // For example, at 0.02 s that is 20 percent per step.

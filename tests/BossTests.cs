@@ -218,6 +218,7 @@ public class BossTests : Host
 		Assert.NotEqual(camAt, cam.position);
 		Run(0.4f);
 		Assert.Equal(camAt, cam.position);
+		Assert.True(a.boss.GetComponent<EarthquakeScript>().finishedEarthquake);
 
 		List<GameObject> drops = new List<GameObject>();
 		List<float> times = new List<float>();
@@ -410,6 +411,13 @@ public class BossTests : Host
 		Assert.True(seq.portal1.activeSelf);
 		Run(0.1f);
 		Assert.False(seq.portal1.activeSelf || seq.portal2.activeSelf);
+		// The boss shifts down, then up: each shift ends in Idle.
+		seq.MoveBossDown();
+		Run(2.5f);
+		Assert.Equal("Idle", clip.currentSequence.name);
+		seq.MoveBossUp();
+		Run(2.5f);
+		Assert.Equal("Idle", clip.currentSequence.name);
 		Assert.Empty(Simulation.Errors);
 	}
 
