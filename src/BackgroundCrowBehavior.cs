@@ -19,7 +19,8 @@ public class BackgroundCrowBehavior : MonoBehaviour {
     }
 	
 	void Update () {
-	    // A y-rotation of 179 picks left, else right; the spawner sets 179 as a Euler angle.
+	    // rotation.y is a quaternion part and never 179, so every crow takes the else branch;
+	    // Translate moves in the crow's own space, so a crow the spawner turns 179 degrees flies left.
 	    if (transform.rotation.y == 179f)
         {
             transform.Translate(Vector3.left * Time.deltaTime * speed);
