@@ -107,9 +107,9 @@ public class ChangeGravity : MonoBehaviour {
             ply.transform.position += new Vector3(speed, 0, 0);
 
             if (rotateUp)
-                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.rotation.x, ply.transform.rotation.y, 180f)), Time.deltaTime);
+                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.eulerAngles.x, ply.transform.eulerAngles.y, 180f)), Time.deltaTime);
             else
-                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.rotation.x, ply.transform.rotation.y, 0f)), Time.deltaTime);
+                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.eulerAngles.x, ply.transform.eulerAngles.y, 0f)), Time.deltaTime);
 
             if (!changeGravityOnce)
             {
@@ -131,9 +131,9 @@ public class ChangeGravity : MonoBehaviour {
             ply.transform.position -= new Vector3(speed, 0, 0);
 
             if (rotateUp)
-                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.rotation.x, ply.transform.rotation.y, 180f)), Time.deltaTime * speed);
+                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.eulerAngles.x, ply.transform.eulerAngles.y, 180f)), Time.deltaTime * speed);
             else
-                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.rotation.x, ply.transform.rotation.y, 0f)), Time.deltaTime * speed);
+                ply.transform.rotation = Quaternion.Lerp(ply.transform.rotation, Quaternion.Euler(new Vector3(ply.transform.eulerAngles.x, ply.transform.eulerAngles.y, 0f)), Time.deltaTime * speed);
 
             if (!changeGravityOnce)
             {

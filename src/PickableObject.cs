@@ -324,7 +324,7 @@ public class PickableObject : MonoBehaviour {
 		// at once to the player's ±1 scale.
 		if (currentlyChangingGravity)
 		{
-			if (instantChange)
+			if (instantChange && plyRB != null)
 			{
 				if (plyRB.gravityScale == 1)
 				{

@@ -876,6 +876,8 @@ public class PlayerBehaviour : MonoBehaviour
 			}
 
 			dieOnce = false;
+			// Once per death: the coroutine waits 1.5 s and then reloads the current level.
+			CoroutineManager.Core.startCoroutine(Reload());
 		}
 		// The fade factor is 22 * deltaTime, about 0.37 per frame at 60 fps, so the sprite is
 		// nearly invisible within a few frames.
@@ -883,9 +885,6 @@ public class PlayerBehaviour : MonoBehaviour
 
 		deathFlare.brightness = Mathf.Lerp(deathFlare.brightness, 0.7f, Time.deltaTime * 2);
 		deathFlare.color = Color.Lerp(deathFlare.color, new Color32(0, 0, 0, 0), Time.deltaTime * 2);
-		// This starts on every call. Each coroutine waits 1.5 s and then reloads the current
-		// level.
-		CoroutineManager.Core.startCoroutine(Reload());
 	}
 
 	IEnumerator Reload()

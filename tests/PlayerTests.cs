@@ -483,6 +483,17 @@ public class PlayerTests : Host
 		Run(1f);
 		Assert.Equal(1f, boy.GetComponent<Rigidbody2D>().gravityScale);
 		Object.Destroy(boy);
+		// A body facing left keeps its facing while either pass turns it over about z.
+		foreach (float from in new[] { 1.5f, 4.5f })
+		{
+			GameObject girl = PlayerBody(new Vector3(from, 0, 0));
+			girl.transform.rotation = Quaternion.Euler(0, 180, 0);
+			girl.GetComponent<Rigidbody2D>().velocity = new Vector2(from < 3 ? 4 : -4, 0);
+			Run(1f);
+			Assert.Equal(0f, girl.transform.eulerAngles.x, 1);
+			Assert.Equal(180f, girl.transform.eulerAngles.y, 1);
+			Object.Destroy(girl);
+		}
 
 		PlayerBehaviour pb = Walker(Vector3.zero);
 		pb.canInvertGravity = true;
@@ -567,6 +578,12 @@ public class PlayerTests : Host
 		Assert.Equal(Color.black, glow.startColor);
 		Run(0.4f);
 		Assert.Equal(Color.white, glow.startColor);
+
+		// Falling in from above flips later; a box set to change at once, never touched, waits.
+		Box(new Vector3(-8, 0, 0), 1).GetComponent<PickableObject>().instantChange = true;
+		pb.transform.position = new Vector3(0.2f, 4, 0);
+		Run(1f);
+		Assert.Equal(-1f, rb.gravityScale);
 		Assert.Empty(Simulation.Errors);
 	}
 
