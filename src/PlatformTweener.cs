@@ -93,7 +93,7 @@ public class PlatformTweener : MonoBehaviour {
 			goDown.Add("time", timeTwo);
 		}
 
-		// The tween names are used by Update to stop and resume the motion.
+		// Update pauses and resumes the motion by the tweens' type, "move".
 		if (shouldMove)
 		{
 		iTween.MoveBy(this.gameObject, goUp);
@@ -153,16 +153,12 @@ public class PlatformTweener : MonoBehaviour {
 
 		if (!shouldMove)
 		{
-			iTween.StopByName(this.gameObject, "goUp");
-
-			iTween.StopByName(this.gameObject, "goDown");
+			iTween.Pause(this.gameObject, "move");
 
 
 		} else
 		{
-			iTween.Resume(this.gameObject, "goUp");
-
-			iTween.Resume(this.gameObject, "goDown");
+			iTween.Resume(this.gameObject, "move");
 
 			if (!startedMoving)
 			{

@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 
 	Kind kind;
 	Hashtable args;
-	string tweenName, method;
+	string method;
 	float duration, delay, elapsed;
 	EaseType ease;
 	LoopType loop;
@@ -64,19 +64,21 @@ public class iTween : MonoBehaviour
 
 	public static void ShakePosition(GameObject target, Vector3 amount, float time) { Launch(target, Hash("amount", amount, "time", time), Kind.Shake, "to"); }
 
-	/// <summary>Pauses the tweens of that name on the object.</summary>
-	public static void StopByName(GameObject target, string name)
+	/// <summary>Pauses the tweens of a type ("move", "moveby", ...) on the object.</summary>
+	public static void Pause(GameObject target, string type)
 	{
-		foreach (iTween t in target.GetComponents<iTween>()) { if (t.tweenName == name) t.paused = true; }
+		foreach (iTween t in target.GetComponents<iTween>()) { if (OfType(t, type)) t.paused = true; }
 	}
 
-	/// <summary>Continues the paused tweens of that name (or kind) on the object.</summary>
+	/// <summary>Continues the paused tweens of a type ("move", "moveby", ...) on the object.</summary>
 	public static void Resume(GameObject target, string type)
 	{
-		foreach (iTween t in target.GetComponents<iTween>())
-		{
-			if (t.tweenName == type || string.Equals(t.kind.ToString(), type, StringComparison.OrdinalIgnoreCase)) t.paused = false;
-		}
+		foreach (iTween t in target.GetComponents<iTween>()) { if (OfType(t, type)) t.paused = false; }
+	}
+
+	static bool OfType(iTween t, string type)
+	{
+		return (t.kind.ToString() + t.method).StartsWith(type, StringComparison.OrdinalIgnoreCase);
 	}
 
 	static void Launch(GameObject target, Hashtable args, Kind kind, string method)
@@ -96,7 +98,6 @@ public class iTween : MonoBehaviour
 		t.kind = kind;
 		t.method = method;
 		t.args = args;
-		t.tweenName = args["name"] as string;
 		t.delay = Number(args["delay"], 0f);
 		t.unscaled = args["ignoretimescale"] is bool && (bool)args["ignoretimescale"];
 		t.ease = args["easetype"] is EaseType ? (EaseType)args["easetype"] : ParseEase(args["easetype"] as string);
