@@ -14,7 +14,7 @@ public class MoveOnSwitch : MonoBehaviour {
 		trueTargetPos = startPos + trueOffset;
 		fakeTargetPos = startPos + fakeOffset;
 		trueSwitchScript = trueSwitch.GetComponent<SwitchActivator> ();
-		fakeSwitchScript = fakeSwitch.GetComponent<SwitchActivator> ();
+		if (fakeSwitch != null) fakeSwitchScript = fakeSwitch.GetComponent<SwitchActivator> ();
 
 		// GetFloat returns 0 for a missing key, so only a saved 1 snaps the wall to its true
 		// target.

@@ -103,8 +103,8 @@ public class WindTurbine : MonoBehaviour {
 		}
 
 
-		// Cast truncates, so a z of 89.99 gives 89 and no axis branch matches.
-		rotation = (int)transform.eulerAngles.z;
+		// Rounded to the nearest whole degree, so a z of 89.99 gives 90 and 359.99 gives 0.
+		rotation = (int)(transform.eulerAngles.z + 0.5f) % 360;
 
 
 

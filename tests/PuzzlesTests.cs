@@ -331,6 +331,12 @@ public class PuzzlesTests : Host
 		Pull(player, trueLever);
 		Run(1.5f);
 		Assert.Equal(3f, wall.transform.position.y, 2);
+		// With no fake lever, a wall saved as moved starts at its true end.
+		PlayerPrefs.SetFloat("PomeriMovingWall", 1);
+		MoveOnSwitch lone = Wall(trueLever, fakeLever);
+		lone.fakeSwitch = null;
+		Run(0.1f);
+		Assert.Equal(3f, lone.transform.position.y, 2);
 
 		// The special checkpoint snaps an idle platform to its end and locks the lever.
 		PlatformTweener pt = Tweened(V(30), V(0, 4));
@@ -646,6 +652,20 @@ public class PuzzlesTests : Host
 		Assert.True(lift.transform.position.y < 4.9f);
 		Run(1f);
 		Assert.True(turbine.enabled);
+		Assert.Empty(Simulation.Errors);
+	}
+
+	[Fact]
+	public void TurbineTurnedUpBlowsThePlayerUp()
+	{
+		WindTurbine turbine = Turbine(Vector3.zero, null);
+		turbine.Horizontal = false;
+		// Turned to 90, as a scene may store it.
+		turbine.transform.rotation = Quaternion.Euler(0, 0, 89.99f);
+		GameObject player = Player(Vector3.zero);
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		Run(0.5f);
+		Assert.True(player.transform.position.y > 0.1f);
 		Assert.Empty(Simulation.Errors);
 	}
 
