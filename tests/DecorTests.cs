@@ -354,13 +354,7 @@ public class DecorTests : Host
 		changer.fadeOutTime = changer.fadeInTime = 1;
 		Ground(new Vector3(0, -1, 0), new Vector2(40, 1));
 		GameObject player = PlayerBody(Vector3.zero);
-		SoundEffectFades effect = Trigger("Waterfall", new Vector3(12, 6.5f, 0), new Vector2(1, 2), typeof(AudioSource), typeof(SoundEffectFades)).GetComponent<SoundEffectFades>();
-		effect.player = player;
-		effect.soundToPlay = effect.GetComponent<AudioSource>();
-		effect.minimalDistance = 0.5f;
-		effect.distanceStep = 1;
-		effect.maxVolume = 1;
-		effect.volumeStep = 0.2f;
+		SoundEffectFades effect = Waterfall(new Vector3(12, 6.5f, 0), player);
 		player.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 0);
 		Run(0.8f);
 		Assert.True(songs[0].volume < 0.9f && songs[1].isPlaying && songs[1].volume < 0.9f);
@@ -382,17 +376,24 @@ public class DecorTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
-	[Fact]
-	public void ASoundBesideItsZoneAndWithinItsHeightGoesByTheSideDistance()
+	// A sound zone 1 by 2 in size: full volume within 0.5 of it, 0.2 less each unit further.
+	static SoundEffectFades Waterfall(Vector3 position, GameObject player)
 	{
-		GameObject player = Make("Player", new Vector3(10, 0, 0));
-		SoundEffectFades effect = Trigger("Waterfall", Vector3.zero, new Vector2(1, 2), typeof(AudioSource), typeof(SoundEffectFades)).GetComponent<SoundEffectFades>();
+		SoundEffectFades effect = Trigger("Waterfall", position, new Vector2(1, 2), typeof(AudioSource), typeof(SoundEffectFades)).GetComponent<SoundEffectFades>();
 		effect.player = player;
 		effect.soundToPlay = effect.GetComponent<AudioSource>();
 		effect.minimalDistance = 0.5f;
 		effect.distanceStep = 1;
 		effect.maxVolume = 1;
 		effect.volumeStep = 0.2f;
+		return effect;
+	}
+
+	[Fact]
+	public void ASoundBesideItsZoneAndWithinItsHeightGoesByTheSideDistance()
+	{
+		GameObject player = Make("Player", new Vector3(10, 0, 0));
+		SoundEffectFades effect = Waterfall(Vector3.zero, player);
 		Simulation.Step();
 		Assert.Equal(0f, effect.soundToPlay.volume);
 		player.transform.position = new Vector3(3, 0, 0);
