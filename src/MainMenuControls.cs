@@ -133,6 +133,9 @@ public class MainMenuControls : MonoBehaviour, IMenuControls
 					else
 						Hover (1);
 					firstTime = true;
+					// The push that highlighted the entry doesn't also move on from it.
+					gamepadDown = false;
+					gamepadUp = false;
 				}
 			}
 			else

@@ -79,6 +79,20 @@ public class MenusTests : Host
 		Assert.Empty(Simulation.Errors);
 	}
 
+	[Fact]
+	public void AFirstPadPushOnTheTitleScreenHighlightsTheFirstShownEntryOnly()
+	{
+		InBuild(2);
+		TitleScreen t = Scenes.Title();
+		GamepadChecker.GamepadConnected = true;
+		Run(0.1f);
+		Input.SetAxis("Vertical", -1);
+		Simulation.Step();
+		Input.SetAxis("Vertical", 0);
+		Run(0.1f);
+		Assert.Equal(new[] { false, true, false, false }, Array.ConvertAll(t.buttons, b => b.selected));
+	}
+
 	// The options screen on an inactive object: rows "Row i" (Image, OptionsMenuOneControl i),
 	// the last two Accept and Cancel.
 	static OptionsMainController Options(GameObject screen, bool pause, GameObject menuElements, int rows)
