@@ -62,10 +62,10 @@ public class IndianaJones : MonoBehaviour
                 earthquakeAudio.Play();
 
                 // Guard makes the fade-in start only once.
-                if (!fadeOutCoroutineEQ)
+                if (!fadeInCoroutineEQ)
                 {
                     CoroutineManager.Core.startCoroutine(AudioAutoFade.FadeAudio(fadeInSound, "in", earthquakeAudio));
-                    fadeOutCoroutineEQ = true;
+                    fadeInCoroutineEQ = true;
                 }
 
                 earthquakeStartedAudio = true;
@@ -73,10 +73,10 @@ public class IndianaJones : MonoBehaviour
         }
 
         // Fades out once, the first time shake is under 0.025.
-        if (shake < 0.025f && !fadeInCoroutineEQ)
+        if (shake < 0.025f && !fadeOutCoroutineEQ)
         {
             CoroutineManager.Core.startCoroutine(AudioAutoFade.FadeAudio(fadeOutSound, "out", earthquakeAudio));
-            fadeInCoroutineEQ = true;
+            fadeOutCoroutineEQ = true;
         }
     }
 
