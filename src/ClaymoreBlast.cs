@@ -9,7 +9,7 @@ public class ClaymoreBlast : MonoBehaviour {
     private ParticleSystem explosion;
     public AudioSource audio;
     public GameObject clayomrePart;
-    private float lastTime;
+    private float lastX;
 
     private bool once;
     public bool bombica;
@@ -17,7 +17,7 @@ public class ClaymoreBlast : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         explosion = transform.GetChild(0).gameObject.GetComponent<ParticleSystem>();
-        lastTime = 0.2f;
+        lastX = 0.2f;
 	}
 	
     public void Explode() {
@@ -75,17 +75,17 @@ public class ClaymoreBlast : MonoBehaviour {
             }
 
             // Pieces 0 and 1 fly straight right and left at 20. Pieces 2 and 3 flip the sign of
-            // lastTime each time, so from 0.2 their x values are -0.2 and then 0.2. Their y is 0.1
-            // to 0.3 and the vector is times 20, giving impulses like (-4, 4). lastTime carries
+            // lastX each time, so from 0.2 their x values are -0.2 and then 0.2. Their y is 0.1
+            // to 0.3 and the vector is times 20, giving impulses like (-4, 4). lastX carries
             // over between calls.
             if (i > 1) {
-                float x = lastTime * -1;
+                float x = lastX * -1;
                 float y = Random.Range(0.1f, 0.3f);
 
                 Vector2 direction = new Vector2(x, y);
 
                 ClaymorePart.GetComponent<Rigidbody2D>().AddForce(direction * 20, ForceMode2D.Impulse);
-                lastTime = x;
+                lastX = x;
             } else {
                 if (i == 0) {
                     ClaymorePart.GetComponent<Rigidbody2D>().AddForce(new Vector2(20, 0), ForceMode2D.Impulse);
