@@ -59,19 +59,19 @@ public class BossFightPlayerChecker : MonoBehaviour {
 
     public void SpawnStalagmite(int gravity)
     {
-        Quaternion portalRot;
+        Quaternion stalagmiteRot;
 
         if (gravity == 1)
         {
-            portalRot = Quaternion.identity;
+            stalagmiteRot = Quaternion.identity;
         }
         else
         {
-            portalRot = Quaternion.Euler(0f, 0f, 180f);
+            stalagmiteRot = Quaternion.Euler(0f, 0f, 180f);
         }
 
         // The stalagmite is not parented and does not change free.
-        var obj = Instantiate(stalagmite, transform.position, portalRot) as GameObject;
+        var obj = Instantiate(stalagmite, transform.position, stalagmiteRot) as GameObject;
         obj.GetComponent<BossFightStalagmite>().gravity = gravity;
     }
 }
