@@ -10,7 +10,7 @@ public class ViolentlyShutDoor : MonoBehaviour
     public GameObject door;
     public float yOffset;
     private bool shouldShut;
-    private Vector3 startPos;
+    private Vector3 shutPos;
     private AudioSource audio;
     private bool shutOnce;
 
@@ -20,7 +20,7 @@ public class ViolentlyShutDoor : MonoBehaviour
 	private void Start () 
     {
         // Target is computed once at Start from the door's position then.
-        startPos = this.door.transform.position + new Vector3(0, yOffset, 0);
+        shutPos = this.door.transform.position + new Vector3(0, yOffset, 0);
         audio = GetComponent<AudioSource>();
 	}
 	
@@ -28,7 +28,7 @@ public class ViolentlyShutDoor : MonoBehaviour
     {
         if (this.shouldShut)
         {
-            this.door.transform.position = Vector3.SmoothDamp(this.door.transform.position, startPos, ref smoothDampVel, Time.deltaTime * 2);
+            this.door.transform.position = Vector3.SmoothDamp(this.door.transform.position, shutPos, ref smoothDampVel, Time.deltaTime * 2);
         }
     }
 
