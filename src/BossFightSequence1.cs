@@ -99,7 +99,7 @@ public class BossFightSequence1 : MonoBehaviour {
 		Destroy (rightPlatformDown);
 	}
 	/// <summary>
-	/// This method starts the fight and starts spawning arms (SpawnArms method) with FightManager script.
+	/// This method starts the fight and starts spawning arms (SpawnArms method) with the CoroutineManager script.
 	/// </summary>
 	void StartFight()
 	{
@@ -210,7 +210,7 @@ public class BossFightSequence1 : MonoBehaviour {
 	}
 	int ChooseIntexStalagmite()
 	{
-		// Range(0, 6) gives 0 to 5, so index 6 is only reached by the last retry below.
+		// Range(0, 6) gives 0 to 5, and no pick below reaches 6 either, so index 6 is never chosen.
 		int index = UnityEngine.Random.Range (0, 6);
 		if (index == 2 || index == 3 || index == 4) {
 			middleStalagmiteCount++;
