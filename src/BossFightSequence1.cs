@@ -83,7 +83,7 @@ public class BossFightSequence1 : MonoBehaviour {
 	/// Callback for StartFight() method.
 	/// It gets called when boss animation is done and the fight can start.
 	/// </summary>
-	void StartFightCallback(GAFInternal.Core.IGAFMovieClip _cap)
+	void StartFightCallback(GAFInternal.Core.IGAFMovieClip _clip)
 	{
 		StartFight ();
 		// Unsubscribing keeps later clip stops, like the end of Special Attack, from calling
