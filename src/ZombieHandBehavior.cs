@@ -22,8 +22,8 @@ public class ZombieHandBehavior : MonoBehaviour {
 	void FixedUpdate () {
 	    if (goUp)
         {
-            // The smoothing time scales with the frame time, so how fast the hand rises depends on
-            // the frame rate.
+            // In FixedUpdate Time.deltaTime is the fixed step, so the smoothing time is 30 steps:
+            // 0.6 s at the 0.02 step, whatever the frame rate.
             transform.position = Vector3.SmoothDamp(transform.position, finalDestination, ref smoothDampVel, Time.deltaTime * 30);
         }
 	}
