@@ -28,7 +28,7 @@ public class FallingRockGenerator : MonoBehaviour {
 
 	/// <summary>
 	/// Each call waits a random delay, spawns one rock, then schedules itself, so spawning never
-	/// stops, even if this object is destroyed.
+	/// stops while this object exists, even if it is turned off.
 	/// </summary>
 	IEnumerator SpawnRock()
 	{
