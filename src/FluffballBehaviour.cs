@@ -70,7 +70,7 @@ public class FluffballBehaviour : MonoBehaviour
 
     private IEnumerator RandomMove()
     {
-        // Each wait re-schedules itself, so the creature keeps moving forever, even after death;
+        // Each wait re-schedules itself, so the loop keeps running forever, even after death;
         // the checks skip only the push.
         yield return new WaitForSecondsRealtime(Random.Range(3f, 7f));
         if (!this.pickedUp && !this.dead)
