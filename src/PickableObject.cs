@@ -298,7 +298,7 @@ public class PickableObject : MonoBehaviour {
 
 
 			pickedUp = false;
-			box.gameObject.layer = (int)firstLayer;
+			box.gameObject.layer = firstLayer;
 
 			spr.sortingLayerName = "Player";
 			spr.sortingLayerID = 0;
