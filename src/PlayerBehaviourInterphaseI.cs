@@ -335,8 +335,8 @@ public class PlayerBehaviourInterphaseI : MonoBehaviour
             bxCol.offset = new Vector2(bxCol.offset.x + 0.14418076f, bxCol.offset.y);
         }
 
-        // The saved offset is restored as captured, so a second call within 0.2 seconds is undone
-        // by the first restore.
+        // The saved offset is restored as captured, so a second call within 0.2 seconds saves the
+        // shifted offset, and its own restore leaves the collider shifted once.
         CoroutineManager.Core.startCoroutine(ResetBoxCollider(prevOffset));
 
 
