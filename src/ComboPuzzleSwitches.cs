@@ -45,7 +45,7 @@ public class ComboPuzzleSwitches : MonoBehaviour {
 
         } else
         {
-            spr.color = Color.Lerp(spr.color, (Color32) new Color32(255, 255, 255, 255), Time.deltaTime * 3);
+            spr.color = Color.Lerp(spr.color, new Color32(255, 255, 255, 255), Time.deltaTime * 3);
 
             if (playActivationOnce)
             {
