@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns a SwitchActivator back off after finishDue seconds, playing a ticking sound meanwhile.
+/// Turns a SwitchActivator back off after finishTime seconds, playing a ticking sound meanwhile.
 /// </summary>
 public class SwitchOnTimer : MonoBehaviour 
 {
