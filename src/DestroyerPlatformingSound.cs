@@ -8,7 +8,7 @@ public class DestroyerPlatformingSound : MonoBehaviour {
 
     public GameObject buttonDoor;
 
-    private ButtonDoor pgb;
+    private ButtonDoor buttonDoorScript;
 
     private AudioSource audio;
 
@@ -22,12 +22,12 @@ public class DestroyerPlatformingSound : MonoBehaviour {
 	void Start ()
     {
         audio = GetComponent<AudioSource>();
-        pgb = buttonDoor.GetComponent<ButtonDoor>();
+        buttonDoorScript = buttonDoor.GetComponent<ButtonDoor>();
 
         // The 0.3 margin at each end keeps the sound silent when the door is resting at either end
         // point. For example, with the door at 10 and offset.x 4, the range is 10.3 to 13.7.
         startX = buttonDoor.transform.position.x + 0.3f;
-        endX = buttonDoor.transform.position.x + pgb.offset.x - 0.3f;
+        endX = buttonDoor.transform.position.x + buttonDoorScript.offset.x - 0.3f;
 	}
 	
 	// Update is called once per frame
