@@ -218,8 +218,8 @@ public class WindTurbine : MonoBehaviour {
 
 	void FixedUpdate()
 	{
-		// The wind still pushes in the frame the lever turns off, because Update flips the flag
-		// first.
+		// Only Update copies the lever state into the flag, so the wind can still push for a physics
+		// step after the lever turns off.
 		if(enabled == false) return;
 
 
