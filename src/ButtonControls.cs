@@ -116,7 +116,8 @@ public class ButtonControls : MonoBehaviour {
 		}
 		if (continueGame) {
 						
-			// Loads the scene one below the stored value, so a stored 3 loads scene index 2.
+			// Load adds one to the index it is given, so passing one less loads the stored scene:
+			// a stored 3 loads scene index 3.
 			LevelLoader.Load (levelToLoad - 1);
 		}
 		if (mainMenu) {
