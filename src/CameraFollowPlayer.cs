@@ -39,8 +39,8 @@ public class CameraFollowPlayer : MonoBehaviour {
             ChangeCameraSettings.offsetY = 1.5f;
         }
 
-        // Following needs both flags. followPlayerStatic takes the inspector value of followPlayer
-        // at start.
+        // Following needs both flags. A ticked followPlayer switches followPlayerStatic on at
+        // start; otherwise it keeps the value other scripts gave it.
         if (followPlayer) {
             followPlayerStatic = true;
         }
