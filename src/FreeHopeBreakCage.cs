@@ -101,8 +101,8 @@ public class FreeHopeBreakCage : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(0.9f);
         HopeLightAppear.hopeLightShowUp = true;
-        // Float Range with casting gives 0..Length-1 in practice; the cast guards the rare upper
-        // value.
+        // Float Range with the cast gives 0..Length-1 in practice; the cast only truncates, and the
+        // rare upper value Length, which Range can return, would be out of range.
         int randomIndex = (int)Random.Range(0f, thankWords.Length);
         whatToSay = thankWords[randomIndex];
         DialogChangeLanguage.General_FreeHopePieceTalk();
