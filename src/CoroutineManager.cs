@@ -123,7 +123,8 @@ public class CoroutineManager : MonoBehaviour {
 				
 			} else if (current.GetType() == typeof(WaitForSeconds) || current.GetType() == typeof(WaitForSecondsRealtime)) {
 				// The engine keeps the length to itself, so one of its coroutines waits the
-				// instruction out (scaled, or real time while Time.timeScale is 0), then lets the node go on.
+				// instruction out (scaled time for WaitForSeconds, real time for WaitForSecondsRealtime),
+				// then lets the node go on.
 				coroutine.waitForCoroutine = new CoroutineNode((IEnumerator)null);
 				StartCoroutine(finishAfter(current, coroutine.waitForCoroutine));
 				
