@@ -4,8 +4,8 @@ public class ElsaRoLogo : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Color colorTo = new Color32(255, 255, 255, 0);
+		Color colorFrom = new Color32(255, 255, 255, 0);
 		// Starts fully transparent and tweens back to the sprite's own colour.
-		iTween.ColorFrom(gameObject, colorTo, 1.5f);
+		iTween.ColorFrom(gameObject, colorFrom, 1.5f);
 	}
 }
