@@ -22,8 +22,7 @@ public class CheckpointsGeneral : MonoBehaviour {
 	/// Also 0 when never saved.
 	/// </summary>
 	public static float GetGravityFromPrefs() {
-		float Gravity = PlayerPrefs.GetFloat ("checkpointGravity");
-		return Gravity;
+		return PlayerPrefs.GetFloat ("checkpointGravity");
 	}
 
 } 
