@@ -179,28 +179,28 @@ public static class SaveGame
         switch (achievementName)
         {
             case "A_LIFE_STORY":
-                bool value = false;
+                bool paperMissing = false;
                 // Any single missing paper (value 0) blocks the unlock.
                 if (SaveGame.Achievement_GetProgress("Paper1") == 0 || SaveGame.Achievement_GetProgress("Paper2") == 0 || SaveGame.Achievement_GetProgress("Paper3") == 0 || SaveGame.Achievement_GetProgress("Paper4") == 0 || SaveGame.Achievement_GetProgress("Paper5") == 0)
                 {
-                    value = true;
+                    paperMissing = true;
                 }
 
-                if (!value)
+                if (!paperMissing)
                 {
                     Steamworks.SteamUserStats.SetAchievement("A_LIFE_STORY");
                     Steamworks.SteamUserStats.StoreStats();
                 }
                 break;
             case "NO_ELIN_SHERLOCK":
-                bool value2 = false;
+                bool secretMissing = false;
                 // All four secrets must be nonzero before the unlock happens.
                 if (SaveGame.Achievement_GetProgress("Secret1") == 0 || SaveGame.Achievement_GetProgress("Secret2") == 0 || SaveGame.Achievement_GetProgress("Secret3") == 0 || SaveGame.Achievement_GetProgress("Secret4") == 0)
                 {
-                    value2 = true;
+                    secretMissing = true;
                 }
 
-                if (!value2)
+                if (!secretMissing)
                 {
                     Steamworks.SteamUserStats.SetAchievement("NO_ELIN_SHERLOCK");
                     Steamworks.SteamUserStats.StoreStats();
