@@ -121,11 +121,11 @@ public class DialogChangeLanguage : MonoBehaviour {
     {
         // Falls back to "English" when the key has never been saved, so a new player sees English
         // without any setup.
-        string someString = PlayerPrefs.GetString("Language", "English");
+        string currentLanguage = PlayerPrefs.GetString("Language", "English");
 
         // The match is an exact, case-sensitive string comparison against the values saved by the
         // language menu. Chinese is stored as "Simplified Chinese", not "Chinese".
-        switch (someString)
+        switch (currentLanguage)
         {
             case "English":
                 staticText.text = currentConversationEnglish[index];
