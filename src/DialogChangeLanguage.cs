@@ -43,7 +43,7 @@ public class DialogChangeLanguage : MonoBehaviour {
         // lines would stay at indexes 0.. and push the new conversation's lines to higher indexes.
         ClearAllLists();
 
-        // The coroutine runs through CutsceneDialog's CoroutineManager.Core rather than
+        // The coroutine runs through the shared CoroutineManager.Core rather than
         // StartCoroutine on this component, so its life follows that manager and not this object.
         CoroutineManager.Core.startCoroutine(LanguageCoroutine());
 	}
