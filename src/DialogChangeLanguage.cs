@@ -43,7 +43,7 @@ public class DialogChangeLanguage : MonoBehaviour {
         // lines would stay at indexes 0.. and push the new conversation's lines to higher indexes.
         ClearAllLists();
 
-        // The coroutine runs through CutsceneDialog's CoroutineManager.Core rather than
+        // The coroutine runs through the shared CoroutineManager.Core rather than
         // StartCoroutine on this component, so its life follows that manager and not this object.
         CoroutineManager.Core.startCoroutine(LanguageCoroutine());
 	}
@@ -121,11 +121,11 @@ public class DialogChangeLanguage : MonoBehaviour {
     {
         // Falls back to "English" when the key has never been saved, so a new player sees English
         // without any setup.
-        string someString = PlayerPrefs.GetString("Language", "English");
+        string currentLanguage = PlayerPrefs.GetString("Language", "English");
 
         // The match is an exact, case-sensitive string comparison against the values saved by the
         // language menu. Chinese is stored as "Simplified Chinese", not "Chinese".
-        switch (someString)
+        switch (currentLanguage)
         {
             case "English":
                 staticText.text = currentConversationEnglish[index];
