@@ -50,7 +50,7 @@ public class Act1Level1Behaviour : MonoBehaviour
         }
 
         // Stores this scene's build index as the level to load later.
-        PlayerPrefs.SetFloat("levelToLoad", (float)SceneManager.GetActiveScene().buildIndex);
+        PlayerPrefs.SetFloat("levelToLoad", SceneManager.GetActiveScene().buildIndex);
 
         if(playIntro)
         {
