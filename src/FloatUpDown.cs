@@ -12,9 +12,9 @@ public class FloatUpDown : MonoBehaviour
     protected float startHeight;
 
     /// <summary>
-    /// Degrees-to-radians factor (pi/180), despite the name.
+    /// Degrees-to-radians factor (pi/180).
     /// </summary>
-    protected float toDegrees = 0.017453292f;
+    protected float toRadians = 0.017453292f;
 
     // Use this for initialization
     void Start () 
@@ -34,7 +34,7 @@ public class FloatUpDown : MonoBehaviour
         }
 
         // (1 + sin)/2 maps to 0..1, e.g. angle 90 gives the full amplitude. Z is forced to 0.
-        this.transform.position = new Vector3(this.transform.position.x, startHeight + amplitude * (1 + Mathf.Sin(angle * toDegrees)) / 2, 0);
+        this.transform.position = new Vector3(this.transform.position.x, startHeight + amplitude * (1 + Mathf.Sin(angle * toRadians)) / 2, 0);
 
     }
 }
