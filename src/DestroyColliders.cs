@@ -68,7 +68,7 @@ public class DestroyColliders : MonoBehaviour {
 
 	IEnumerator EndLevel() {
 		yield return 2f;
-		// Clears the saved key before reloading this same build index.
+		// Clears the saved key, then loads the next build index (Load is given the current one).
 		PlayerPrefs.DeleteKey("NePustajIskakanjeVise");
 		LevelLoader.Load(Application.loadedLevel);
 	}

@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Trigger at the end of a first level that lifts the player up and reloads the current build index
-/// once the lift tween completes.
+/// Trigger at the end of a first level that lifts the player up and loads the next build index, the
+/// act's Otherworld, once the lift tween completes.
 /// </summary>
 public class PortalToOtherworld : MonoBehaviour
 {
@@ -116,7 +116,8 @@ public class PortalToOtherworld : MonoBehaviour
     }
 
     /// <summary>
-    /// Old otherworld checkpoint coordinates are removed before the reload so they are not reused.
+    /// Old otherworld checkpoint coordinates are removed before the Otherworld loads so they are not
+    /// reused.
     /// </summary>
     public void OnComplete()
     {
