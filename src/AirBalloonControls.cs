@@ -142,8 +142,8 @@ public class AirBalloonControls : MonoBehaviour
             }
         }
 
-        // Eases toward the target tilt, about a tenth of the gap per second scaled by 10 times
-        // deltaTime.
+        // Eases toward the target tilt: each physics step closes 10 times deltaTime of the gap, a
+        // fifth at 0.02.
         transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(rotation), Time.deltaTime * 10);
     }
 
@@ -166,7 +166,8 @@ public class AirBalloonControls : MonoBehaviour
     }
 
     /// <summary>
-    /// Exact reverse of EnableDriving; it also runs when not driving, for example on death.
+    /// Undoes EnableDriving for the player, the fire and the sound (the balloon's body stays
+    /// non-kinematic); it also runs when not driving, for example on death.
     /// </summary>
     void DisableDriving()
     {
