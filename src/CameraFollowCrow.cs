@@ -21,7 +21,7 @@ public class CameraFollowCrow : MonoBehaviour {
 		fadeHouse = GetComponent<FadeToHouse>();
 
 		followSpeed = 3;
-		// CrowMovement clears this once the camera has zoomed back in.
+		// CrowMovement clears this as the camera starts zooming back in.
 		followCrow = true;
 	}
 	
