@@ -12,8 +12,8 @@ public class HotelElevator : MonoBehaviour {
 	private int currentFloor;
 	private AudioSource audio;
 	/// <summary>
-	/// Static and set false after any ride, so only one ride is allowed in the scene until a Start
-	/// resets it.
+	/// Static and set false after any ride, so no further ride is allowed until a Start, or the player
+	/// leaving a RoomFade marked elevator, sets it again.
 	/// </summary>
 	public static bool nextFlorEnabled;
 	private bool moving;
