@@ -41,7 +41,8 @@ public class HopeLightAppear : MonoBehaviour
 
 	void Update () 
 	{
-		// Keeps the light at z = 7 regardless of where the camera puts it.
+		// Keeps the light at z = 7 while visible; hidden, the lines below put it beside the camera,
+		// at the camera's z.
 		transform.position = new Vector3(transform.position.x, transform.position.y, 7);
 		
 		if (!visible && !left) 
