@@ -14,7 +14,7 @@ public class FloatUpDown : MonoBehaviour
     /// <summary>
     /// Degrees-to-radians factor (pi/180).
     /// </summary>
-    protected float toRadians = 0.017453292f;
+    protected float toRadians = Mathf.Deg2Rad;
 
     // Use this for initialization
     void Start () 
